@@ -1,0 +1,6 @@
+namespace System.Web
+{
+    class HttpUtility
+    {
+    }
+}

@@ -14,7 +14,7 @@ namespace VINPUT6CTRLLib {
     [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("VINPUT6CTRLLib._DVInput6CtrlEvents\0\0")]
-    public class VInput6CtrlClass : _DVInput6Ctrl, VInput6Ctrl, _DVInput6CtrlEvents_Event {
+    public partial class VInput6CtrlClass : _DVInput6Ctrl, VInput6Ctrl, _DVInput6CtrlEvents_Event {
         
         /// <summary>
         /// The three parameters are marked Optional, so late-bound or COM-aware callers may omit

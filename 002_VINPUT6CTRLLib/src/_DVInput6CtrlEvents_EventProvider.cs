@@ -2176,8 +2176,8 @@ namespace VINPUT6CTRLLib
 
         public void Dispose()
         {
-            // Runs this object's Finalize directly.
-            Finalize();
+            // Runs the cleanup of this object's finalizer directly.
+            Cleanup();
             // Suppressing finalization afterwards keeps the garbage collector from running the
             // same cleanup a second time.
             GC.SuppressFinalize(this);

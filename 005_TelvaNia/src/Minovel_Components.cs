@@ -84,7 +84,20 @@ namespace TelvaNia
         {
             var ci = System.Globalization.CultureInfo.CurrentCulture;
             string result = new string(' ', str.Length * 4 + 4);
-            NativeMethods.LCMapStringW(ci.LCID, (uint)flags, str, str.Length, result, result.Length);
+            try
+            {
+                NativeMethods.LCMapStringW(ci.LCID, (uint)flags, str, str.Length, result, result.Length);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                // No kernel32 (Mono): VB's StrConv maps the same way; width before kana, kana before narrowing.
+                string s = str;
+                if ((flags & dwMapFlags.LCMAP_FULLWIDTH) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Wide, 0x411);
+                if ((flags & dwMapFlags.LCMAP_HIRAGANA) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Hiragana, 0x411);
+                if ((flags & dwMapFlags.LCMAP_KATAKANA) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Katakana, 0x411);
+                if ((flags & dwMapFlags.LCMAP_HALFWIDTH) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Narrow, 0x411);
+                result = s.PadRight(result.Length);
+            }
             return result;
         }
 
@@ -1231,6 +1244,23 @@ namespace TelvaNia
         public void Clear()
         {
             Item.Clear();
+        }
+
+        public void Add(string Key, object Value)
+        {
+            Item.Add(Key, Value);
+        }
+
+        [System.Runtime.CompilerServices.IndexerName("Value")]
+        public object this[string Key]
+        {
+            get { return Item[Key]; }
+            set { Item[Key] = value; }
+        }
+
+        public static explicit operator Dictionary<string, object>(JsonConverter json)
+        {
+            return json.Item;
         }
     }
 

@@ -60,8 +60,8 @@ namespace TelvaNia.Net
                     multicast_work.Abort();
                     while (true)
                     {
-                        if (multicast_work.ThreadState == System.Threading.ThreadState.Stopped ||
-                            multicast_work.ThreadState == System.Threading.ThreadState.Aborted)
+                        if ((multicast_work.ThreadState & (System.Threading.ThreadState.Stopped |
+                            System.Threading.ThreadState.Aborted)) != 0)
                         {
                             break;
                         }

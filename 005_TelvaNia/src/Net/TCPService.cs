@@ -203,8 +203,8 @@ namespace TelvaNia.Net
             while (true)
             {
 
-                if (tcp_work.ThreadState == System.Threading.ThreadState.Stopped ||
-                    tcp_work.ThreadState == System.Threading.ThreadState.Aborted)
+                if ((tcp_work.ThreadState & (System.Threading.ThreadState.Stopped |
+                    System.Threading.ThreadState.Aborted)) != 0)
                 {
                     break;
                 }

@@ -68,7 +68,8 @@ namespace TelvaNia.Net
             {
                 groupEP = new IPEndPoint(ipa, CommPort);
                 UdpServer = new UdpClient(groupEP);
-                UdpServer.AllowNatTraversal(true);
+                UdpServer.EnableBroadcast = true;
+                try { UdpServer.AllowNatTraversal(true); } catch (SocketException) { } // not supported on Linux (Mono)
             }
             catch (Exception ex)
             {

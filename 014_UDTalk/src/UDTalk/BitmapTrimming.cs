@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using System.Windows.Shapes;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Interop;

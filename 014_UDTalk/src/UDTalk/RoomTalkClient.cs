@@ -177,7 +177,11 @@ namespace UDTalk
             }
 
             if (bytesCount <= 0)
+            {
+                Close();
+                CloseSocket?.Invoke(this);
                 return;
+            }
 
             receiveBuffer.AddRange(buffer.Take(bytesCount));
 

@@ -38,19 +38,20 @@ namespace UDTalk
 
             try
             {
+                _udpClient = new UdpClient();
+                _udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                _udpClient.Client.Bind(localEP ?? new IPEndPoint(IPAddress.Any, 51947));
                 if (localEP == null)
                 {
-                    _udpClient = new UdpClient(51947);
                     _udpClient.JoinMulticastGroup(IPAddress.Parse("239.0.0.0"));
                 }
                 else
                 {
-                    _udpClient = new UdpClient(localEP);
                     _udpClient.JoinMulticastGroup(IPAddress.Parse("239.0.0.0"), localEP.Address);
                 }
 
                 _udpClient.MulticastLoopback = true;
-                _udpClient.AllowNatTraversal(true);
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT) _udpClient.AllowNatTraversal(true);
                 try
                 {
                     _udpClient.Send(new byte[] { 0 }, 0, localEP);
@@ -105,6 +106,7 @@ namespace UDTalk
                                 hostDictionary["portNo"] = (string)(host["portNo"]);
                                 hostDictionary["addressString"] = hostIPAddress; //Address <-> String cannot convert..
                                 ((Dictionary<string, object>)hostDictionary)["password"] = (string)(host["password"]);
+                                if (host["allowSave"] is JValue allowSave) hostDictionary["allowSave"] = allowSave.Value;
 
                                 receivedHostInfo.Add(hostDictionary);
                             }

@@ -343,7 +343,7 @@ namespace UDTalk
                 string entryKey = (string)_sharingTalkInfoDictionary["entryKey"];
                 ManualResetEvent mre = new ManualResetEvent(false);
                 mre.Reset();
-                UDTServiceClient.getSharedInstance().pushAwayTalk(talkId, entryKey, (result, parameters, statusCode) =>
+                UDTServiceClient.getSharedInstance().pushAwayTalk(getUserId(), talkId, (result, parameters, statusCode) =>
                 {
                     mre.Set();
                 });

@@ -80,7 +80,7 @@ namespace TelvaNia.Net
                 try
                 {
                     if(ManageThread != null )
-                        ManageThread.Abort();
+                        ManageThread.Join(1000); // Thread.Abort crashes Mono; the loop ends on onThreadRun = false.
                 }
                 catch
                 {

@@ -349,7 +349,7 @@ this.RecvList.DoubleClick += new System.EventHandler(this.RecvList_DoubleClick);
 // 
 this.AutoScaleDimensions = new System.Drawing.SizeF(10F, 18F);
 this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-this.ClientSize = new System.Drawing.Size(633, 396);
+this.ClientSize = new System.Drawing.Size(1233, 396);
 this.Controls.Add(this.RecvList);
 this.Controls.Add(this.ByeRoom);
 this.Controls.Add(this.statusStrip1);

@@ -120,7 +120,7 @@ namespace UDGate
             this.Invoke(new Action(() => {
                 if (UDtalkServerList.SelectedIndex >= 0)
                 {
-                    SelName = UDtalkServerList.Items[UDtalkServerList.SelectedIndex].ToString();
+                    SelName = ((UDTalk.HostInfo)UDtalkServerList.Items[UDtalkServerList.SelectedIndex]).Name;
                 }
                 UDtalkServerList.Items.Clear();
                 foreach (UDTalk.HostInfo i in hostInfoLists)
@@ -128,9 +128,9 @@ namespace UDGate
                     UDtalkServerList.DisplayMember = "Name";
                     UDtalkServerList.Items.Add(i);
                 }
-                if (UDtalkServerList.Items.Contains(SelName))
+                if (hostInfoLists.Exists(h => h.Name == SelName))
                 {
-                    UDtalkServerList.SelectedIndex = UDtalkServerList.Items.IndexOf(SelName);
+                    UDtalkServerList.SelectedItem = hostInfoLists.Find(h => h.Name == SelName);
                 }
 
             }));
@@ -316,8 +316,7 @@ namespace UDGate
             string resultUtteranceIdentifier = Command.ContainsKey("utteranceIdentifier") ? (string)Command["utteranceIdentifier"] : "";
             string sendingUniqueIdentifier = Command.ContainsKey("sendingUniqueIdentifier") ? (string)Command["sendingUniqueIdentifier"] : "";
             string resultText = Command.ContainsKey("text") ? (string)Command["text"] : "";
-            // phase is read without a ContainsKey check, so a message lacking it throws.
-            string phase = (string)Command["phase"];
+            string phase = Command.ContainsKey("phase") ? (string)Command["phase"] : "";
             bool isOwn = (sendingUniqueIdentifier == "");
             string resultStr = "";
 
@@ -525,9 +524,6 @@ namespace UDGate
             utteranceContainerList.Clear();
             utteranceContainerDictionary.Clear();
             utteranceBuffer.Clear();
-            // Browsing stops too. It is started only in the constructor, so the room list no
-            // longer refreshes after leaving.
-            roomTalkDetector.Stop();
         }
 
         private void StatusChange(string Stat)

@@ -125,7 +125,9 @@ namespace UDTalk
                 {
                     // 指定IP番号がない場合にはワイルドカードにバインドされる。
                     // 指定PortNo以外の解放済みポート番号でのバインドを回避するためにこのようなコードとしている。
-                    _udpClient = new UdpClient(PortNo, AddressFamily.InterNetwork);
+                    _udpClient = new UdpClient(AddressFamily.InterNetwork);
+                    _udpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                    _udpClient.Client.Bind(new IPEndPoint(IPAddress.Any, PortNo));
                 }
                 // Loopback stays on so that announcements published from this same machine are
                 // also received.

@@ -106,7 +106,7 @@ namespace UDTalk
                 _mainWindow.Invoke(new Action<Dictionary<string, object>>((command) =>
                 {
                     string currentUniqueIdentifier = command.ContainsKey("uniqueIdentifier") ? (string)command["uniqueIdentifier"] : "";
-                    string phase = (string)command["phase"];
+                    string phase = command.ContainsKey("phase") ? (string)command["phase"] : "";
 
                     if (phase == "initialize")
                     {

@@ -648,13 +648,11 @@ namespace DalnoRo
 
                                 sendDat.Item["Method"] = "INPUT";
                                 sendDat.Item["Mode"] = "DATA";
-                                sendDat.Item["Action"] = "DELETE";
+                                sendDat.Item["Action"] = "DEL";
                                 sendDat.Item["AuthorID"] = MyUserID;
                                 sendDat.Item["SenderID"] = MyUserID;
-                                // The DELETE carries currentUtteranceIdentifier, which is empty
-                                // after INPUT, FIXstart and FIXend. The local removal below uses
-                                // currentUtteranceIdentifier_Last.
-                                sendDat.Item["MsgID"] = currentUtteranceIdentifier;
+                                // The DEL carries the last sent ID, the one removed locally below.
+                                sendDat.Item["MsgID"] = currentUtteranceIdentifier_Last;
                                 sendDat.Item["MsgTxt"] = "";
                                 sendDat.Item["CR"] = "";
                                 sendDat.Item["Target"] = "API";

@@ -110,7 +110,7 @@ namespace DalnoRo
                 MyUserID = (string)msg.Item["SenderID"];
             }
         }
-        private void wSocket_DataReceived(object sender, DataReceivedEventArgs e)
+        private void wSocket_DataReceived(object sender, WebSocket4Net.DataReceivedEventArgs e)
         {
         }
         /// <summary>
@@ -285,10 +285,13 @@ namespace DalnoRo
                 // PrePropList holds rows of the old grid, so it is cleared to restart the 2回目以降
                 // counts for the newly loaded rules.
                 PrePropList.Clear();
+                // Mono's grid drops rows loaded while its new-row line stands, so it is taken away meanwhile.
+                RuleList.AllowUserToAddRows = false;
                 dataSet1.Clear();
                 // IgnoreSchema reads the data into the existing RuleDataSet columns. The schema
                 // stored in the file is not used.
                 dataSet1.ReadXml(openFileDialog1.FileName, System.Data.XmlReadMode.IgnoreSchema);
+                RuleList.AllowUserToAddRows = true;
             }
         }
 

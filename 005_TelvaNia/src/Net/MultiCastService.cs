@@ -57,7 +57,8 @@ namespace TelvaNia.Net
                 onThreadRun = false;
                 if (multicast_work.IsAlive == true && udp != null)
                 {
-                    multicast_work.Abort();
+                    if (!multicast_work.Join(1000)) // the loop ends on onThreadRun = false; Thread.Abort can crash Mono
+                        multicast_work.Abort();
                     while (true)
                     {
                         if ((multicast_work.ThreadState & (System.Threading.ThreadState.Stopped |

@@ -198,7 +198,8 @@ namespace TelvaNia.Net
         public void Stop()
         {
             onThreadRun = false;
-            tcp_work.Abort();
+            if (!tcp_work.Join(1000)) // the loop ends on onThreadRun = false; Thread.Abort can crash Mono
+                tcp_work.Abort();
 
             while (true)
             {

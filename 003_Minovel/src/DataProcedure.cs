@@ -1,6 +1,6 @@
 namespace Minovel
 {
-    using TelvaNia.Machan_Components;
+    using static TelvaNia.Minovel_Components;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -580,7 +580,7 @@ namespace Minovel
 
             if (pPartnerWnd != null && pPartnerWnd.Created)
             {
-                pPartnerWnd._dispacher.BeginInvoke(new Action(() =>
+                pPartnerWnd.BeginInvoke(new Action(() =>
                 {
                     IEnumerable<Machan_PartnerWnd.MemoryData> ret_ex = pPartnerWnd.InputListDB.Where(p => p.AuthorID == Item.ID);
                     List<Machan_PartnerWnd.MemoryData> exist_item = ret_ex?.ToList();
@@ -960,7 +960,7 @@ namespace Minovel
 
             if (pInpuwWnd.Created)
             {
-                pInpuwWnd._dispacher.BeginInvoke(new Action(() =>
+                pInpuwWnd.BeginInvoke(new Action(() =>
                 {
                     bool changed = false;
 
@@ -1039,7 +1039,7 @@ namespace Minovel
 
             if (pPartnerWnd != null && pPartnerWnd.Created)
             {            
-                pPartnerWnd._dispacher.BeginInvoke(new Action(() =>
+                pPartnerWnd.BeginInvoke(new Action(() =>
                 {
                     bool changed = false;
 
@@ -1137,7 +1137,7 @@ namespace Minovel
 
             if (pInputWnd != null && pInputWnd.Created)
             {
-                pInputWnd._dispatch.BeginInvoke(new Action(() =>
+                pInputWnd.BeginInvoke(new Action(() =>
                 {
                     if (pInputWnd.PartnerID == Item.AuthorID)
                     {
@@ -1206,7 +1206,7 @@ namespace Minovel
             // the list size so the virtual grid does not read past it.
             if (pPartnerWnd.Created)
             {
-                pPartnerWnd._dispacher.BeginInvoke(new Action(() =>
+                pPartnerWnd.BeginInvoke(new Action(() =>
                 {
                     int cnt2 = pPartnerWnd.InputListDB.Count;
 
@@ -1311,7 +1311,7 @@ namespace Minovel
 
             if (pInpuwWnd.Created)
             {
-                pInpuwWnd._dispacher.BeginInvoke(new Action(() =>
+                pInpuwWnd.BeginInvoke(new Action(() =>
                 {
                     for (int cnt = pInpuwWnd.InputList.RowCount - 1; cnt >= 0; cnt--)
                     {

@@ -647,6 +647,7 @@ namespace Minovel
                     if (i == 0)
                     {
                         ProjectData.Rows[0].Selected = true;
+                        if (ProjectData.CurrentCell == null) ProjectData.CurrentCell = ProjectData.Rows[0].Cells[3]; // .NET sets it on binding; Mono does not
                     }
 
                 }
@@ -674,6 +675,7 @@ namespace Minovel
             // Disabled first because the wait loop below pumps messages with DoEvents, which could
             // otherwise fire this handler again while a row is still being rendered.
             MakeHTMLData.Enabled = false;
+            if (Type.GetType("Mono.Runtime") != null) return; // no engine behind WebBrowser under Mono: the rows keep their text
             try
             {
                 // After the last row, the text column is swapped for the image column. The grid
@@ -732,14 +734,14 @@ namespace Minovel
                 webBrowser1.Stop();
                 webBrowser1.Dispose();
                 webBrowser1 = null;
-                makeImagePos++;
             }
             catch (Exception ex)
             {
                 MainWindow.cls_Function.LogRecoder("Caption", "ERROR", "送出イメージ生成時エラー：" + ex.Message + ex.StackTrace.ToString(), ex.Message, ex);
             }
+            makeImagePos++; // a row that fails is passed, not retried for ever
             // The timer is re-enabled after each row so the next tick takes the following one.
-            // Only the finished branch returns before reaching this.
+            // Only the finished branch (and Mono) returns before reaching this.
             MakeHTMLData.Enabled = true;
         }
 

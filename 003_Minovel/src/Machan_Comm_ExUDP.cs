@@ -74,9 +74,8 @@ namespace Minovel
             {
                 case "INPUT":
 
-                    // Outgoing text is encoded as UTF-8, not with CommUDP.Encode, so the two
-                    // directions use different encodings.
-                    CommUDP.Transmit(ConfigWindow.SendOwnerBC, CommUDP.Port, System.Text.Encoding.UTF8.GetBytes(Command.Item["MsgTxt"].ToString()), true, false);
+                    // Outgoing text is encoded with CommUDP.Encode, as received text is read.
+                    CommUDP.Transmit(ConfigWindow.SendOwnerBC, CommUDP.Port, CommUDP.Encode.GetBytes(Command.Item["MsgTxt"].ToString()), true, false);
                     break;
                 default:
                     break;

@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using System.Text;
 
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using TelvaNia.Net;
 
 
@@ -51,7 +51,7 @@ namespace Minovel
 
         string PartnerIP = "";                          //パートナーIP管理
 
-        DispatcherTimer _lockTimer = new DispatcherTimer();
+        UiTimer _lockTimer = new UiTimer();
         Queue<JsonConverter> LockQueue = new Queue<JsonConverter>();
 
         public Machan_Comm_IPtalk(Machan_MainWindow tMainWindow, Machan_Config_Wnd tConfig, Machan_InputWnd tInput, Machan_PartnerWnd Partner, Machan_Playback Playback, Machan_RollMonIPtalk tRollMonIPtalkWnd, Machan_RollEditWnd tRollWnd)
@@ -277,7 +277,7 @@ namespace Minovel
             if (CommUDP24 != null)
             {
                 //切断通知
-                string MessageOut = string.Format("{0},{1},離脱", CommUDP24.Addr, ConfigWindow.AuthorName.Text);
+                string MessageOut = string.Format("{0},{1},{2},離脱", CommUDP24.Addr, ConfigWindow.AuthorName.Text, ConfigWindow.IPtalkGroup.SelectedIndex + 1);
                 CommUDP24.Transmit(CommUDP24.BroadcastAddr, CommUDP24.Port, CommUDP24.Encode.GetBytes(MessageOut), true, false);
 
                 CommUDP24.Stop();               //切断通知の後
@@ -365,7 +365,7 @@ namespace Minovel
 
             if (MainWindow.InvokeRequired)
             {
-                MainWindow._dispacher.BeginInvoke(new Action(() => isAutoRubi = MainWindow.mnu_AutoRubi.Checked || MainWindow.mnu_RubiPriorityforUDtalk.Checked));
+                MainWindow.BeginInvoke(new Action(() => isAutoRubi = MainWindow.mnu_AutoRubi.Checked || MainWindow.mnu_RubiPriorityforUDtalk.Checked));
             }
             else
             {
@@ -2082,7 +2082,7 @@ namespace Minovel
         //接続状態の表示
         private void StatusChange(string Stat, string chStatus, bool EnablePopup = true)
         {
-            MainWindow._dispacher.BeginInvoke((MethodInvoker)delegate()
+            MainWindow.BeginInvoke((MethodInvoker)delegate()
             {
                 if (EnablePopup)
                 {

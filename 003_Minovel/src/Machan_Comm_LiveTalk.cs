@@ -1,5 +1,5 @@
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using TelvaNia.Net;
 using System.ServiceModel;
 
@@ -46,7 +46,7 @@ namespace Minovel
         /// <summary>
         /// ロック処理の遅延用タイマ
         /// </summary>
-        private System.Windows.Threading.DispatcherTimer _lockTimer = new System.Windows.Threading.DispatcherTimer();
+        private UiTimer _lockTimer = new UiTimer();
 
         /// <summary>
         /// 端末のログイン時間
@@ -196,7 +196,7 @@ namespace Minovel
                         lockONMsg.Item["AuthorID"] = tClass.AuthorID;
                         lockONMsg.Item["SenderID"] = MainWindow.MyUserID;
                         lockONMsg.Item["MsgID"] = Command.Item["MsgID"];
-                        lockONMsg.Item["CR"] = tClass.CarrigeReturn;
+                        lockONMsg.Item["CR"] = tClass.CarrigeReturn ? "RETURN" : "";
                         lockONMsg.Item["TimeStamp"] = (System.DateTime.UtcNow.Ticks - new System.DateTime(1970, 1, 1, 0, 0, 0).Ticks) / 10000000.0;
                         lockONMsg.Item["MsgTxt"] = "";
                         lockONMsg.Item["ChainNG"] = "YES";
@@ -253,7 +253,7 @@ namespace Minovel
                             InputCommand["MessageStatus"] = 1L;
                         }
 
-                        if (!(bool)Command.Item["AlreadyFinalized"])
+                        if (!Command.ContainsKey("AlreadyFinalized") || !(bool)Command.Item["AlreadyFinalized"])
                         {
                             InputCommand["Oper"] = "Input";
                         }
@@ -290,7 +290,7 @@ namespace Minovel
                                 lockONMsg.Item["AuthorID"] = tClass.AuthorID;
                                 lockONMsg.Item["SenderID"] = MainWindow.MyUserID;
                                 lockONMsg.Item["MsgID"] = Command.Item["MsgID"];
-                                lockONMsg.Item["CR"] = tClass.CarrigeReturn;
+                                lockONMsg.Item["CR"] = tClass.CarrigeReturn ? "RETURN" : "";
                                 lockONMsg.Item["TimeStamp"] = (System.DateTime.UtcNow.Ticks - new System.DateTime(1970, 1, 1, 0, 0, 0).Ticks) / 10000000.0;
                                 lockONMsg.Item["MsgTxt"] = "";
                                 lockONMsg.Item["ChainNG"] = "YES";
@@ -415,7 +415,7 @@ namespace Minovel
             }
 
             JsonConverter Message = new JsonConverter();
-            if (Command.ContainsKey("Message"))
+            if (Command.ContainsKey("Message") && Command.Item["Message"] != null)
             {
                 if (Command.Item["Message"].GetType().FullName == "System.String")
                 {
@@ -455,7 +455,11 @@ namespace Minovel
 
                     InputCommand.Item["Method"] = "INPUT";
                     InputCommand.Item["Mode"] = "DATA";
-                    if((long)Command.Item["MessageStatus"] == 2)
+                    if ((string)Command.Item["Oper"] == "Delete")
+                    {
+                        InputCommand.Item["Action"] = "DEL";
+                    }
+                    else if((long)Command.Item["MessageStatus"] == 2)
                     {
                         InputCommand.Item["Action"] = "FIN";
                     }else

@@ -85,11 +85,10 @@ namespace Minovel
             BaseWebPoint = ServerSelector.ServerSelected;
 
             // Cancel or an empty choice returns the main window to standalone mode, and no join is
-            // sent.
+            // sent; the switch waits until the running selection has finished.
             if (ServerSelector.DialogResult == System.Windows.Forms.DialogResult.Cancel || BaseWebPoint == "")
             {
-                MainWindow.mnu_Standalone.Checked = true;
-                MainWindow.mnu_CommLineSelect_Click(MainWindow.mnu_Standalone, EventArgs.Empty);
+                MainWindow.BeginInvoke(new Action(() => MainWindow.mnu_CommLineSelect_Click(MainWindow.mnu_Standalone, EventArgs.Empty)));
 
                 return;
             }
@@ -214,7 +213,7 @@ namespace Minovel
                                 // the caption are kept; a line with no colon is ignored.
                                 string RecvData = Lines[cntr].Substring(SplitFields[0].Length+1, Lines[cntr].Length- SplitFields[0].Length-1);
 
-                                TelvaNia.Machan_Components.ViewDataClass ViewClass = new TelvaNia.Machan_Components.ViewDataClass();
+                                TelvaNia.Minovel_Components.ViewDataClass ViewClass = new TelvaNia.Minovel_Components.ViewDataClass();
                                 // The server's line number after the first colon becomes the ID
                                 // suffix and BaseLoopIndex is spliced into the fourth group, so a
                                 // new server cycle gets fresh IDs; e.g. index 3, line "12" gives
@@ -260,7 +259,7 @@ namespace Minovel
                                     ChainNGMsg1.Item["CR"] = "RETURN";
                                     ChainNGMsg1.Item["X1"] =  RecvData.Length;
                                     ChainNGMsg1.Item["X2"] = 0;
-                                    ChainNGMsg1.Item["DataRoute"] = "INNER";
+                                    ChainNGMsg1.Item["DataRoute"] = "OUTER";
                                     // Seconds since 1970 as a double, e.g. 1.5 s past the epoch
                                     // gives 15000000 ticks / 10000000 = 1.5. DateTime(1970,1,1)
                                     // has unspecified kind, but only its ticks are used.

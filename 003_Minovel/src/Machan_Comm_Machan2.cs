@@ -21,7 +21,7 @@ namespace Minovel
         public DataProcedure cls_DS = new DataProcedure();
 
         //排他
-        System.Windows.Threading.DispatcherTimer _lockTimer = new DispatcherTimer();
+        UiTimer _lockTimer = new UiTimer();
         /// <summary>
         /// Lock replies are queued and released together on the next timer tick, not sent inline
         /// from Machan_Comm_Recv.
@@ -73,8 +73,8 @@ namespace Minovel
 
         public void Machan_Comm_Stop()
         {
-            // If Start was never called, CommUDP is still null and this call throws.
-            CommUDP.Stop();
+            // If Start was never called (a line checked before its start), CommUDP is still null.
+            CommUDP?.Stop();
             CommUDP = null;
 
             TelvaNia.JsonConverter Command = new TelvaNia.JsonConverter();
@@ -223,7 +223,7 @@ namespace Minovel
                         if ((string)Command.Item["Mode"] == "FIX"
                             && (string)Command.Item["Action"] == "START")
                         {
-                            TelvaNia.Machan_Components.ViewDataClass WantLock = new TelvaNia.Machan_Components.ViewDataClass();
+                            TelvaNia.Minovel_Components.ViewDataClass WantLock = new TelvaNia.Minovel_Components.ViewDataClass();
                             WantLock = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData,
                                 (string)Command.Item["MsgID"]);
                             if (WantLock != null)
@@ -235,7 +235,7 @@ namespace Minovel
                                 TmpCom.Item["AuthorID"] = WantLock.AuthorID;
                                 TmpCom.Item["SenderID"] = MainWindow.MyUserID;
                                 TmpCom.Item["MsgID"] = Command.Item["MsgID"];
-                                TmpCom.Item["CR"] = WantLock.CarrigeReturn;
+                                TmpCom.Item["CR"] = WantLock.CarrigeReturn ? "RETURN" : "";
                                 TmpCom.Item["TimeStamp"] = (Convert.ToDouble(DateTime.UtcNow.Ticks - (new DateTime(1970, 1, 1, 0, 0, 0)).Ticks) / 10000000);
                                 TmpCom.Item["MsgTxt"] = "";
                                 TmpCom.Item["Result"] = "YES";
@@ -261,7 +261,7 @@ namespace Minovel
                         if ((string)Command.Item["Mode"] == "DATA"
                             && (string)Command.Item["Action"] == "FIN")
                         {
-                            TelvaNia.Machan_Components.ViewDataClass UnlockView = new TelvaNia.Machan_Components.ViewDataClass();
+                            TelvaNia.Minovel_Components.ViewDataClass UnlockView = new TelvaNia.Minovel_Components.ViewDataClass();
                             UnlockView = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData,
                                 Command.Item["MsgID"].ToString());
 
@@ -282,7 +282,7 @@ namespace Minovel
                                 TmpCom.Item["AuthorID"] = UnlockView.AuthorID;
                                 TmpCom.Item["SenderID"] = MainWindow.MyUserID;
                                 TmpCom.Item["MsgID"] = Command.Item["MsgID"];
-                                TmpCom.Item["CR"] = UnlockView.CarrigeReturn;
+                                TmpCom.Item["CR"] = UnlockView.CarrigeReturn ? "RETURN" : "";
                                 TmpCom.Item["TimeStamp"] = (Convert.ToDouble(DateTime.UtcNow.Ticks - (new DateTime(1970, 1, 1, 0, 0, 0)).Ticks) / 10000000);
                                 TmpCom.Item["MsgTxt"] = "";
                                 TmpCom.Item["ChainNG"] = "YES";
@@ -424,10 +424,9 @@ namespace Minovel
 
                     MainCommand_Invoke(NewCommand);
 
-                    TelvaNia.Machan_Components.AuthorClass TmpAuthor = 
-                        cls_DS.DataSearch_Author(MainWindow.MachanData, Author_ID);
-                    // The author record is re-registered only when the screen name changes. This
-                    // assumes the search never returns null for a new IP.
+                    TelvaNia.Minovel_Components.AuthorClass TmpAuthor = 
+                        cls_DS.DataSearch_Author(MainWindow.MachanData, Author_ID) ?? new TelvaNia.Minovel_Components.AuthorClass();
+                    // The author record is registered for a new IP and re-registered when the screen name changes.
                     if (TmpAuthor.Name != Author_Name)
                     {
                         TmpAuthor.Name = Author_Name;

@@ -4,9 +4,8 @@ using System.Windows.Threading;
 using System.Text;
 using System.Net;
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using TelvaNia.Net;
-using TelvaNia.LibraryForUDT;
 
 namespace Minovel
 {
@@ -24,7 +23,7 @@ namespace Minovel
         public UDPService CommUDP;
         public DataProcedure cls_DS = new DataProcedure();
 
-        DispatcherTimer _lockTimer = new DispatcherTimer();
+        UiTimer _lockTimer = new UiTimer();
         Queue<JsonConverter> LockQueue = new Queue<JsonConverter>();
         /// <summary>
         /// Maps a sender's IP to the MsgID of the line it is still typing, so repeated P/C messages
@@ -74,7 +73,7 @@ namespace Minovel
         /// </summary>
         public void Machan_Comm_Stop()
         {
-            CommUDP.Stop();
+            CommUDP?.Stop();
             CommUDP = null;
 
             JsonConverter Command = new JsonConverter();
@@ -230,7 +229,7 @@ namespace Minovel
                                 newCommand.Item["AuthorID"] = CommandSeeker.AuthorID;
                                 newCommand.Item["SenderID"] = MainWindow.MyUserID;
                                 newCommand.Item["MsgID"] = Command.Item["MsgID"];
-                                newCommand.Item["CR"] = CommandSeeker.CarrigeReturn; // CR
+                                newCommand.Item["CR"] = CommandSeeker.CarrigeReturn ? "RETURN" : ""; // CR
                                 newCommand.Item["TimeStamp"] = (DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1, 0, 0, 0).Ticks) / 10000000.0;
                                 newCommand.Item["MsgTxt"] = "";
                                 newCommand.Item["ChainNG"] = "YES";
@@ -272,7 +271,7 @@ namespace Minovel
                                 newCommand.Item["SenderID"] = MainWindow.MyUserID;
                                 newCommand.Item["MsgID"] = Command.Item["MsgID"];
                                 newCommand.Item["TimeStamp"] = (DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1, 0, 0, 0).Ticks) / 10000000.0;
-                                newCommand.Item["CR"] = CommandSeeker.CarrigeReturn;
+                                newCommand.Item["CR"] = CommandSeeker.CarrigeReturn ? "RETURN" : "";
                                 newCommand.Item["MsgTxt"] = "";
                                 newCommand.Item["ChainNG"] = "YES";
                                 newCommand.Item["Result"] = "YES";
@@ -337,7 +336,7 @@ namespace Minovel
                     // message survive the split.
                     if (RecvBuffer.Length > 2)
                     {
-                        for (int j = 2; j < RecvBuffer.Length; j++)
+                        for (int j = 1; j < RecvBuffer.Length; j++)
                         {
                             RecvMsg += RecvBuffer[j];
                             if ((j + 1) != RecvBuffer.Length)
@@ -398,9 +397,9 @@ namespace Minovel
 
                     MainCommand_Invoke(newCommand);
 
-                    // The partner entry is rewritten and re-added only when the peer's screen name
+                    // The partner entry is added for a new peer and rewritten when the peer's screen name
                     // differs from the stored one.
-                    AuthorClass SteamAuthor = cls_DS.DataSearch_Author(MainWindow.MachanData, szUserID);
+                    AuthorClass SteamAuthor = cls_DS.DataSearch_Author(MainWindow.MachanData, szUserID) ?? new AuthorClass();
                     if (SteamAuthor.Name != szUserName)
                     {
                         SteamAuthor.Name = szUserName;

@@ -1,5 +1,5 @@
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using System.Security;
 using System.Net;
 using System;
@@ -71,6 +71,7 @@ namespace Minovel
         public void Machan_Comm_Stop()
         {
             TransferMsg.Clear();
+            CommandRequest_TaskHandle = null;
 
             var cmd = new JsonConverter();
             cmd.Item["Method"] = "REGIST";
@@ -114,12 +115,12 @@ namespace Minovel
         /// </summary>
         public void CommandRequest_Task()
         {
-            while (true)
+            while (CommandRequest_TaskHandle == Thread.CurrentThread)
             {
                 try
                 {
                     // リクエストの作成  
-                    System.Net.WebRequest oReq = System.Net.WebRequest.Create("http://subtitle-relay.example/data/send_caption.php");
+                    System.Net.WebRequest oReq = System.Net.WebRequest.Create(Properties.Settings.Default.MachanWeb_RelayURL);
                     var bondary = Environment.TickCount.ToString();
 
                     Encoding enc = Encoding.UTF8;

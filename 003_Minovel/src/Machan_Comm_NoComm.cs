@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Threading;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using System.Windows;
 using System.Net;
 using System.ServiceModel;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Threading;
-using TelvaNia.PluginInterface;
-using Masc.OxcDecryptor;
-using IrcDotNet;
 
 namespace Minovel
 {
@@ -23,7 +20,7 @@ namespace Minovel
     {
         public Machan_MainWindow MainWindow;
 
-        private System.Windows.Threading.DispatcherTimer _lockTimer = new DispatcherTimer();
+        private UiTimer _lockTimer = new UiTimer();
         private Queue<TelvaNia.JsonConverter> LockQueue = new Queue<TelvaNia.JsonConverter>();
 
         //識別コードと元の点字配列
@@ -90,7 +87,7 @@ namespace Minovel
                         if ((string)Command.Item["Action"] == "ON")
                         {
                             //フィックスの場合加工前の文章保存
-                            TelvaNia.Machan_Components.ViewDataClass tData = new TelvaNia.Machan_Components.ViewDataClass();
+                            TelvaNia.Minovel_Components.ViewDataClass tData = new TelvaNia.Minovel_Components.ViewDataClass();
                             // When the message is not found, nothing is saved, but the lock notice
                             // is still queued below.
                             tData = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, (string)Command.Item["MsgID"]);
@@ -148,7 +145,7 @@ namespace Minovel
                         // is sent when the message is not found.
                         if ((string)Command.Item["Action"] == "START" || (string)Command.Item["Action"] == "LOCK")
                         {
-                            TelvaNia.Machan_Components.ViewDataClass tData = new TelvaNia.Machan_Components.ViewDataClass();
+                            TelvaNia.Minovel_Components.ViewDataClass tData = new TelvaNia.Minovel_Components.ViewDataClass();
                             tData = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, (string)Command.Item["MsgID"]);
                             if (tData != null)
                             {
@@ -188,7 +185,7 @@ namespace Minovel
                     if ((string)Command.Item["Action"] == "UNLOCK")
                     {
                         //修正ロック解除を受け取った
-                        TelvaNia.Machan_Components.ViewDataClass tData = new TelvaNia.Machan_Components.ViewDataClass();
+                        TelvaNia.Minovel_Components.ViewDataClass tData = new TelvaNia.Minovel_Components.ViewDataClass();
                         tData = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, (string)Command.Item["MsgID"]);
                         if (tData != null)
                         {
@@ -231,7 +228,7 @@ namespace Minovel
                         if ((string)Command.Item["Action"] == "FIN")
                         {
                             //まだfixしている場合があるので、それもロック解除する
-                            TelvaNia.Machan_Components.ViewDataClass tData = new TelvaNia.Machan_Components.ViewDataClass();
+                            TelvaNia.Minovel_Components.ViewDataClass tData = new TelvaNia.Minovel_Components.ViewDataClass();
                             tData = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, (string)Command.Item["MsgID"]);
                             // An edit-finished command with no UnlockRequest key counts as a
                             // request to unlock, so only an explicit false keeps the message
@@ -247,7 +244,7 @@ namespace Minovel
                                     sendMsg.Item["AuthorID"] = tData.AuthorID;
                                     sendMsg.Item["SenderID"] = MainWindow.MyUserID;
                                     sendMsg.Item["MsgID"] = Command.Item["MsgID"];
-                                    sendMsg.Item["CR"] = tData.CarrigeReturn;
+                                    sendMsg.Item["CR"] = tData.CarrigeReturn ? "RETURN" : "";
                                     sendMsg.Item["MsgTxt"] = "";
                                     sendMsg.Item["ChainNG"] = "YES";
                                     sendMsg.Item["Token"] = "YES";

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using System.Runtime.InteropServices;
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using System.Diagnostics;
 using System.Drawing;
 using System.Net;
@@ -163,7 +163,7 @@ namespace Minovel
                     }));
                 }
 
-                MainWindow._dispacher.BeginInvoke((System.Windows.Forms.MethodInvoker)(() =>
+                MainWindow.BeginInvoke((System.Windows.Forms.MethodInvoker)(() =>
                 {
                     MainWindow.SharingUserData = UDTalk_NetworkLibrary.UDTalk_NetworkLib.SharingUserInfo;
 
@@ -289,7 +289,7 @@ namespace Minovel
                 await Task.Run(() =>
                 {
 
-                    MainWindow._dispacher.Invoke(() =>
+                    MainWindow.Invoke(new Action(() =>
                     {
                         try
                         {
@@ -307,7 +307,7 @@ namespace Minovel
                         {
 
                         }
-                    });
+                    }));
                 }
                     );
             }
@@ -2006,7 +2006,7 @@ namespace Minovel
             {
                 StatusChange("切断されました",null,null,true);
                 _lastConnectionInfo = null;
-                MainWindow._dispacher.Invoke(new Action(() =>
+                MainWindow.Invoke(new Action(() =>
                 {
                     this.Machan_Comm_Logout();
                 }));

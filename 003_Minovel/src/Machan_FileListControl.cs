@@ -73,7 +73,7 @@ namespace Minovel
         //-------------------------------------------------------------
 		private void mnu_Folder_Click(object sender, EventArgs e)
 		{
-			string sDir = TelvaNia.Machan_Components.SelectDirectory( 
+			string sDir = TelvaNia.Minovel_Components.SelectDirectory( 
 				this.NowSelectDir,"参照フォルダを選んでください");
 
 			// The helper reports a cancelled dialog as the text "false"; any other value is used
@@ -166,7 +166,7 @@ namespace Minovel
 
 								item.ImageKey = fi.FullName;  //拡張子毎でなくファイル個別
 
-								bmp.Dispose();
+								if (Type.GetType("Mono.Runtime") == null) bmp.Dispose(); // Mono's ImageList copies it only when first drawn
 								src.Dispose();
 							}
 						}
@@ -238,7 +238,7 @@ namespace Minovel
 		private void MainCommand_Invoke(JsonConverter Command)
 		{
 			// Every command from this panel goes to the main window as a LOCAL sender.
-			this.MainWindow.CommandRequest(Command, TextSenderType.LOCAL);
+			this.MainWindow.CommandRequest(Command, 1);
 		}
 
         //----------------------------------------------

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Minovel
@@ -238,7 +238,7 @@ namespace Minovel
         {
             // When the search returns null nothing is sent, but focus still returns to the input
             // box.
-            TelvaNia.Machan_Components.ViewDataClass vdc = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, "", 1, true, true, true);
+            TelvaNia.Minovel_Components.ViewDataClass vdc = MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, "", 1, true, true, true);
             if (vdc != null)
             {
                 TelvaNia.JsonConverter cls = new TelvaNia.JsonConverter();

@@ -1,4 +1,4 @@
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 
 namespace Minovel {
     public partial class Machan_InputWnd : WeifenLuo.WinFormsUI.Docking.DockContent {

@@ -144,6 +144,39 @@ namespace Minovel
         }
 
         /// <summary>
+        /// Creates the two recognition contexts on the microphone, their grammars and the result handlers, and starts free
+        /// dictation; the word rule is built and switched to by VoiceGrammerUpdate. A second start before a stop does nothing.
+        /// </summary>
+        public void Machan_Audio_Start()
+        {
+            if (this.RecognizerGrammarDictation != null) return;
+            SendIdentity = "";
+            this.RecognizerRule = new SpeechLib.SpInProcRecoContext();
+            this.RecognizerDictation = new SpeechLib.SpInProcRecoContext();
+            try
+            {
+                var mic = CreateMicrofon();
+                this.RecognizerRule.Recognizer.AudioInput = mic;
+                this.RecognizerDictation.Recognizer.AudioInput = mic;
+            }
+            catch (Exception EX)
+            {
+                // Without the COM token category (e.g. under Mono) the recognizer keeps its own input.
+                MainWindow.cls_Function.LogRecoder("Machan_Audio_Start", "WARN", "マイク設定に失敗:" + EX.Message, EX.StackTrace, EX);
+            }
+            this.RecognizerRule.Hypothesis += new SpeechLib._ISpeechRecoContextEvents_HypothesisEventHandler(RuleHypothesis);
+            this.RecognizerRule.Recognition += new SpeechLib._ISpeechRecoContextEvents_RecognitionEventHandler(RuleRecognition);
+            this.RecognizerRule.FalseRecognition += new SpeechLib._ISpeechRecoContextEvents_FalseRecognitionEventHandler(RuleFalseRecognition);
+            this.RecognizerDictation.Hypothesis += new SpeechLib._ISpeechRecoContextEvents_HypothesisEventHandler(DirectHypothesis);
+            this.RecognizerDictation.Recognition += new SpeechLib._ISpeechRecoContextEvents_RecognitionEventHandler(DirectRecognition);
+            this.RecognizerDictation.FalseRecognition += new SpeechLib._ISpeechRecoContextEvents_FalseRecognitionEventHandler(DirectFalseRecognition);
+            this.RecognizerGrammarRule = this.RecognizerRule.CreateGrammar(0);
+            this.RecognizerGrammarDictation = this.RecognizerDictation.CreateGrammar(1);
+            this.RecognizerGrammarDictation.DictationLoad("", SpeechLib.SpeechLoadOption.SLOStatic);
+            this.RecognizerGrammarDictation.DictationSetState(SpeechLib.SpeechRuleState.SGDSActive);
+        }
+
+        /// <summary>
         /// The dictation grammar is unloaded and set to null here, so it has to be created again
         /// before dictation can resume.
         /// </summary>

@@ -27,7 +27,7 @@ namespace Minovel
             InitializeComponent();
 
             // サーバから結果を受け取る
-            WebRequest req = WebRequest.Create("http://www.serverlist.example/machan.lst");
+            WebRequest req = WebRequest.Create(Properties.Settings.Default.MITAVIAWeb_ServerListURL);
 
             req.Method = "GET";
             req.ContentType = "text/plain";

@@ -8,7 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Minovel
@@ -1183,7 +1183,7 @@ namespace Minovel
 					frm_InputWnd.InputText_KeyDown(frm_InputWnd, dummyKey);
 					frm_InputWnd.InputText_KeyUp(frm_InputWnd, dummyKey);
 					if(frm_RespeakCorrect.IsHandleCreated) {
-						frm_RespeakCorrect._dispatch.Invoke(new Action(delegate() {
+						frm_RespeakCorrect.Invoke(new Action(delegate() {
 							RespeakCorrect_FixSelect(Command, target);
 						}));
 					}
@@ -2487,7 +2487,7 @@ namespace Minovel
 				}
 				if((string)Item ["Target"] == "Machan3") {
 					mnu_Machan30.Checked = true;
-					this.mnu_CommLineSelect_Click(mnu_Machan20, null);
+					this.mnu_CommLineSelect_Click(mnu_Machan30, null);
 				}
 				if((string)Item ["Target"] == "UDCast") {
 					mnu_UDcast.Checked = true;

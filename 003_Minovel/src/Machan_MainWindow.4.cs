@@ -31,7 +31,7 @@ namespace Minovel
         public JsonConverter RubiProcedure(JsonConverter Command)
         {
             bool NoRubi = false;
-            if (Command.Item["MsgTxt"] != null)
+            if (Command.ContainsKey("MsgTxt") && Command.Item["MsgTxt"] != null)
             {
                 // Text that already contains ◤ markup is kept as the display form in MsgTxt_Ex.
                 if (((string)Command.Item["MsgTxt"]).IndexOf("◤") >= 0)
@@ -506,7 +506,7 @@ namespace Minovel
                         }
                         else if (MthisK.Trim() != "*")
                         {
-                            string Kstr = Machan_Components.Han2ZenHira(MthisK);
+                            string Kstr = Minovel_Components.Han2ZenHira(MthisK);
                             string MecabDicString = "＠" + Parameters[0].Trim() + "＝" + Kstr.Trim();
                             MthisK = Kstr.Trim();
                             lock(FixMecabDix){
@@ -521,7 +521,7 @@ namespace Minovel
                             string Rstr = Parameters[0];
                             // Splitting runs only when the surface differs from the reading, the
                             // reading is not empty or "*", and it does not start with "_".
-                            if (((Machan_Components.Han2ZenHira(Parameters[0])).Trim() != Machan_Components.Han2ZenHira(Kstr).Trim()) && (Mkanji.Length > 0) && Mkanji.Trim() != "*" && Mkanji.Substring(0, 1) != "_")
+                            if (((Minovel_Components.Han2ZenHira(Parameters[0])).Trim() != Minovel_Components.Han2ZenHira(Kstr).Trim()) && (Mkanji.Length > 0) && Mkanji.Trim() != "*" && Mkanji.Substring(0, 1) != "_")
                             {
                                 // Kana at the end of the surface that match the end of the reading
                                 // are stripped and kept in LK. For example, 走る read はしる gives LK
@@ -543,7 +543,7 @@ namespace Minovel
                                     // Each surface character gets the same Han2ZenHira
                                     // normalisation as the reading, so both sides are compared in
                                     // one form.
-                                    string Str2 = Machan_Components.Han2ZenHira(Rstr.Substring(j, 1)).Trim();
+                                    string Str2 = Minovel_Components.Han2ZenHira(Rstr.Substring(j, 1)).Trim();
                                     if (Str1 == Str2)
                                     {
                                         //目の前の文字が一致していたら、それを切り落とす
@@ -573,7 +573,7 @@ namespace Minovel
                                         break;
                                     }
                                     string Str1 = MthisK.Substring(0, 1);
-                                    string Str2 = Machan_Components.Han2ZenHira(Rstr.Substring(0, 1)).Trim();
+                                    string Str2 = Minovel_Components.Han2ZenHira(Rstr.Substring(0, 1)).Trim();
                                     if (Str1 == Str2)
                                     {
                                         //目の前の文字が一致していたら、それを切り落とす
@@ -592,9 +592,9 @@ namespace Minovel
                             // are passed through Zen2ZanKata.
                             if (!frm_InputWnd.mnu_Rubi_Kana.Checked)
                             {
-                                MthisK = Machan_Components.Zen2ZanKata(MthisK);
-                                RK = Machan_Components.Zen2ZanKata(RK);
-                                LK = Machan_Components.Zen2ZanKata(LK);
+                                MthisK = Minovel_Components.Zen2ZanKata(MthisK);
+                                RK = Minovel_Components.Zen2ZanKata(RK);
+                                LK = Minovel_Components.Zen2ZanKata(LK);
                             }
                             // KanaData is the reading of the whole message, built from the leading
                             // kana, the stripped reading and the trailing kana.
@@ -602,7 +602,7 @@ namespace Minovel
                             // MorphList gets only the stripped core, so ruby covers just the
                             // kanji. MorphList_Original keeps the whole token, for example 走る with
                             // はしる. When Masked is set, both readings are empty.
-                            if ((Machan_Components.Han2ZenHira(Parameters[0])).Trim() != Machan_Components.Han2ZenHira(Kstr).Trim())
+                            if ((Minovel_Components.Han2ZenHira(Parameters[0])).Trim() != Minovel_Components.Han2ZenHira(Kstr).Trim())
                             {
                                 Dictionary<string, string> T1 = new Dictionary<string, string>()
                                 {

@@ -12,7 +12,7 @@ using Microsoft.Win32;
 using WeifenLuo.WinFormsUI.Docking;
 
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 
 namespace Minovel
 {
@@ -99,7 +99,7 @@ namespace Minovel
             EventArgs e)
         {
             // 一行分スクロール
-            if (frm_DisplayWnd.webBrowser1.Document.ActiveElement != null)
+            if (frm_DisplayWnd.webBrowser1.Document?.ActiveElement != null)
             {
                 mshtml.IHTMLElement2 e2
                     = (mshtml.IHTMLElement2)((mshtml.IHTMLDocument3)frm_DisplayWnd.webBrowser1.Document.DomDocument).documentElement;
@@ -117,7 +117,7 @@ namespace Minovel
             EventArgs e)
         {
             // 一行分スクロール
-            if (frm_DisplayWnd.webBrowser1.Document.ActiveElement != null)
+            if (frm_DisplayWnd.webBrowser1.Document?.ActiveElement != null)
             {
                 mshtml.IHTMLElement2 e2
                     = (mshtml.IHTMLElement2)((mshtml.IHTMLDocument3)frm_DisplayWnd.webBrowser1.Document.DomDocument).documentElement;
@@ -133,7 +133,7 @@ namespace Minovel
             EventArgs e)
         {
             // 一頁分スクロール
-            if (frm_DisplayWnd.webBrowser1.Document.ActiveElement != null)
+            if (frm_DisplayWnd.webBrowser1.Document?.ActiveElement != null)
             {
                 mshtml.IHTMLElement2 e2
                     = (mshtml.IHTMLElement2)((mshtml.IHTMLDocument3)frm_DisplayWnd.webBrowser1.Document.DomDocument).documentElement;
@@ -151,7 +151,7 @@ namespace Minovel
             EventArgs e)
         {
             // 一頁分スクロール
-            if (frm_DisplayWnd.webBrowser1.Document.ActiveElement != null)
+            if (frm_DisplayWnd.webBrowser1.Document?.ActiveElement != null)
             {
                 mshtml.IHTMLElement2 e2
                     = (mshtml.IHTMLElement2)((mshtml.IHTMLDocument3)frm_DisplayWnd.webBrowser1.Document.DomDocument).documentElement;

@@ -7,15 +7,10 @@ using System.Net.NetworkInformation;
 using HttpServer;
 using HttpServer.Exceptions;
 using HttpServer.Headers;
-using Masc.OxcDecryptor.Formats.Oxk;
-using Masc.OxcDecryptor.Formats.Oxp;
-using NReco.PdfGenerator;
 using SuperWebSocket;
-using static Minovel.Machan_WebSocket;
 using TelvaNia;
-using static TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using SuperSocket.SocketBase;
-using static Minovel.Machan_HttpServer;
 
 namespace Minovel {
 	public partial class Machan_MainWindow : Form {
@@ -362,7 +357,7 @@ namespace Minovel {
 
 			//リザルトWebに送信
 			if (frm_DisplayWnd.InvokeRequired) {
-				frm_DisplayWnd._dispatch.Invoke(new MethodInvoker(() => { frm_DisplayWnd.SendMessage(Command); }));
+				frm_DisplayWnd.Invoke(new MethodInvoker(() => { frm_DisplayWnd.SendMessage(Command); }));
 			}
 			else {
 				frm_DisplayWnd.SendMessage(Command);

@@ -12,12 +12,10 @@ using System.Text;
 using System.Windows.Forms;
 
 using WeifenLuo.WinFormsUI.Docking;
-using Machan.Properties;
+using Minovel.Properties;
 
-using UDtalk_NetworkLibrary;
-using Masc.OxcDecryptor;
+using UDTalk_NetworkLibrary;
 using Microsoft.Win32;
-using DotNetBarcode;
 
 
 namespace Minovel

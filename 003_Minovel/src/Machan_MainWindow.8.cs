@@ -597,7 +597,7 @@ namespace Minovel
             // This handler flips Checked itself, so this line reads the state from before the
             // click. A locked (checked) layout becomes dockable again, and an unlocked one stops
             // user docking.
-            dockPanel1.AllowEndUserDocking = mnu_LockLayout.Checked;
+            if (Type.GetType("Mono.Runtime") == null) dockPanel1.AllowEndUserDocking = mnu_LockLayout.Checked; // DockPanelSuite keeps it false under Mono
             mnu_LockLayout.Checked = !mnu_LockLayout.Checked;
             // After the flip, the close buttons and the Window menu are enabled only while the
             // layout is unlocked.

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Web;
 using System.Windows.Forms;
 using Minovel;
-using MachanFunction;
 
 namespace Minovel
 {

@@ -10,13 +10,11 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using TelvaNia;
 using TelvaNia.IPC;
-using TelvaNia.Machan_Components;
-using Machan.Properties;
+using static TelvaNia.Minovel_Components;
+using Minovel.Properties;
 using SuperWebSocket;
-using NReco.PdfGenerator;
 using UDTalk_NetworkLibrary;
 using System.Xml.XPath;
-using System.Data.OleDb;
 using System.Threading;
 using System.Reflection;
 using System.Net.NetworkInformation;
@@ -122,7 +120,7 @@ namespace Minovel
                 // only logged.
                 Log_Path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + @"\Machan";
                 cls_Function.LogDir = Log_Path;
-                cls_Function.LogFilename = DateTime.Now.ToString("yyyyMMdd_pid", null).ToString() + Process.GetCurrentProcess().Id + ".log";
+                cls_Function.LogFilename = DateTime.Now.ToString("yyyyMMdd_'pid'", null).ToString() + Process.GetCurrentProcess().Id + ".log";
                 if (!Directory.Exists(Log_Path))
                 {
                     try
@@ -272,23 +270,15 @@ namespace Minovel
                 cls_OA_PCTalker = new Machan_Output_Audio_PCtalker();
                 cls_OC_IRC = new Machan_Output_Comm_IRC();
 
-                // On first run the bundled dictionary is copied into the user's Machan folder. /E
-                // copies subfolders, /C keeps going past errors, /H includes hidden files, /I
-                // treats the target as a folder and /Y overwrites without asking. WaitForExit
-                // keeps MeCab from loading before the copy ends.
+                // On first run the bundled dictionary (with its subfolders) is copied into the user's
+                // Machan folder, overwriting, before MeCab loads.
                 if (!File.Exists(MecabDic_Path + @"\sys.dic"))
                 {
                     MessageBox.Show(this, "ルビ用辞書がありません。起動に必要なのでセットアップをします。\r\n\r\n※黒い画面が出た後、初期化処理を行い起動します。\r\n少し時間がかかるのでOKを押してお待ちください。", "辞書の準備", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     string filePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Dic\ipadic";
-                    ProcessStartInfo psInfo = new ProcessStartInfo();
-                    // Paths are quoted because the install or Documents folder may contain spaces.
-                    string t = "\"";
-                    psInfo.FileName = "cmd.exe";
-                    psInfo.Arguments = "/c xcopy " + t + filePath + t + " " + t + MecabDic_Path + t + " /Y /E /C /H /I";
-                    psInfo.CreateNoWindow = true;
                     try
                     {
-                        Process.Start(psInfo).WaitForExit();
+                        Microsoft.VisualBasic.FileIO.FileSystem.CopyDirectory(filePath, MecabDic_Path, true);
                     }
                     catch (Exception ex)
                     {
@@ -378,6 +368,7 @@ namespace Minovel
                 cls_Function.LogRecoder("Startup", "INFO", "起動 :" + Application.ProductName + " ReleaseDate=" + fv.FileVersion, MyUserID);
 
                 this.IsMdiContainer = true;
+                _ = Handle; // the windows below post to this form with BeginInvoke, which needs its handle
                 AllWindow_Close();
 
 

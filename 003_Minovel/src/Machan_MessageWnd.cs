@@ -77,7 +77,7 @@ namespace Minovel
 
             if (this.MainWindow.InvokeRequired)
             {
-                this.MainWindow._dispacher.Invoke(new MethodInvoker(() =>
+                this.MainWindow.Invoke(new MethodInvoker(() =>
                 {
                     MainWindow.CommandRequest(Command, 1);
                     

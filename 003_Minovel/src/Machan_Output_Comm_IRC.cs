@@ -85,7 +85,7 @@ namespace Minovel
 
         private void MainCommand_Invoke(JsonConverter Command)
         {
-            MainWindow.CommandRequest(Command, OutPutCommand.CommUnit_Kind.Win);
+            MainWindow.CommandRequest(Command, 1);
         }
 
         public void Machan_IRC_Open()

@@ -67,7 +67,7 @@ namespace Minovel
                 i_Font = Minovel.Properties.Settings.Default.Font_PartnerWnd;
                 mnu_FontDlg_Click(null, null);
 
-                Minovel.Properties.Settings.Default.mnu_InputListWordrap_InputWnd = !(this.InputList.DefaultCellStyle.WrapMode == DataGridViewTriState.True);
+                this.InputList.DefaultCellStyle.WrapMode = Minovel.Properties.Settings.Default.mnu_InputListWordrap_InputWnd ? DataGridViewTriState.False : DataGridViewTriState.True;
                 mnu_ChangeLineHeight_Click(null, null);
 
                 mnu_ViewMine.Checked = Minovel.Properties.Settings.Default.mnu_ViewMine_PartnerWnd;

@@ -72,13 +72,13 @@ namespace Minovel
         {
             if (MainWindow.InvokeRequired)
             {
-                MainWindow._dispacher.Invoke(new MethodInvoker(delegate ()
+                MainWindow.Invoke(new MethodInvoker(delegate ()
                 {
-                    MainWindow.CommandRequest(Command, (int)Enums.DataTypeFlag.Invoked);
+                    MainWindow.CommandRequest(Command, 1);
                 }));
                 return;
             }
-            MainWindow.CommandRequest(Command, (int)Enums.DataTypeFlag.Invoked);
+            MainWindow.CommandRequest(Command, 1);
         }
 
         private void Machan_PingForm_Shown(object sender, EventArgs e)
@@ -114,7 +114,17 @@ namespace Minovel
             // The 5000 ms timeout is shorter than the 6000 ms timer interval.
             int timeout = 5000;
 
-            mainPing.SendAsync("www.ping-target.example", timeout, buffer, options, null);
+            try
+            {
+                mainPing.SendAsync(Properties.Settings.Default.PingTarget_PingForm, timeout, buffer, options, null);
+            }
+            catch (Exception)
+            {
+                // Mono resolves the name here and throws, where .NET reports it through PingCompleted.
+                PingTimer.Enabled = true;
+                lb_NetworkTimer.Text = "ｲﾝﾀｰﾈｯﾄ無";
+                sb_NetworkTimer.Value = sb_NetworkTimer.Minimum;
+            }
 
         }
         /// <summary>

@@ -1629,7 +1629,7 @@ namespace Minovel
                             // name, so replayed lines have an author.
                             if (value.ContainsKey("SenderID") && (MainWindow.cls_DS.DataSearch_Author(MainWindow.MachanData, (string)value.Item["SenderID"]) == null))
                             {
-                                TelvaNia.Machan_Components.AuthorClass wkAut = new TelvaNia.Machan_Components.AuthorClass();
+                                TelvaNia.Minovel_Components.AuthorClass wkAut = new TelvaNia.Minovel_Components.AuthorClass();
                                 wkAut.ID = (string)value.Item["SenderID"];
                                 wkAut.Name = autName;
                                 MainWindow.cls_DS.DataAdd(MainWindow.MachanData, wkAut, frm_Parther, MainWindow.MyUserID);
@@ -2548,7 +2548,7 @@ namespace Minovel
                 if (abortSendDataThread) { break; }
                 JsonConverter jf = null;
 
-                MainWindow._dispacher.Invoke(new MethodInvoker(() =>
+                MainWindow.Invoke(new MethodInvoker(() =>
                 {
                     while (sendDataList.Count > 0)
                     {
@@ -2584,7 +2584,7 @@ namespace Minovel
 
         private void mnu_DisplayClear_Click(object sender, EventArgs e)
         {
-            MainWindow._dispacher.Invoke(new MethodInvoker(() =>
+            MainWindow.Invoke(new MethodInvoker(() =>
             {
                 MainWindow.mnu_Log_New_Click(null, null);
             }));

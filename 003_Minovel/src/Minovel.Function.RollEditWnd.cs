@@ -10,13 +10,14 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Minovel;
-using Machan.Properties;
+using Minovel.Properties;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Sgry.Azuki;
 using Sgry.Azuki.Highlighter;
 using Sgry.Azuki.WinForms;
 using TelvaNia;
+using JsonConverter = TelvaNia.JsonConverter;
 
 namespace Minovel
 {
@@ -643,7 +644,7 @@ namespace Minovel
 
             if(MainWindow.InvokeRequired)
                 {
-                MainWindow._dispacher.Invoke(new MethodInvoker(delegate {
+                MainWindow.Invoke(new MethodInvoker(delegate {
                     MainWindow.Ami_VoiceGrammerUpdate(strText, not_div_morpheme, VoiceControler.mnu_VoiceControlDirect.Checked);
                 } ));
             }
@@ -1279,7 +1280,7 @@ namespace Minovel
                     string sendText = "sent_limit=" + nLines + "&text=" + Uri.EscapeDataString(tempData);
 
                     //接続するページのURLを指定する
-                    System.Net.WebRequest webreq = System.Net.WebRequest.Create("http://api.summary-service.example:40890/summarize");
+                    System.Net.WebRequest webreq = System.Net.WebRequest.Create(Settings.Default.SummaryServiceURL_RollWnd);
                     //情報（パラメータ）の送信設定
                     try
                     {

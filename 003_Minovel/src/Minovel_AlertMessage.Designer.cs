@@ -1,6 +1,6 @@
 namespace Minovel
 {
-    partial class Minovel_AlertMessage
+    partial class Machan_AlertMessage
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Button bt_TextEnter;
@@ -49,7 +49,7 @@ namespace Minovel
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Minovel_AlertMessage));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Machan_AlertMessage));
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnu_Assist = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_Kakko = new System.Windows.Forms.ToolStripMenuItem();
@@ -463,7 +463,7 @@ namespace Minovel
             this.bt_TextEnter.Click += new System.EventHandler(this.bt_TextEnter_Click);
             this.bt_TextEnter.Enter += new System.EventHandler(this.bt_TextEnter_Enter);
             // 
-            // Minovel_AlertMessage
+            // Machan_AlertMessage
             // 
             this.AcceptButton = this.bt_TextEnter;
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
@@ -477,7 +477,7 @@ namespace Minovel
             this.ImeMode = System.Windows.Forms.ImeMode.On;
             this.MainMenuStrip = this.menuStrip1;
             this.Margin = new System.Windows.Forms.Padding(2);
-            this.Name = "Minovel_AlertMessage";
+            this.Name = "Machan_AlertMessage";
             this.Text = "アラート(CTRL+ALT+A)";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Minovel_AlertMessage_FormClosing);
             this.menuStrip1.ResumeLayout(false);

@@ -8,10 +8,10 @@ using WeifenLuo.WinFormsUI.Docking;
 
 namespace Minovel
 {
-    public partial class Minovel_AlertMessage : DockContent
+    public partial class Machan_AlertMessage : DockContent
     {
-        public Minovel_MainWindow MainWindow;
-        public Minovel_WordList WordList = null;
+        public Machan_MainWindow MainWindow;
+        public Machan_WordList WordList = null;
         public bool EditSendedText = false;
 
         public Color i_BackColor;   //メッセージ一覧の背景色
@@ -26,7 +26,7 @@ namespace Minovel
 
         #region "コンストラクタ"
 
-        public Minovel_AlertMessage()
+        public Machan_AlertMessage()
         {
             InitializeComponent();
         }
@@ -414,49 +414,49 @@ namespace Minovel
                 if (e.KeyData == Keys.F1)
                 {
                 }
-                if (e.KeyData == Keys.F2)
+                if (e.KeyCode == Keys.F2)
                 {
                     InputText.SelectedText = WordList.GetKeyString(2, key);
                 }
-                if (e.KeyData == Keys.F3)
+                if (e.KeyCode == Keys.F3)
                 {
                     InputText.SelectedText = WordList.GetKeyString(3, key);
                 }
-                if (e.KeyData == Keys.F4)
+                if (e.KeyCode == Keys.F4)
                 {
                     InputText.SelectedText = WordList.GetKeyString(4, key);
                 }
-                if (e.KeyData == Keys.F5)
+                if (e.KeyCode == Keys.F5)
                 {
                     InputText.SelectedText = WordList.GetKeyString(5, key);
                 }
 
-                if (e.KeyData == Keys.F6)
+                if (e.KeyCode == Keys.F6)
                 {
                     InputText.SelectedText = WordList.GetKeyString(6, key);
                 }
-                if (e.KeyData == Keys.F7)
+                if (e.KeyCode == Keys.F7)
                 {
                     InputText.SelectedText = WordList.GetKeyString(7, key);
                 }
 
-                if (e.KeyData == Keys.F8)
+                if (e.KeyCode == Keys.F8)
                 {
                     InputText.SelectedText = WordList.GetKeyString(8, key);
                 }
-                if (e.KeyData == Keys.F9)
+                if (e.KeyCode == Keys.F9)
                 {
                     InputText.SelectedText = WordList.GetKeyString(9, key);
                 }
-                if (e.KeyData == Keys.F10)
+                if (e.KeyCode == Keys.F10)
                 {
                     InputText.SelectedText = WordList.GetKeyString(10, key);
                 }
-                if (e.KeyData == Keys.F11)
+                if (e.KeyCode == Keys.F11)
                 {
                     InputText.SelectedText = WordList.GetKeyString(11, key);
                 }
-                if (e.KeyData == Keys.F12)
+                if (e.KeyCode == Keys.F12)
                 {
                     InputText.SelectedText = WordList.GetKeyString(12, key);
                 }

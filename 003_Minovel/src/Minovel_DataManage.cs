@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 
 namespace Minovel
 {
@@ -12,12 +12,12 @@ namespace Minovel
     /// Read-only view of the main window's caption, author and input dictionaries, refreshed only
     /// on request.
     /// </summary>
-    public class Minovel_DataManage : DockContent
+    public class Machan_DataManage : DockContent
     {
         /// <summary>
-        /// The creator sets this; this window only reads MinovelData through it.
+        /// The creator sets this; this window only reads MachanData through it.
         /// </summary>
-        public Minovel_MainWindow MainWindow;
+        public Machan_MainWindow MainWindow;
 
         private IContainer components;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
@@ -54,7 +54,7 @@ namespace Minovel
         private DataGridViewTextBoxColumn FirstUpdate;
         private DataGridViewTextBoxColumn LastUpdate;
 
-        public Minovel_DataManage()
+        public Machan_DataManage()
         {
             InitializeComponent();
         }
@@ -80,13 +80,13 @@ namespace Minovel
             }));
         }
 
-        private void DisplayUpdate(Minovel_MainWindow MainHwd)
+        private void DisplayUpdate(Machan_MainWindow MainHwd)
         {
             // With no main window, all three grids keep their previous rows.
             if (MainHwd == null) return;
-            Dictionary<string, AuthorClass> All_A = MainHwd.MinovelData.Data_Auth;
-            Dictionary<string, InputDataClass> All_I = MainHwd.MinovelData.Data_Input;
-            Dictionary<string, ViewDataClass> All_V = MainHwd.MinovelData.Data_View;
+            Dictionary<string, AuthorClass> All_A = MainHwd.MachanData.Data_Auth;
+            Dictionary<string, InputDataClass> All_I = MainHwd.MachanData.Data_Input;
+            Dictionary<string, ViewDataClass> All_V = MainHwd.MachanData.Data_View;
 
             // Setting RowCount to 0 empties the grid, so each reload replaces the rows instead of
             // appending to them. Rows then follow the dictionary's enumeration order.
@@ -168,7 +168,7 @@ namespace Minovel
             DataGridViewCellStyle authorCellStyle = new DataGridViewCellStyle();
             DataGridViewCellStyle inputHeaderStyle = new DataGridViewCellStyle();
             DataGridViewCellStyle inputCellStyle = new DataGridViewCellStyle();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(Minovel_DataManage));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(Machan_DataManage));
             this.dataGridViewTextBoxColumn1 = new DataGridViewTextBoxColumn();
             this.menuStrip1 = new MenuStrip();
             this.ReloadData = new ToolStripMenuItem();
@@ -539,7 +539,7 @@ namespace Minovel
             this.LastUpdate.Name = "LastUpdate";
             this.LastUpdate.ReadOnly = true;
             // 
-            // Minovel_DataManage
+            // Machan_DataManage
             // 
             this.ClientSize = new Size(976, 418);
             this.Controls.Add(this.TabPage);
@@ -547,7 +547,7 @@ namespace Minovel
             this.Font = new Font("MS UI Gothic", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
-            this.Name = "Minovel_DataManage";
+            this.Name = "Machan_DataManage";
             this.Text = "内部データマネージャー[開発用] (CTRL+SHIFT+ALT+D)";
             this.FormClosing += new FormClosingEventHandler(this.Minovel_DataManage_FormClosing);
             this.menuStrip1.ResumeLayout(false);

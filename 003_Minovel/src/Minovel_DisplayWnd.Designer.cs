@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Minovel
 {
-    partial class Minovel_DisplayWnd
+    partial class Machan_DisplayWnd
     {
         /// <summary>
         /// 必要なデザイナー変数です。
@@ -35,7 +35,7 @@ namespace Minovel
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Minovel_DisplayWnd));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Machan_DisplayWnd));
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnu_FontDlg = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_BackDlg = new System.Windows.Forms.ToolStripMenuItem();
@@ -409,7 +409,7 @@ namespace Minovel
             // 
             this.SettingTimer.Tick += new System.EventHandler(this.SettingTimer_Tick);
             // 
-            // Minovel_DisplayWnd
+            // Machan_DisplayWnd
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -425,7 +425,7 @@ namespace Minovel
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
             this.MainMenuStrip = this.menuStrip1;
-            this.Name = "Minovel_DisplayWnd";
+            this.Name = "Machan_DisplayWnd";
             this.Text = "表示ウィンドウ(CTRL+ALT+D)";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Minovel_DisplayWnd_FormClosing);
             this.Shown += new System.EventHandler(this.Minovel_DisplayWnd_Shown);

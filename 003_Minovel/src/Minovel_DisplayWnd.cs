@@ -5,7 +5,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Reflection;
 using System.IO;
-using LibNMeCab;
 using WeifenLuo.WinFormsUI.Docking;
 using TelvaNia;
 using static TelvaNia.JsonConverter;
@@ -13,16 +12,16 @@ using System.Runtime.InteropServices;
 
 namespace Minovel
 {
-    public partial class Minovel_DisplayWnd : DockContent
+    public partial class Machan_DisplayWnd : DockContent
     {
         //-------------要素フィールド-------------
-        public Minovel_MainWindow MainWindow;
+        public Machan_MainWindow MainWindow;
         /// <summary>
         /// This must be set before SettingTimer fires, because the tick reads
         /// ConfigWindow.IsHandleCreated before anything else.
         /// </summary>
-        public Minovel_Config_Wnd ConfigWindow;
-        public MinovelFunction cls_Function;
+        public Machan_Config_Wnd ConfigWindow;
+        public MachanFunction cls_Function;
         public Font i_Font;
         public Color i_BackColor = Color.Black;
         public Color i_ForeColor = Color.White;
@@ -33,7 +32,7 @@ namespace Minovel
         public bool DispReady = false;
 
         //-------------コンストラクタ-------------
-        public Minovel_DisplayWnd(Minovel_MainWindow mWnd, MinovelFunction cls_f)
+        public Machan_DisplayWnd(Machan_MainWindow mWnd, MachanFunction cls_f)
         {
             InitializeComponent();
             _dispatch = System.Windows.Threading.Dispatcher.CurrentDispatcher;
@@ -104,11 +103,11 @@ namespace Minovel
         }
 
         /// <summary>
-        /// This requires a loaded document. Document is null before navigation completes.
+        /// Without a loaded document (before navigation completes, or no browser engine) the message is dropped.
         /// </summary>
         public void SendMessage(JsonConverter Opland)
         {
-            webBrowser1.Document.InvokeScript("MessageFwdTransact", new object[] { Opland.ToString() });
+            webBrowser1.Document?.InvokeScript("MessageFwdTransact", new object[] { Opland.ToString() });
         }
 
         /// <summary>
@@ -282,7 +281,12 @@ namespace Minovel
             NativeMethods.RECT rect;
             // GetWindowRect gives screen coordinates. It is captured before detaching, so the
             // floating window reopens at the same place on screen.
-            _ = NativeMethods.GetWindowRect(this.Handle, out rect);
+            try { _ = NativeMethods.GetWindowRect(this.Handle, out rect); }
+            catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+            {   // No user32 (Mono on Linux): the same place from the managed side.
+                Point p = PointToScreen(Point.Empty);
+                rect = new NativeMethods.RECT { left = p.X, top = p.Y };
+            }
             if (DockPanel != null)
             {
                 if (DockPanel.Controls.Contains(this))
@@ -301,11 +305,19 @@ namespace Minovel
                 this.ShowIcon = true;
                 this.Parent = null;
                 this.TopLevel = true;
+                try
+                {
                 NativeMethods.SetWindowPos(this.Handle, IntPtr.Zero,
                     left, top, width,  height, NativeMethods.SWP_SHOWWINDOW);
                 int aa = NativeMethods.GetWindowLong(this.Handle, NativeMethods.GWL_STYLE);
                 aa = 0x017CF000;
                 NativeMethods.SetWindowLong(this.Handle, NativeMethods.GWL_STYLE, aa);
+                }
+                catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+                {
+                    SetBounds(left, top, width, height);
+                    Show();
+                }
                 // This is set after SetWindowLong, so the form's border setting is the last change
                 // made to the style.
                 this.FormBorderStyle = FormBorderStyle.Sizable;
@@ -458,7 +470,7 @@ namespace Minovel
         private void mnu_MojiStep_Click(object sender, EventArgs e)
         {
 
-            Minovel_MessageDlg myDlg = new Minovel_MessageDlg(MainWindow)
+            Machan_MessageDlg myDlg = new Machan_MessageDlg(MainWindow)
             {
                 Title = "文字間設定",
                 Message = "文字間の設定値を半角でいれてください(0.1-)",
@@ -488,7 +500,7 @@ namespace Minovel
         }
         private void mnu_LineStep_Click(object sender, EventArgs e)
         {
-            Minovel_MessageDlg myDlg = new Minovel_MessageDlg(MainWindow)
+            Machan_MessageDlg myDlg = new Machan_MessageDlg(MainWindow)
             {
                 Title = "行間設定",
                 Message = "行間の設定値を半角でいれてください(0.1-))",
@@ -512,7 +524,7 @@ namespace Minovel
         private void mnu_ScrollSpeed_Click(object sender, EventArgs e)
         {
 
-            Minovel_MessageDlg myDlg = new Minovel_MessageDlg(MainWindow)
+            Machan_MessageDlg myDlg = new Machan_MessageDlg(MainWindow)
             {
                 Title = "スクロール設定",
                 Message = "スクロール速度の設定値を半角でいれてください",

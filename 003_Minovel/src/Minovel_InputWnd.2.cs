@@ -5,7 +5,7 @@ using WeifenLuo.WinFormsUI.Docking;
 
 namespace Minovel
 {
-	public partial class Minovel_InputWnd : DockContent
+	public partial class Machan_InputWnd : DockContent
 	{
 		#region InputText領域のイベント処理
 		/// <summary>
@@ -344,47 +344,45 @@ namespace Minovel
 						}));
 					}
 				}
-				if (e.KeyData == Keys.F2)
+				if (e.KeyCode == Keys.F2)
 				{
 					InputText.SelectedText = WordList.GetKeyString(2, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F3)
+				else if (e.KeyCode == Keys.F3)
 				{
 					InputText.SelectedText = WordList.GetKeyString(3, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F4)
+				else if (e.KeyCode == Keys.F4)
 				{
 					InputText.SelectedText = WordList.GetKeyString(4, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F5)
+				else if (e.KeyCode == Keys.F5)
 				{
 					InputText.SelectedText = WordList.GetKeyString(5, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F6)
+				else if (e.KeyCode == Keys.F6)
 				{
 					InputText.SelectedText = WordList.GetKeyString(6, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F7)
+				else if (e.KeyCode == Keys.F7)
 				{
 					InputText.SelectedText = WordList.GetKeyString(7, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F8)
+				else if (e.KeyCode == Keys.F8)
 				{
 					InputText.SelectedText = WordList.GetKeyString(8, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F9)
+				else if (e.KeyCode == Keys.F9)
 				{
 
 					// Plain F9 starts fixing the line; only modified F9 inserts the stored phrase.
-					// Because KeyData already excludes modifiers, only the fix path is reached
-					// here.
 					if (e.Shift || e.Control)
 					{
 						InputText.SelectedText = WordList.GetKeyString(9, harf_id);
@@ -395,17 +393,17 @@ namespace Minovel
 						mnu_Edit_FixStart_Click(mnu_Edit_FixStart, empt);
 					}
 				}
-				else if (e.KeyData == Keys.F10 && e.Alt)
+				else if (e.KeyCode == Keys.F10 && e.Alt)
 				{
 					InputText.SelectedText = WordList.GetKeyString(10, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F11)
+				else if (e.KeyCode == Keys.F11)
 				{
 					InputText.SelectedText = WordList.GetKeyString(11, harf_id);
 					e.Handled = true;
 				}
-				else if (e.KeyData == Keys.F12)
+				else if (e.KeyCode == Keys.F12)
 				{
 					InputText.SelectedText = WordList.GetKeyString(12, harf_id);
 					e.Handled = true;

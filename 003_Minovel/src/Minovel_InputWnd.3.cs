@@ -2,14 +2,12 @@ using System;
 using System.Drawing.Imaging;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Azuki;
-using Minovel_Playback;
 using System.Runtime.InteropServices;
 using TelvaNia;
 
 namespace Minovel
 {
-	public partial class Minovel_InputWnd : WeifenLuo.WinFormsUI.Docking.DockContent
+	public partial class Machan_InputWnd : WeifenLuo.WinFormsUI.Docking.DockContent
 	{
 		/// <summary>
 		/// One-shot timer handler: it disables itself and sends the whole current text, plus any
@@ -202,7 +200,8 @@ namespace Minovel
 
 		private void UpperList_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
 		{
-			this.LowerList.Columns[1].Width = this.UpperList.Columns[1].Width;
+			if (this.LowerList.Columns.Count > 1) // under Mono this fires in InitializeComponent, before LowerList has columns
+				this.LowerList.Columns[1].Width = this.UpperList.Columns[1].Width;
 		}
 
 		private void LowerList_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
@@ -283,7 +282,7 @@ namespace Minovel
 
 		private void mnu_HTMLtagRemoved_CheckedChanged(object sender, EventArgs e)
 		{
-			this.MainWindow._dispacher.Invoke(new Action(() =>
+			this.MainWindow.Invoke(new Action(() =>
 			{
 				this.MainWindow.cls_Function.HTMLremoveMode = this.mnu_HTMLtagRemoved.Checked;
 			}));
@@ -359,7 +358,21 @@ namespace Minovel
 
 		public void ShowCaret()
 		{
-			Minovel_InputWnd.NativeMethods.ShowCaret(this.InputText.Handle);
+			try
+			{
+				Machan_InputWnd.NativeMethods.ShowCaret(this.InputText.Handle);
+			}
+			catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+			{
+				// No user32 (Mono on Linux): the text box shows its own caret.
+			}
+		}
+
+		internal static class NativeMethods
+		{
+			[DllImport("user32.dll")]
+			[return: MarshalAs(UnmanagedType.Bool)]
+			internal static extern bool ShowCaret(IntPtr hWnd);
 		}
 
 		public void CloseStatuChange(bool State)
@@ -388,7 +401,7 @@ namespace Minovel
 			MainCommand_Invoke(jsObject);
 		}
 
-		private void Minovel_InputWnd_Load(object sender, EventArgs e)
+		private void Machan_InputWnd_Load(object sender, EventArgs e)
 		{
 		}
 

@@ -2,20 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 using TelvaNia;
 using Newtonsoft.Json.Linq;
 using System.Collections;
 
 namespace Minovel
 {
-    public partial class Minovel_InputWnd : WeifenLuo.WinFormsUI.Docking.DockContent
+    public partial class Machan_InputWnd : WeifenLuo.WinFormsUI.Docking.DockContent
     {
-        public Minovel_MainWindow MainWindow;
-        public Minovel_WordList WordList;
-        public Minovel_RollEditWnd RollWnd;
-        public Minovel_Playback PlaybackWnd;
-        public Minovel_Respeak_Correct RespeakCorrectWnd;
+        public Machan_MainWindow MainWindow;
+        public Machan_WordList WordList;
+        public Machan_RollEditWnd RollWnd;
+        public Machan_Playback PlaybackWnd;
+        public Machan_Respeak_Correct RespeakCorrectWnd;
 
         // 入力中の文字列のコントロールの色等々
         public Color i_BackColor = Color.White;
@@ -172,17 +172,9 @@ namespace Minovel
         private ToolStripMenuItem mnu_PartnerUnselect;
 
 
-        #region ImeDataクラスの定義
-        public class ImeData
-        {
-            public string ImeInputKata;
-            public string ImeInputHira;
-            public string ImeInputKanji;
-        }
-        #endregion
 
         #region Minovel_InputWndクラスのコンストラクタ
-        public Minovel_InputWnd(Minovel_MainWindow mWn)
+        public Machan_InputWnd(Machan_MainWindow mWn)
         {
             InitializeComponent();
 
@@ -236,7 +228,7 @@ namespace Minovel
         #endregion
 
         #region Minovel_InputWnd_FormClosingイベント
-        private void Minovel_InputWnd_FormClosing(object sender, FormClosingEventArgs e)
+        private void Machan_InputWnd_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only a user close is turned into a hide, so the window and its state survive and can
             // be shown again; a close for any other reason, such as the application shutting down,

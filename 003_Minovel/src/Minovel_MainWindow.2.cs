@@ -21,18 +21,17 @@ using System.Data.SqlClient;
 using Microsoft.Win32;
 
 using WeifenLuo.WinFormsUI.Docking;
-using NReco.PdfGenerator;
 using TelvaNia;
 using System.Web;
 using Mono.Nat;
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 
 
 
 
 namespace Minovel
 {
-  public partial class Minovel_MainWindow : Form
+  public partial class Machan_MainWindow : Form
   {
     /// <summary>
     /// WEBサーバー用
@@ -225,7 +224,7 @@ namespace Minovel
         int Count = 0;
         string senderID = "";
 
-        foreach (var MDS in new MinovelDataStorage[] { MinovelData, MinovelDataAlert })
+        foreach (var MDS in new MachanDataStorage[] { MachanData, MachanDataAlert })
         {
           List<string> datalist = new List<string>();
 
@@ -388,7 +387,7 @@ namespace Minovel
       //表示のタイプ・色・行間等の反映
       if (!NoConfig)
       {
-        JsonConverter DispMsg = new JsonConverter();
+        DispMsg = new JsonConverter();
         //
         //各種表示パラメータ
         //
@@ -667,60 +666,60 @@ namespace Minovel
       //Ver1.8.9.59 ウィンドウレイアウト対応
       switch (persistStr)
       {
-        case "Minovel_AlertMessage":
+        case "Machan_AlertMessage":
           return frm_Alert;
-        case "Minovel_Caption":
+        case "Machan_Caption":
           return frm_Caption;
-        case "Minovel_Config_Wnd":
+        case "Machan_Config_Wnd":
           return frm_Config;
-        case "Minovel_DataManage":
+        case "Machan_DataManage":
           return frm_DataManageWnd;
-        case "Minovel_DisplayWnd":
+        case "Machan_DisplayWnd":
           return frm_DisplayWnd;
-        case "Minovel_FileListControl":
+        case "Machan_FileListControl":
           return frm_FileList;
-        case "Minovel_Input_Audio_Controls":
+        case "Machan_Input_Audio_Controls":
           return frm_VoiceControl;
-        case "Minovel_InputWnd":
+        case "Machan_InputWnd":
           return frm_InputWnd;
-        case "Minovel_WordSenseWnd":
+        case "Machan_WordSense":
           return frm_WordSenseWnd;
         // Both names map to the same window.
-        case "Minovel_MediaPlayerWnd":
+        case "Machan_MediaPlayerWnd":
           return frm_MediaPlayer;
-        case "Minovel_MessageWnd":
+        case "Machan_MessageWnd":
           return frm_MsgWnd;
-        case "Minovel_PartnerWnd":
+        case "Machan_PartnerWnd":
           return frm_PartnerWnd;
-        case "Minovel_Preview":
+        case "Machan_Preview":
           return frm_PreviewWnd;
-        case "Minovel_QRcode":
+        case "Machan_QRcode":
           return frm_QRcode;
-        case "Minovel_Respeak_Correct":
+        case "Machan_Respeak_Correct":
           return frm_RespeakCorrect;
-        case "Minovel_RollEditWnd":
+        case "Machan_RollEditWnd":
           return frm_RollEditWnd;
-        case "Minovel_ScriptWnd":
+        case "Machan_ScriptWnd":
           return frm_ScriptWnd;
-        case "Minovel_SubMonDisp":
+        case "Machan_SubMonDisp":
           return frm_SubDisplayWnd;
-        case "Minovel_TegakiWnd":
+        case "Machan_TegakiWnd":
           return frm_Tegaki;
-        case "Minovel_TraceLogWnd":
+        case "Machan_TraceLogWnd":
           return frm_TraceLogWnd;
-        case "Minovel_WordList":
+        case "Machan_WordList":
           return frm_WordList;
-        case "Minovel_MecabResultFix":
+        case "Machan_MecabResultFix":
           return frm_MecabResultFix;
-        case "Minovel_MediaPlayer":
+        case "Machan_MediaPlayer":
           return frm_MediaPlayer;
-        case "Minovel_Playback":
+        case "Machan_Playback":
           return frm_Playback;
-        case "Minovel_VoiceQue":
+        case "Machan_VoiceQue":
           return frm_VoiceQue;
-        case "Minovel_PingForm":
+        case "Machan_PingForm":
           return frm_PingForm;
-        case "Minovel_RollMonIPtalk":
+        case "Machan_RollMonIPtalk":
           return frm_RollMonIPtalk;
         //もしなければここに
         default:

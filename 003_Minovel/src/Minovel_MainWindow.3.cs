@@ -12,7 +12,7 @@ using SuperSocket.SocketBase.Protocol;
 using SuperSocket.SocketBase;
 using SuperSocket.SocketBase.Config;
 using TelvaNia;
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 using System.Xml.Linq;
 using System.Reflection;
 using Microsoft.Office.Interop.Word;
@@ -20,7 +20,7 @@ using System.Runtime.Remoting.Messaging;
 
 namespace Minovel
 {
-    public partial class Minovel_MainWindow : Form
+    public partial class Machan_MainWindow : Form
     {
         /// <summary>
         /// PeerConnect 起動ボタン click
@@ -301,9 +301,9 @@ namespace Minovel
 
                 try
                 {
-                    foreach (string btnLabel in MinovelData.ListDatabase_wDel)
+                    foreach (string btnLabel in MachanData.ListDatabase_wDel)
                     {
-                        ViewDataClass viewData = cls_DS.DataSearch_View(MinovelData, btnLabel);
+                        ViewDataClass viewData = cls_DS.DataSearch_View(MachanData, btnLabel);
                         if (viewData != null)
                         {
                             if (viewData.MsgType == "TEXT")
@@ -393,7 +393,7 @@ namespace Minovel
             //起動するファイルのパスを取得する
             string strAppCommandLocation = System.IO.Path.Combine(
                 System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
-                @"Minovel_TransportChatwork.exe");
+                @"Machan_TransportChatwork.exe");
 
             //起動するファイルを指定する
             StartInfo.FileName = strAppCommandLocation;
@@ -486,7 +486,7 @@ namespace Minovel
             //起動するファイルのパスを取得する
             string strAppCommandLocation = System.IO.Path.Combine(
                 System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
-                @"Minovel_UDPportIF.exe");
+                @"Machan_UDPPortIF.exe");
 
             //起動するファイルを指定する
             StartInfo.FileName = strAppCommandLocation;
@@ -674,7 +674,7 @@ namespace Minovel
             //起動するファイルのパスを取得する
             string strAppCommandLocation = System.IO.Path.Combine(
                 System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location),
-                @"Minovel_MITAVIAPort.exe");
+                @"Machan_MITAVIAPort.exe");
 
             //起動するファイルを指定する
             StartInfo.FileName = strAppCommandLocation;
@@ -740,9 +740,9 @@ namespace Minovel
                 
                 try
                 {
-                    foreach (string btnLabel in MinovelData.ListDatabase_wDel)
+                    foreach (string btnLabel in MachanData.ListDatabase_wDel)
                     {
-                        ViewDataClass viewData = cls_DS.DataSearch_View(MinovelData, btnLabel);
+                        ViewDataClass viewData = cls_DS.DataSearch_View(MachanData, btnLabel);
                         if (viewData != null)
                         {
                             if (viewData.MsgType == "TEXT")
@@ -838,7 +838,7 @@ namespace Minovel
                             {
                                 string PictureDir = PictTemplate_Path + "\\";
                                 System.Drawing.Image Pict = System.Drawing.Image.FromFile(PictureDir + viewData.FileName);
-                                Pict = MinovelFunction.CreateNegativeImage(Pict);
+                                Pict = MachanFunction.CreateNegativeImage(Pict);
                                 
                                 try
                                 {

@@ -16,17 +16,15 @@ using System.Timers;
 using System.Web;
 using System.Windows.Forms;
 using TelvaNia;
-using TelvaNia.Communicates;
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using NReco.PdfGenerator;
 using SuperWebSocket;
 
 namespace Minovel
 {
-    public partial class Minovel_MainWindow : Form
+    public partial class Machan_MainWindow : Form
     {
         /// <summary>
         /// Appends text just before the document's final paragraph mark, which Word always keeps at
@@ -273,13 +271,13 @@ namespace Minovel
                     mnu_VO_None.Checked = false;
                     mnu_PD_None.Checked = false;
                     mnu_Extention.Visible = false;
-                    mnu_Minovel20.Visible = false;
-                    mnu_Minovel30.Visible = false;
-                    mnu_MinovelWeb.Visible = false;
+                    mnu_Machan20.Visible = false;
+                    mnu_Machan30.Visible = false;
+                    mnu_MachanWeb.Visible = false;
                     mnu_UDcast.Visible = false;
                     mnu_LiveTalk.Visible = false;
                     mnu_MITAVIAWeb.Visible = false;
-                    mnu_Minovel2015.Checked = false;
+                    mnu_Machan2015.Checked = false;
                     // Selects the communication line through its own click handler, with null
                     // EventArgs, so that handler's side effects run as well.
                     this.mnu_CommLineSelect_Click(mnu_UDtalk, null);
@@ -353,9 +351,9 @@ namespace Minovel
                     mnu_Scroll.Visible = true;
                     mnu_TTS.Visible = true;
                     mnu_Extention.Visible = true;
-                    mnu_Minovel20.Visible = true;
-                    mnu_Minovel30.Visible = true;
-                    mnu_MinovelWeb.Visible = true;
+                    mnu_Machan20.Visible = true;
+                    mnu_Machan30.Visible = true;
+                    mnu_MachanWeb.Visible = true;
                     mnu_UDcast.Visible = true;
                     mnu_RubiPriorityforUDtalk.Visible = true;
                     mnu_LiveTalk.Visible = true;
@@ -409,7 +407,7 @@ namespace Minovel
                     // queue for the next call.
                     var msgID = ShowLineQueue.Peek();
 
-                    TelvaNia.Minovel_Components.ViewDataClass vdc = cls_DS.DataSearch_View(MinovelData, msgID);
+                    TelvaNia.Minovel_Components.ViewDataClass vdc = cls_DS.DataSearch_View(MachanData, msgID);
 
                     // Lines with no data behind their ID are dropped, so a missing entry cannot
                     // block the queue.
@@ -447,7 +445,7 @@ namespace Minovel
                         // thread the send is marshalled through its dispatcher.
                         if (frm_DisplayWnd.InvokeRequired)
                         {
-                            frm_DisplayWnd._dispatch.Invoke((MethodInvoker)delegate ()
+                            frm_DisplayWnd.Invoke((MethodInvoker)delegate ()
                             {
                                 frm_DisplayWnd.SendMessage(jc);
                             });
@@ -473,7 +471,7 @@ namespace Minovel
         {
             ProcessStartInfo psInfo = new ProcessStartInfo();
             var exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            var fullpath = System.IO.Path.Combine(exepath, "Minovel_DataMining.exe");
+            var fullpath = System.IO.Path.Combine(exepath, "Machan_DataMining.exe");
             psInfo.FileName = fullpath;
             try
             {
@@ -541,7 +539,7 @@ namespace Minovel
         {
             ProcessStartInfo psInfo = new ProcessStartInfo();
             var exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            var fullpath = System.IO.Path.Combine(exepath, "Minovel_VoiceStack.exe");
+            var fullpath = System.IO.Path.Combine(exepath, "Machan_VoiceStack.exe");
             psInfo.FileName = fullpath;
             try
             {
@@ -642,7 +640,7 @@ namespace Minovel
 
                     // 接続情報に基づく、自動接続
 
-                    String SubKeyName = @"Software\Minovel";
+                    String SubKeyName = @"Software\Machan";
                     string AutoConnect = "{}";
                     RegistryKey regKey = null;
                     try
@@ -870,10 +868,10 @@ namespace Minovel
                         mre_InputCusor.Dispose();
                         mre_InputCusor = null;
                     }
-                    if (MinovelData != null)
+                    if (MachanData != null)
                     {
-                        MinovelData.Dispose();
-                        MinovelData = null;
+                        MachanData.Dispose();
+                        MachanData = null;
                     }
 
                     components.Dispose();

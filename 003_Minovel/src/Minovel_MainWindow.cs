@@ -4,7 +4,7 @@ using System.Net.NetworkInformation;
 
 namespace Minovel
 {
-    public partial class Minovel_MainWindow : Form
+    public partial class Machan_MainWindow : Form
     {
         public void WindowShow(WeifenLuo.WinFormsUI.Docking.DockContent tDock, WeifenLuo.WinFormsUI.Docking.DockPane tDockPane, WeifenLuo.WinFormsUI.Docking.DockAlignment tPos, Form tWindow, double kWidth)
         {
@@ -41,7 +41,7 @@ namespace Minovel
                     }
                     else
                     {
-                        tDock.MdiParent = this;
+                        if (Type.GetType("Mono.Runtime") == null) tDock.MdiParent = this; // Mono's MdiClient throws on a docked form
                         tDock.Show(tDockPane, tPos, kWidth);
                         tDock.Activate();
                         return;

@@ -1,6 +1,6 @@
 namespace Minovel
 {
-    partial class Minovel_Respeak_Correct
+    partial class Machan_Respeak_Correct
     {
         /// <summary>
         /// 必要なデザイナー変数です。
@@ -29,7 +29,7 @@ namespace Minovel
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Minovel_Respeak_Correct));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Machan_Respeak_Correct));
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnu_FontDlg = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_BackDlg = new System.Windows.Forms.ToolStripMenuItem();
@@ -421,7 +421,7 @@ namespace Minovel
             this.mnu_WindowClose.Text = "リスピークを閉じる(&C)";
             this.mnu_WindowClose.Click += new System.EventHandler(this.mnu_WindowClose_Click);
             // 
-            // Minovel_Respeak_Correct
+            // Machan_Respeak_Correct
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -434,7 +434,7 @@ namespace Minovel
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
             this.Margin = new System.Windows.Forms.Padding(2);
-            this.Name = "Minovel_Respeak_Correct";
+            this.Name = "Machan_Respeak_Correct";
             this.Text = "リスピーク・点字向け表示(CTRL+ALT+R)";
             this.Activated += new System.EventHandler(this.Minovel_Respeak_Correct_Activated);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Minovel_Respeak_Correct_FormClosing);

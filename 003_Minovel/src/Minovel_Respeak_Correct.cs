@@ -12,14 +12,14 @@ using TelvaNia;
 
 namespace Minovel
 {
-    public partial class Minovel_Respeak_Correct : DockContent
+    public partial class Machan_Respeak_Correct : DockContent
     {
 
-        public Minovel_MainWindow MainWindow;
+        public Machan_MainWindow MainWindow;
         //テキストﾎﾞｯｸｽを保有する入力ウィンドウを定義
-        public Minovel_InputWnd InputWindow;
+        public Machan_InputWnd InputWindow;
         //単語登録リスト
-        public Minovel_WordList WordList;
+        public Machan_WordList WordList;
 
         #region "定義文"
 
@@ -52,7 +52,7 @@ namespace Minovel
         /// <summary>
         /// ｺﾝｽﾄﾗｸﾀ
         /// </summary>
-        public Minovel_Respeak_Correct(Minovel_MainWindow tMainWindow ,Minovel_InputWnd tInputWindow )
+        public Machan_Respeak_Correct(Machan_MainWindow tMainWindow ,Machan_InputWnd tInputWindow )
         {
             // This must run first, because every later step uses DataList2 and the menu items.
             InitializeComponent();
@@ -255,7 +255,7 @@ namespace Minovel
                     if (MessageText != null)
                     {
                         //翻訳時は常に1行
-                        Row.Cells["rw_Translate"].Value = MessageText;
+                        Row.Cells[DataList2.Columns["rw_Translate"].Index].Value = MessageText;
                     }
 
                     // The "0" suffix is added after cell 0 was filled, so it changes only the
@@ -268,7 +268,7 @@ namespace Minovel
                 {
                     if (MessageText != null)
                     {
-                        Row.Cells["rw_Text"].Value = MessageText;
+                        Row.Cells[DataList2.Columns["rw_Text"].Index].Value = MessageText;
                     }
                 }
                 #endregion
@@ -292,7 +292,7 @@ namespace Minovel
 
                     //IDが無ければ登録して受理成功とする
                     //DEL,ADD関連は更新しない
-                    if (MainWindow.cls_DS.DataSearch_View(MainWindow.MinovelData, MessageID) == null)
+                    if (MainWindow.cls_DS.DataSearch_View(MainWindow.MachanData, MessageID) == null)
                     {
                         // IDs unknown to the main data are dropped here, before any row is
                         // inserted or changed. The caller then gets false.
@@ -359,10 +359,10 @@ namespace Minovel
 
                 //最終編集者と入力者の名前を検索
 
-                TelvaNia.Minovel_Components.AuthorClass UPAuthor = MainWindow.cls_DS.DataSearch_Author (MainWindow.MinovelData  , (string) Command.Item["SenderID"]);
+                TelvaNia.Minovel_Components.AuthorClass UPAuthor = MainWindow.cls_DS.DataSearch_Author (MainWindow.MachanData  , (string) Command.Item["SenderID"]);
                 // The last updater comes from SenderID and the author from AuthorID. Either one
                 // that cannot be found is shown as "??".
-                TelvaNia.Minovel_Components.AuthorClass InAuthor = MainWindow.cls_DS.DataSearch_Author(MainWindow.MinovelData, (string)Command.Item["AuthorID"]);
+                TelvaNia.Minovel_Components.AuthorClass InAuthor = MainWindow.cls_DS.DataSearch_Author(MainWindow.MachanData, (string)Command.Item["AuthorID"]);
 
                 if (UPAuthor == null)
                 {   
@@ -420,7 +420,7 @@ namespace Minovel
                         // "レ" is the sent mark in the 送 column. It is set only when the command
                         // says the text is already finalized.
                         findedRow.Cells["rw_Sended"].Value = "レ";
-                        Row.Cells["rw_Text"].Value =MessageText ;
+                        findedRow.Cells["rw_Text"].Value =MessageText ;
                     }
                     else
                     {
@@ -430,7 +430,7 @@ namespace Minovel
                             // finalized, and only when a text was sent.
                             findedRow.Cells["rw_FirstInput"].Value = MessageText;
                         }
-                        Row.Cells["rw_Text"].Value = MessageText;
+                        findedRow.Cells["rw_Text"].Value = MessageText;
 
                     }
 
@@ -864,7 +864,7 @@ namespace Minovel
         /// <param name="Command"></param>
         private void MainCommand_Invoke(JsonConverter Command)
         {
-            MainWindow.CommandRequest(Command, Minovel_MainWindow.REQUEST.FromCorrectorWnd);
+            MainWindow.CommandRequest(Command, Machan_MainWindow.REQUEST.FromCorrectorWnd);
         }
 
         #endregion

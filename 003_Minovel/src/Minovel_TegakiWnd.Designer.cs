@@ -1,6 +1,6 @@
 namespace Minovel
 {
-    partial class Minovel_TegakiWnd
+    partial class Machan_TegakiWnd
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -16,7 +16,7 @@ namespace Minovel
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Minovel_TegakiWnd));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Machan_TegakiWnd));
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnu_Pen = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_Pen1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -192,7 +192,7 @@ namespace Minovel
             this.HandwriteArea.MouseMove += new System.Windows.Forms.MouseEventHandler(this.HandwriteArea_MouseMove);
             this.HandwriteArea.MouseUp += new System.Windows.Forms.MouseEventHandler(this.HandwriteArea_MouseUp);
             // 
-            // Minovel_TegakiWnd
+            // Machan_TegakiWnd
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -203,7 +203,7 @@ namespace Minovel
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
             this.Margin = new System.Windows.Forms.Padding(2);
-            this.Name = "Minovel_TegakiWnd";
+            this.Name = "Machan_TegakiWnd";
             this.Text = "手書き画面(CTRL+ALT+H)";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Minovel_TegakiWnd_FormClosing);
             this.Shown += new System.EventHandler(this.Minovel_TegakiWnd_Shown);

@@ -9,7 +9,7 @@ using TelvaNia;
 
 namespace Minovel
 {
-    public partial class Minovel_TegakiWnd : DockContent
+    public partial class Machan_TegakiWnd : DockContent
     {
         /// <summary>
         /// 背景色を保持します
@@ -30,7 +30,7 @@ namespace Minovel
         /// 手書きウィンドウのコンストラクタ。
         /// </summary>
 
-        public Minovel_TegakiWnd(Minovel_MainWindow mW, Minovel_DisplayWnd mD, Minovel_InputWnd mI)
+        public Machan_TegakiWnd(Machan_MainWindow mW, Machan_DisplayWnd mD, Machan_InputWnd mI)
         {
             InitializeComponent();
 
@@ -48,9 +48,9 @@ namespace Minovel
 
 
 
-        public Minovel_MainWindow MainWindow;
-        public Minovel_DisplayWnd DisplayWnd;
-        public Minovel_InputWnd InputWnd;
+        public Machan_MainWindow MainWindow;
+        public Machan_DisplayWnd DisplayWnd;
+        public Machan_InputWnd InputWnd;
 
         private Point OldMousePos;
 
@@ -327,9 +327,8 @@ namespace Minovel
             if (height < 1) { height = 1; }
             if (width > 10000) { width = 10000; }
             if (height > 10000) { height = 10000; }
-            // This 16-bit format has no alpha channel and keeps 5 bits per colour channel, so the
-            // stored colours are coarser than the chosen ones.
-            Bitmap image = new Bitmap(width, height, PixelFormat.Format16bppRgb555);
+            // This format has no alpha channel (a 16-bit one can't be drawn on under Mono's GDI+).
+            Bitmap image = new Bitmap(width, height, PixelFormat.Format24bppRgb);
 
             HandwriteArea.Image = image;
             Graphics.FromImage(HandwriteArea.Image).Clear(i_BackColor);

@@ -1,6 +1,6 @@
 namespace Minovel
 {
-    partial class Minovel_VoiceQue
+    partial class Machan_VoiceQue
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -15,7 +15,7 @@ namespace Minovel
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Minovel_VoiceQue));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Machan_VoiceQue));
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnu_Config = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_SelectOneOnly = new System.Windows.Forms.ToolStripMenuItem();
@@ -503,7 +503,7 @@ namespace Minovel
             this.F8_Sel.UseVisualStyleBackColor = true;
             this.F8_Sel.Click += new System.EventHandler(this.F1_Sel_Click);
             // 
-            // Minovel_VoiceQue
+            // Machan_VoiceQue
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -522,7 +522,7 @@ namespace Minovel
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
             this.Margin = new System.Windows.Forms.Padding(2);
-            this.Name = "Minovel_VoiceQue";
+            this.Name = "Machan_VoiceQue";
             this.Text = "端末制御（音声卓／UDトーク®向け）";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Minovel_VoiceQue_FormClosing);
             this.Load += new System.EventHandler(this.Minovel_VoiceQue_Load);

@@ -10,10 +10,10 @@ using System.Drawing;
 
 namespace Minovel
 {
-    public partial class Minovel_VoiceQue : DockContent
+    public partial class Machan_VoiceQue : DockContent
     {
-        public Minovel_MainWindow MainWindow;
-        public Minovel_Config_Wnd cls_Config;
+        public Machan_MainWindow MainWindow;
+        public Machan_Config_Wnd cls_Config;
 
         // =============================================================================
 
@@ -25,7 +25,7 @@ namespace Minovel
         // フリッカー
         private bool[] FlickerList = new bool[Count_ListItem];
 
-        public Minovel_VoiceQue(Minovel_MainWindow tWindow, Minovel_Config_Wnd tConfig)
+        public Machan_VoiceQue(Machan_MainWindow tWindow, Machan_Config_Wnd tConfig)
         {
             InitializeComponent();
 
@@ -66,7 +66,7 @@ namespace Minovel
             if (MainWindow.InvokeRequired)
             {
                 // 処理タイミングがぶつかった。
-                MainWindow._dispacher.Invoke(
+                MainWindow.Invoke(
                     new MethodInvoker(delegate ()
                     {
                         MainWindow.CommandRequest(Command, 1);
@@ -210,14 +210,14 @@ namespace Minovel
 
                 if (clsSelect == sender)
                 {
-                    Minovel_VoiceSourceSel wnd = new Minovel_VoiceSourceSel(MainWindow);
+                    Machan_VoiceSourceSel wnd = new Machan_VoiceSourceSel(MainWindow);
 
                     // ターゲットのユーザーIDから名前に変換
                     string tAuthorName = SenderList[i];
 
                     // ターゲットの著者名を画面上の表示名に変換する。
                     TelvaNia.Minovel_Components.AuthorClass clsAuthor = 
-                        MainWindow.cls_DS.DataSearch_Author(MainWindow.MinovelData, tAuthorName);
+                        MainWindow.cls_DS.DataSearch_Author(MainWindow.MachanData, tAuthorName);
                     if (clsAuthor != null) {
                         wnd.VoiceSource.Text = clsAuthor.Name;
                     }
@@ -272,7 +272,7 @@ namespace Minovel
         {
             // ユーザー統合情報から取得する
             TelvaNia.Minovel_Components.InputDataClass clsInput = 
-                MainWindow.cls_DS.DataSearch_Input(MainWindow.MinovelData, UserID); 
+                MainWindow.cls_DS.DataSearch_Input(MainWindow.MachanData, UserID); 
 
             // When the ID is not found, the reset call below matches only channels whose ID is "".
             // Unassigned channels are reset, and channels holding the unknown ID keep their old

@@ -1,6 +1,6 @@
 namespace Minovel
 {
-    partial class Minovel_WordList
+    partial class Machan_WordList
     {
         /// <summary>
         /// 必要なデザイナー変数です。
@@ -28,7 +28,7 @@ namespace Minovel
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle6 = new System.Windows.Forms.DataGridViewCellStyle();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Minovel_WordList));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Machan_WordList));
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnu_FontDlg = new System.Windows.Forms.ToolStripMenuItem();
             this.mnu_BackDlg = new System.Windows.Forms.ToolStripMenuItem();
@@ -316,7 +316,7 @@ namespace Minovel
             this.KeyValue3.Name = "KeyValue3";
             this.KeyValue3.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
-            // Minovel_WordList
+            // Machan_WordList
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -330,7 +330,7 @@ namespace Minovel
             this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
-            this.Name = "Minovel_WordList";
+            this.Name = "Machan_WordList";
             this.Text = "単語登録(CTRL+ALT+W)";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Minovel_WordList_FormClosing);
             this.Load += new System.EventHandler(this.Minovel_WordList_Load);

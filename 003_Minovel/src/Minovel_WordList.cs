@@ -7,20 +7,20 @@ using System.Reflection;
 
 namespace Minovel
 {
-    public partial class Minovel_WordList : DockContent
+    public partial class Machan_WordList : DockContent
     {
         /// <summary>
         /// メインウィンドウのインスタンス
         /// </summary>
-        public Minovel_MainWindow MainWindow;
+        public Machan_MainWindow MainWindow;
         /// <summary>
         /// 警告メッセージウィンドウのインスタンス
         /// </summary>
-        public Minovel_AlertMessage AlertWnd;
+        public Machan_AlertMessage AlertWnd;
         /// <summary>
         /// 入力ウィンドウのインスタンス
         /// </summary>
-        public Minovel_InputWnd InputWnd;
+        public Machan_InputWnd InputWnd;
 
         /// <summary>
         /// フォント設定<br></br>
@@ -52,7 +52,7 @@ namespace Minovel
             };
         }
 
-        public Minovel_WordList(Minovel_MainWindow tMainWindow, Minovel_AlertMessage tAlertWnd, Minovel_InputWnd tInputWnd)
+        public Machan_WordList(Machan_MainWindow tMainWindow, Machan_AlertMessage tAlertWnd, Machan_InputWnd tInputWnd)
         {
             InitializeComponent();
             MainWindow = tMainWindow;
@@ -397,11 +397,11 @@ namespace Minovel
         private void MainCommand_Invoke(TelvaNia.JsonConverter Command)
         {
             // When the caller is on another thread, the request goes through
-            // MainWindow._dispacher. Otherwise CommandRequest is called directly on the main
+            // MainWindow.Invoke. Otherwise CommandRequest is called directly on the main
             // window's thread.
             if (this.MainWindow.InvokeRequired)
             {
-                this.MainWindow._dispacher.Invoke(new MethodInvoker(delegate { MainWindow.CommandRequest(Command, 1); }));
+                this.MainWindow.Invoke(new MethodInvoker(delegate { MainWindow.CommandRequest(Command, 1); }));
             }
             else
             {

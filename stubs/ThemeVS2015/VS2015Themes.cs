@@ -30,12 +30,27 @@ namespace WeifenLuo.WinFormsUI.Docking
         protected VS2015ThemeBase(Color window, Color back, Color text, Color hot, Color hotText, Color border)
         {
             ColorPalette = new DockPanelColorPalette(new Palette { Colors = new[] { window, back, text, hot, hotText, border } });
-            ToolStripRenderer = new VisualStudioToolStripRenderer(ColorPalette);
+            ToolStripRenderer = new Renderer(ColorPalette);
             var f = new Factory();
             Extender.DockPaneCaptionFactory = f; Extender.DockPaneStripFactory = f; Extender.AutoHideStripFactory = f;
             Extender.AutoHideWindowFactory = f; Extender.DockPaneSplitterControlFactory = f; Extender.WindowSplitterControlFactory = f;
             Extender.DockWindowFactory = f; Extender.DockIndicatorFactory = f; Extender.DockOutlineFactory = f;
             Extender.PaneIndicatorFactory = f; Extender.PanelIndicatorFactory = f;
+        }
+    }
+
+    // Mono paints a checked menu item without a check image, which DockPanelSuite's renderer draws (and throws on).
+    class Renderer : VisualStudioToolStripRenderer
+    {
+        public Renderer(DockPanelColorPalette p) : base(p) { }
+        protected override void OnRenderItemCheck(ToolStripItemImageRenderEventArgs e)
+        {
+            if (e.Image != null) { base.OnRenderItemCheck(e); return; }
+            using (var check = new Bitmap(Math.Max(1, e.ImageRectangle.Width), Math.Max(1, e.ImageRectangle.Height)))
+            {
+                using (var g = Graphics.FromImage(check)) ControlPaint.DrawMenuGlyph(g, 0, 0, check.Width, check.Height, MenuGlyph.Checkmark, Color.Black, Color.Transparent);
+                base.OnRenderItemCheck(new ToolStripItemImageRenderEventArgs(e.Graphics, e.Item, check, e.ImageRectangle));
+            }
         }
     }
 

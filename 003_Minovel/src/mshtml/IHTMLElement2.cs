@@ -10,7 +10,7 @@ namespace mshtml
     /// engine's.
     /// </summary>
     [Guid("3050F434-98B5-11CF-BB82-00AA00BDCE0B"), TypeIdentifier]
-    [ComImport]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface IHTMLElement2
     {
         [DispId(-2147417053)]

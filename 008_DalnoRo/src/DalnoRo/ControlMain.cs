@@ -50,7 +50,7 @@ namespace DalnoRo
             //まあちゃん側のエンドポイント名を入力
             wSocket = new WebSocket("ws://127.0.0.1:50000/");
             // AutoSendPingInterval is in seconds, so a ping goes out every 10 s.
-            wSocket.AllowUnstrustedCertificate = false;
+            wSocket.Security.AllowUnstrustedCertificate = false;
             wSocket.NoDelay = true;
             wSocket.ReceiveBufferSize = 1024 * 80;
             // Each click creates a new socket and handlers; the previous socket is not closed
@@ -120,7 +120,7 @@ namespace DalnoRo
         private void ConnectBtnAPI_Click(object sender, EventArgs e)
         {
             HttpWebRequest webreq;
-            webreq = (HttpWebRequest)WebRequest.Create("https://api.chatwork.com/v1/rooms");
+            webreq = (HttpWebRequest)WebRequest.Create(Machan_TransportChatwork.Properties.Settings.Default.ApiUrl + "/rooms");
             webreq.Method = "GET";
 
             try
@@ -184,7 +184,7 @@ namespace DalnoRo
 
                     HttpWebRequest webreq;
                     // force=0 asks the service for only messages not yet fetched.
-                    webreq = (HttpWebRequest)WebRequest.Create("https://api.chatwork.com/v1/rooms/" + this.IDList[ChatList.SelectedIndex] + "/messages?force=0");
+                    webreq = (HttpWebRequest)WebRequest.Create(Machan_TransportChatwork.Properties.Settings.Default.ApiUrl + "/rooms/" + this.IDList[ChatList.SelectedIndex] + "/messages?force=0");
                     webreq.Method = "GET";
 
                     try
@@ -279,7 +279,7 @@ namespace DalnoRo
                             byte[] postData = Encoding.ASCII.GetBytes(msgWork);
 
                             HttpWebRequest webreq;
-                            webreq = (HttpWebRequest)WebRequest.Create("https://api.chatwork.com/v1/rooms/" + this.IDList[ChatList.SelectedIndex] + "/messages");
+                            webreq = (HttpWebRequest)WebRequest.Create(Machan_TransportChatwork.Properties.Settings.Default.ApiUrl + "/rooms/" + this.IDList[ChatList.SelectedIndex] + "/messages");
                             webreq.Method = "POST";
 
                             webreq.ContentType = "application/x-www-form-urlencoded";

@@ -85,7 +85,7 @@ namespace DalnoRo
             wSocket.ReceiveBufferSize = 81920;
             wSocket.AutoSendPingInterval = 10;
             wSocket.MessageReceived += new EventHandler<MessageReceivedEventArgs>(this.wSocket_MessageReceived);
-            wSocket.DataReceived += new EventHandler<DataReceivedEventArgs>(this.wSocket_DataReceived);
+            wSocket.DataReceived += new EventHandler<WebSocket4Net.DataReceivedEventArgs>(this.wSocket_DataReceived);
             wSocket.Opened += new EventHandler((s, es) =>
             {
                 ConnectBtn.Invoke(new Action(() =>
@@ -264,7 +264,7 @@ namespace DalnoRo
             }));
         }
 
-        private void wSocket_DataReceived(object sender, DataReceivedEventArgs e)
+        private void wSocket_DataReceived(object sender, WebSocket4Net.DataReceivedEventArgs e)
         {
         }
 
@@ -272,7 +272,7 @@ namespace DalnoRo
         {
             // The resolved path must stay inside the wave folder. An ID containing ".." or a
             // rooted path makes GetWavePath throw instead of writing elsewhere.
-            string baseDir = Path.GetFullPath(WaveTemplate_Path).TrimEnd('\\') + "\\";
+            string baseDir = Path.GetFullPath(WaveTemplate_Path + "\\");
             string fullPath = Path.GetFullPath(WaveTemplate_Path + "\\" + id + ".wav");
             if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
             {

@@ -7,7 +7,7 @@ using Microsoft.Win32;
 using System.Windows.Forms;
 using UDTalk;
 using TelvaNia;
-using TelvaNia.Machan_Components;
+using static TelvaNia.Minovel_Components;
 using System.Runtime.InteropServices;
 using DalnoRo;
 using System.Windows.Threading;
@@ -496,7 +496,7 @@ namespace CalraNex
 
                             case "MSG":
                                 {
-                                    var data = MainWindow.MachanData.Data_Auth.Values.Where(p => p.ToolName == "Machan" || p.ToolName == "" || p.ToolName == null).Select(p => p);
+                                    var data = MainWindow.MinovelData.Data_Auth.Values.Where(p => p.ToolName == "Machan" || p.ToolName == "" || p.ToolName == null).Select(p => p);
                                     foreach (var author in data)
                                     {
                                         roomTalkOperator.SendTextMessage(Command.Text, author.ID);
@@ -653,7 +653,7 @@ namespace CalraNex
 
             if (MainWindow == null) return;
 
-            var author = MainWindow.cls_DS.DataSearch_Author(MainWindow.MachanData, uniquedIdentifier);
+            var author = MainWindow.cls_DS.DataSearch_Author(MainWindow.MinovelData, uniquedIdentifier);
 
             //--オーサが不明なら、オーサ登録
             if (Command != null)
@@ -696,7 +696,7 @@ namespace CalraNex
                     }
 
 
-                    MainWindow.cls_DS.DataAdd(MainWindow.MachanData, author, MainWindow.MyUserID);
+                    MainWindow.cls_DS.DataAdd(MainWindow.MinovelData, author, MainWindow.MyUserID);
 
                     string mic_Type = Command.ContainsKey("microphone_type") ? (string)Command["microphone_type"] : "-1";
                     //"-1":非会話
@@ -751,7 +751,7 @@ namespace CalraNex
                         if (author.Name.IndexOf("unknow:") == 0 || author.Name == "")
                         {
                             author.Name = (string)Command["editorName"];
-                            MainWindow.cls_DS.DataAdd(MainWindow.MachanData, author, this.MainWindow.MyUserID);
+                            MainWindow.cls_DS.DataAdd(MainWindow.MinovelData, author, this.MainWindow.MyUserID);
                             this.SettingUpdate(true);
                         }
 
@@ -784,7 +784,7 @@ namespace CalraNex
                             IP = "",
                             ToolName = appName1
                         };
-                        MainWindow.cls_DS.DataAdd(MainWindow.MachanData, author2, MainWindow.MyUserID);
+                        MainWindow.cls_DS.DataAdd(MainWindow.MinovelData, author2, MainWindow.MyUserID);
 
                         string mic_Type = Command.ContainsKey("microphone_type") ? (string)Command["microphone_type"] : "0";
 
@@ -885,9 +885,9 @@ namespace CalraNex
                         break;
                     case "disconnected":
                         //--未凍結ユーザでなくなったら削除
-                        if (MainWindow.cls_DS.DataSearch_Author(MainWindow.MachanData, uniquedIdentifier) != null)
+                        if (MainWindow.cls_DS.DataSearch_Author(MainWindow.MinovelData, uniquedIdentifier) != null)
                         {
-                            MainWindow.cls_DS.DataDel(MainWindow.MachanData, author);
+                            MainWindow.cls_DS.DataDel(MainWindow.MinovelData, author);
 
                             var comm2 = new JsonConverter();
                             comm2.Item["Method"] = "REGIST";

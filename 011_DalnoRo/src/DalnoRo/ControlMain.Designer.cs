@@ -164,6 +164,7 @@ namespace DalnoRo
             this.ConnectBtn.TabIndex = 2;
             this.ConnectBtn.Text = "まあちゃんと接続";
             this.ConnectBtn.UseVisualStyleBackColor = true;
+            this.ConnectBtn.Click += new System.EventHandler(this.ConnectBtn_Click);
             // 
             // rb_MinovelDirect
             // 

@@ -5,7 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TelvaNia;
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 using CalraNex;
 using UDTalk;
 using WebSocket4Net;
@@ -217,7 +217,7 @@ namespace DalnoRo
             }
 
             //UDtalk連携開始
-            cls_UDtalk?.Minovel_Comm_Start(Yukari_Comm_UDtalk.ModeFlag.Mode_UDtalk);
+            cls_UDtalk?.Machan_Comm_Start(Yukari_Comm_UDtalk.ModeFlag.Mode_UDtalk);
 
             // ゆかりねっと用
         
@@ -251,7 +251,7 @@ namespace DalnoRo
             ToolStripMenuItem clicked_mnu = (ToolStripMenuItem)sender;
 
             //現在のルームを退室する
-            cls_UDtalk.Minovel_Comm_Logout();
+            cls_UDtalk.Machan_Comm_Logout();
 
             // Logout always happens first. Clicking the room that is already checked therefore
             // only leaves it. Any other item must carry a ConnectionInfo in its Tag.

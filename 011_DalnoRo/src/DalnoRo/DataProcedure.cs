@@ -1,4 +1,4 @@
-using TelvaNia.Minovel_Components;
+using static TelvaNia.Minovel_Components;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -18,7 +18,7 @@ namespace Minovel
 
         public Machan_MainWindow MainWindow;
         public Machan_Config_Wnd cls_Config;
-        string SendIdentity;
+        string SendIdentity = "";
 
         SpeechLib.SpInProcRecoContext RecognizerRule;
         SpeechLib.SpInProcRecoContext RecognizerDictation;
@@ -150,7 +150,6 @@ namespace Minovel
         public void Machan_Audio_Start()
         {
             if (this.RecognizerGrammarDictation != null) return;
-            SendIdentity = "";
             this.RecognizerRule = new SpeechLib.SpInProcRecoContext();
             this.RecognizerDictation = new SpeechLib.SpInProcRecoContext();
             try
@@ -186,6 +185,7 @@ namespace Minovel
             {
                 this.RecognizerGrammarRule.CmdSetRuleState("TopLevelRule", SpeechLib.SpeechRuleState.SGDSInactive);
                 this.RecognizerRule = null;
+                this.RecognizerGrammarRule = null;
             }
             if (this.RecognizerGrammarDictation != null)
             {

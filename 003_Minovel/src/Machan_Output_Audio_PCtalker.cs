@@ -65,7 +65,7 @@ namespace Minovel
 
                 public void Dispose()
                 {
-                    FreeLibrary(moduleHandle);
+                    if (moduleHandle != IntPtr.Zero) FreeLibrary(moduleHandle);
                     // Stops the finalizer from freeing the same handle a second time.
                     GC.SuppressFinalize(this);
                 }
@@ -123,7 +123,7 @@ namespace Minovel
 
                             break;
                         case "FIX":
-                            if (Command.ContainsKey("BraillSubData"))
+                            if (Enabled && Command.ContainsKey("BraillSubData"))
                             {
                                 if ((string)Command.Item["BraillSubData"] == "LASTDATA")
                                 {
@@ -139,7 +139,7 @@ namespace Minovel
                             switch ((string)Command.Item["Action"])
                             {
                                 case "NEXT":
-                                    if (Command.ContainsKey("BraillSubData"))
+                                    if (Enabled && Command.ContainsKey("BraillSubData"))
                                     {
                                         if ((string)Command.Item["BraillSubData"] == "LASTDATA")
                                         {

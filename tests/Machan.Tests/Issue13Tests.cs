@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Minovel;
+using static Minovel.MachanFunction;
+using TelvaNia;
+using Xunit;
+
+namespace Machan.Tests
+{
+    // Speech input/output, braille, screen readers and the voice desk (#13), through the stand-ins of SAPI, the recognizer
+    // control and the screen readers, as the main window starts them.
+    public class Issue13Tests : IClassFixture<MainProgramFixture>, IDisposable
+    {
+        readonly MainProgramFixture app;
+        readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+        readonly string spoken = Path.GetTempFileName(), reader = Path.GetTempFileName();
+        Machan_MainWindow M => app.Main;
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        public Issue13Tests(MainProgramFixture f)
+        {
+            app = f;
+            Environment.SetEnvironmentVariable("SPEECHLIB_SPOKEN", spoken);
+            Environment.SetEnvironmentVariable("SCREENREADER_OUT", reader);
+            M.cls_Function.OnTranceAttach += Record;
+        }
+
+        public void Dispose()
+        {
+            M.cls_Function.OnTranceAttach -= Record;
+            app.Answer = null;
+            File.Delete(spoken); File.Delete(reader);
+            Ui(() => { M.mnu_VI_None.PerformClick(); M.mnu_VO_None.PerformClick(); });
+        }
+
+        void Record(object s, StringEventArgs e)
+        {
+            var p = e.Message[0].Split('\t');
+            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{")) lock (got) got.Add(new JsonConverter { Text = p[4] }.Item);
+        }
+
+        void Ui(Action a) => app.OnUi(() => { a(); return 0; });
+        static object F(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
+        static bool Until(Func<bool> ok) { for (int i = 0; i < 100 && !ok(); i++) Thread.Sleep(100); return ok(); }
+        string Read(string file) { Ui(() => { }); return File.ReadAllText(file); }
+        void Send(params string[] kv)
+        {
+            var c = new JsonConverter();
+            c.Item["AuthorID"] = c.Item["SenderID"] = M.MyUserID;
+            for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
+            Ui(() => M.CommandRequest(c, 1));
+        }
+        // The voice control's grammar update, as its menu runs it, with the roll editor's first page holding text (one entry a line).
+        void Grammar(string text) => Ui(() =>
+        {
+            ((TabControl)F(M.frm_RollEditWnd, "RollControl")).SelectedIndex = 0;
+            ((Control)F(M.frm_RollEditWnd, "RollText1")).Text = text;
+            M.frm_VoiceControl.mnu_VoiceControlDirect.Checked = false;
+            M.frm_RollEditWnd.UpdateDictationDictionary(true);
+        });
+        static void Click(object form, string button) => form.GetType().GetMethod(button + "_Click", Any).Invoke(form, new[] { F(form, button), EventArgs.Empty });
+        bool Listed(string text) => Until(() => app.OnUi(() => M.frm_VoiceControl.TextList.Items.Contains(text)));
+
+        [Fact]
+        public void SapiInputSendsDictationAndWordRuleResults()
+        {
+            Ui(() => M.mnu_VI_Windows.PerformClick());
+            SpeechLib.SpInProcRecoContext.Hear("こんにちは");
+            Assert.True(Listed("こんにちは"));
+            lock (got) Assert.All(got.Where(g => (string)g["Mode"] == "VOICETEXT"), g => Assert.False(string.IsNullOrEmpty(g["MsgID"] as string)));
+            Grammar("字幕\r\n音声");
+            SpeechLib.SpInProcRecoContext.Hear("雑音");
+            Assert.True(Until(() => app.OnUi(() => M.frm_VoiceControl.PreviewText.Text == "雑音")));
+            SpeechLib.SpInProcRecoContext.Hear("字幕");
+            Assert.True(Listed("字幕"));
+            Assert.DoesNotContain("雑音", app.OnUi(() => M.frm_VoiceControl.TextList.Items.Cast<string>().ToList()));
+        }
+
+        [Fact]
+        public void RecognizerControlInputTakesRuleWordsFromTheRoll()
+        {
+            Ui(() => { M.mnu_VI_Windows.PerformClick(); M.mnu_VI_Amivoice.PerformClick(); }); // from the SAPI input to the control
+            Grammar("字幕");
+            VInput6Ctrl.StandIn.Hear("じまく");
+            Assert.True(Listed("字幕"));
+            lock (got) Assert.DoesNotContain(got, g => (string)g["Method"] == "POPUP");
+        }
+
+        [Fact]
+        public void SapiOutputSpeaksFinishedLinesAndNotices()
+        {
+            Ui(() => M.mnu_VO_Windows.PerformClick());
+            Send("Method", "INPUT", "Mode", "DATA", "Action", "FIN", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "読み上げ", "CR", "RETURN");
+            Send("Method", "INPUT", "Mode", "FIX", "Action", "NEXT", "BraillSubData", "LASTDATA");
+            Assert.True(Until(() => Read(spoken).Contains("読み上げ") && Read(spoken).Contains("一番最後の行です")), Read(spoken));
+        }
+
+        [Fact]
+        public void EscortModesSendSpeechAndBrailleToTheScreenReaders()
+        {
+            app.Answer = f => { f.DialogResult = DialogResult.Yes; return true; };
+            Ui(() => M.mnu_EscortNVDA.PerformClick());
+            Assert.True(Until(() => app.OnUi(() => M.mnu_VO_NVDA.Checked && M.mnu_PD_NVDA.Checked)));
+            Send("Method", "INPUT", "Mode", "BRAILLE", "Action", "SET", "MsgTxt", "点字の行");
+            Assert.True(Until(() => Read(reader).Contains("NVDA speak 点字の行") && Read(reader).Contains("NVDA braille 点字の行")), Read(reader));
+            Ui(() => M.mnu_EscortPCtalker.PerformClick());
+            Assert.True(Until(() => app.OnUi(() => M.mnu_VO_PCtalker.Checked && !M.mnu_PD_NVDA.Checked)));
+            Send("Method", "INPUT", "Mode", "FIX", "Action", "NEXT", "BraillSubData", "TOPDATA");
+            Assert.True(Until(() => Read(reader).Contains("PC-Talker PCトーカー接続完了") && Read(reader).Contains("PC-Talker 一番古い行です")), Read(reader));
+        }
+
+        [Fact]
+        public void PCtalkerNoticesNeedAWorkingReader()
+        {
+            var pc = new Machan_Output_Audio_PCtalker { MainWindow = M };
+            var fix = new JsonConverter();
+            fix.Item["Method"] = "INPUT"; fix.Item["Mode"] = "FIX"; fix.Item["BraillSubData"] = "LASTDATA";
+            pc.Machan_Comm_Recv(fix); // not started: nothing to speak with, and nothing thrown
+        }
+
+        [Fact]
+        public void VoiceDeskFaderSwitchesItsUserAndFollowsTheStatus()
+        {
+            Send("Method", "INPUT", "Mode", "DATA", "Action", "FIN", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "話者", "CR", "RETURN");
+            var desk = M.frm_VoiceQue;
+            app.Answer = f => { var s = ((Machan_VoiceSourceSel)f).VoiceSource; s.SelectedIndex = s.Items.Count - 1; f.DialogResult = DialogResult.OK; return true; };
+            Ui(() => Click(desk, "F1_Sel"));
+            Ui(() => Click(desk, "F1_Flip"));
+            lock (got) Assert.Contains(got, g => (string)g["Method"] == "VOICE" && (string)g["Action"] == "SWITCH" && (string)g["Target"] == M.MyUserID);
+            Ui(() => desk.UpdateVoiceStatus(M.MyUserID, "ON", "line"));
+            Assert.Equal("ON", app.OnUi(() => ((Button)F(desk, "F1_Flip")).Text));
+        }
+    }
+}

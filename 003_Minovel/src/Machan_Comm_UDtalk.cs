@@ -152,6 +152,7 @@ namespace Minovel
 
 
             UDTalk_NetworkLibrary.UDTalk_NetworkLib.SharingUserInfo = MainWindow.SharingUserData;
+            UDTalk.UDTServiceClient.ROOT_URL = Minovel.Properties.Settings.Default.SharingServiceURL;
 
             UDTalk.RoomTalkOperator.GetSharingUserId(new UDTalk.RoomTalkOperator.GetSharingUserIdDelegate(delegate (string d)
             {

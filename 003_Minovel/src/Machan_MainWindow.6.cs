@@ -619,6 +619,7 @@ mnu_ExUDP.Checked = (false);cls_ExUDP.Machan_Comm_Stop();
 				}
 				else{
 mnu_InternetSupport.Checked = (false);
+					frm_Config.AliveIPList.Items.Clear();
 				}
 				
 				try {

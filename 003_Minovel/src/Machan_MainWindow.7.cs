@@ -31,7 +31,7 @@ namespace Minovel
         {
             // Nothing goes over the network until GetRequestStream, so a cancelled dialog leaves
             // this request unused.
-            WebRequest request = WebRequest.Create("http://service.udtalk.jp/api/registration.php");
+            WebRequest request = WebRequest.Create(Settings.Default.UserRegistURL);
             request.Method = "POST";
 
             // リクエストのメッセージボディを作成
@@ -146,7 +146,7 @@ namespace Minovel
         /// </summary>
         public void GetSummary(object sender, EventArgs e)
         {
-            WebRequest request = WebRequest.Create("http://service.udtalk.jp/api/registration.php");
+            WebRequest request = WebRequest.Create(Settings.Default.UserRegistURL);
             request.Method = "POST";
 
             // リクエストのメッセージボディを作成

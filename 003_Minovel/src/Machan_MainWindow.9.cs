@@ -231,6 +231,19 @@ namespace Minovel
 			string name = frm_Config.UDtalk_ServerRoomName.Text.Trim() != "" ? frm_Config.UDtalk_ServerRoomName.Text.Trim() : frm_Config.AuthorName.Text;
 			IPAddress ip = frm_Config.NICAutoSelect.Checked || frm_Config.SendOwnerIP == null ? null : IPAddress.Parse(frm_Config.SendOwnerIP);
 			var server = new UDTalk.RoomTalkServer { Protocol = protocol, Name = name, Port = (int)frm_Config.UDtalk_ServerPort.Value };
+			var locks = new Dictionary<string, string>();
+			server.ReceiveData = (client, c) => { // the host answers lock/unlock requests: granted unless another holds the utterance
+				if(!c.TryGetValue("command", out var cmd) || !(cmd is string k) || (k != "lock" && k != "unlock")) return false;
+				string id = c["utteranceIdentifier"] as string ?? "", who = c["sendingUniqueIdentifier"] as string;
+				bool ok;
+				lock(locks) {
+					ok = !locks.TryGetValue(id, out var holder) || holder == who;
+					if(ok && k == "lock") locks[id] = who; else if(ok) locks.Remove(id);
+				}
+				server.SendData(new Dictionary<string, object> { { "phase", k + "ed" }, { "uniqueIdentifier", c["uniqueIdentifier"] }, { "sendingUniqueIdentifier", who },
+					{ "utteranceIdentifier", id }, { "token", c["token"] }, { "result", ok }, { "playbackMode", c.TryGetValue("playbackMode", out var pb) && pb is bool b && b } });
+				return true;
+			};
 			try {
 				server.StartRoomTalkServer(ip);
 			}

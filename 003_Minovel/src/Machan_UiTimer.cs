@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace Minovel
@@ -10,17 +9,22 @@ namespace Minovel
     /// </summary>
     class UiTimer
     {
-        readonly SynchronizationContext ui = SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
+        readonly Control ui = new Control { Visible = false };
         System.Threading.Timer timer;
         int run;
         public TimeSpan Interval { get; set; }
         public event EventHandler Tick;
 
+        public UiTimer()
+        {
+            IntPtr onThisThread = ui.Handle;
+        }
+
         public void Start()
         {
             Stop();
             int me = run;
-            timer = new System.Threading.Timer(_ => ui.Post(o => { if (me == run) Tick?.Invoke(this, EventArgs.Empty); }, null), null, Interval, Interval);
+            timer = new System.Threading.Timer(_ => ui.BeginInvoke(new Action(() => { if (me == run) Tick?.Invoke(this, EventArgs.Empty); })), null, Interval, Interval);
         }
 
         public void Stop()

@@ -836,7 +836,7 @@ namespace Minovel
 
                             if(viewData.MsgType == "PICT")
                             {
-                                string PictureDir = PictTemplate_Path + "\\";
+                                string PictureDir = PictTemplate_Path + Path.DirectorySeparatorChar; // GDI+ opens it natively: no backslash mapping under Mono
                                 System.Drawing.Image Pict = System.Drawing.Image.FromFile(PictureDir + viewData.FileName);
                                 Pict = MachanFunction.CreateNegativeImage(Pict);
                                 

@@ -680,6 +680,8 @@ namespace Minovel
                     }
                     catch { }
 
+                    // UPnP router discovery: the found/lost handlers list the routers for internet exposure.
+                    Mono.Nat.NatUtility.DeviceFound += UPnPDeviceFound; Mono.Nat.NatUtility.DeviceLost += UPnPDeviceLost; Mono.Nat.NatUtility.StartDiscovery();
                     #region 最終Versionチェック
                     // The version check runs off the UI thread. Only WebException is caught, and
                     // in that case the colour stays Control, no flag is set and the latest label
@@ -698,7 +700,7 @@ namespace Minovel
                         try
                         {
                             wc.Encoding = Encoding.UTF8;
-                            var html = wc.DownloadString("http://downloads.example/ダウンロード/");
+                            var html = wc.DownloadString(Properties.Settings.Default.VersionCheckURL);
 
                             System.Text.RegularExpressions.Regex regHref = new System.Text.RegularExpressions.Regex("href=\"(?<url>.+?)\"");
                             // Each zip link is reduced to a version string. The part after the
@@ -833,6 +835,7 @@ namespace Minovel
             {
                 if (disposing && (components != null))
                 {
+                    WebServer_Inner?.Stop();
                     if (APIWsServer != null)
                     {
                         APIWsServer.Dispose();

@@ -1,7 +1,9 @@
 // Stand-in for Mono.Nat, the UPnP router (NAT device) library: the router is a device outside this
-// project, so only the types the program handles a found device with are here; nothing discovers one.
+// project, so discovery "finds" one plain stand-in router on this machine (inside 127.0.0.1, outside 127.0.0.2) that keeps its port maps.
 using System;
+using System.Collections.Generic;
 using System.Net;
+using System.Threading;
 
 namespace Mono.Nat
 {
@@ -27,5 +29,32 @@ namespace Mono.Nat
     {
         public INatDevice Device { get; }
         public DeviceEventArgs(INatDevice device) { Device = device; }
+    }
+
+    public static class NatUtility
+    {
+        public static event EventHandler<DeviceEventArgs> DeviceFound, DeviceLost;
+        static DeviceEventArgs found;
+        public static void StartDiscovery()
+        {
+            if (found == null) found = new DeviceEventArgs(new Router());
+            var f = found;
+            ThreadPool.QueueUserWorkItem(_ => Raise(DeviceFound, f));
+        }
+        public static void StopDiscovery() { if (found != null) Raise(DeviceLost, found); found = null; }
+        // Each listener on its own: one that throws does not keep the others from hearing of the device.
+        static void Raise(EventHandler<DeviceEventArgs> h, DeviceEventArgs a)
+        {
+            foreach (EventHandler<DeviceEventArgs> d in h?.GetInvocationList() ?? new Delegate[0]) try { d(null, a); } catch (Exception) { }
+        }
+    }
+
+    public class Router : INatDevice
+    {
+        public readonly List<Mapping> Mappings = new List<Mapping>();
+        public IPAddress GetInternalIP() => IPAddress.Loopback;
+        public IPAddress GetExternalIP() => IPAddress.Parse("127.0.0.2");
+        public void CreatePortMap(Mapping m) { lock (Mappings) Mappings.Add(m); }
+        public void DeletePortMap(Mapping m) { lock (Mappings) Mappings.RemoveAll(x => x.Protocol == m.Protocol && x.PublicPort == m.PublicPort); }
     }
 }

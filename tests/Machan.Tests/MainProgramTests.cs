@@ -30,6 +30,10 @@ namespace Machan.Tests
                     if (m != null && m.Visible && !ready.IsSet) { Main = m; ready.Set(); }
                 };
                 t.Start();
+                // Mono's WindowsFormsSynchronizationContext posts through one static control made on the first UI thread: each
+                // program started here gets its own, or its posts (async completions, UI timers) go to a thread that has ended.
+                var post = new Control(); post.CreateControl();
+                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)?.SetValue(null, post);
                 typeof(Machan_MainWindow).Assembly.EntryPoint.Invoke(null, null);
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);

@@ -80,6 +80,8 @@ namespace Minovel.Properties
         [U, D("")] public string SendOwnerBC_ConfigWnd { get => G<string>(); set => S(value); }
         [U, D("http://www.serverlist.example/machan.lst")] public string MITAVIAWeb_ServerListURL { get => G<string>(); set => S(value); }
         [U, D("http://subtitle-relay.example/data/send_caption.php")] public string MachanWeb_RelayURL { get => G<string>(); set => S(value); }
+        [U, D("http://service.udtalk.jp/api/registration.php")] public string UserRegistURL { get => G<string>(); set => S(value); }
+        [U, D("http://downloads.example/ダウンロード/")] public string VersionCheckURL { get => G<string>(); set => S(value); }
         [U, D("6667")] public string IRC_PortNo_ConfigWnd { get => G<string>(); set => S(value); }
         [U, D("")] public string IRC_RoomName_ConfigWnd { get => G<string>(); set => S(value); }
         [U, D("")] public string IRC_NickName_ConfigWnd { get => G<string>(); set => S(value); }
@@ -288,5 +290,6 @@ namespace Minovel.Properties
         // outside services of #14: the network-speed window's ping target, the roll editor's summary service
         [U, D("www.ping-target.example")] public string PingTarget_PingForm { get => G<string>(); set => S(value); }
         [U, D("http://api.summary-service.example:40890/summarize")] public string SummaryServiceURL_RollWnd { get => G<string>(); set => S(value); }
+        [U, D("https://app.sharedtalk.example")] public string SharingServiceURL { get => G<string>(); set => S(value); }
     }
 }

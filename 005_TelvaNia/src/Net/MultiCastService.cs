@@ -48,6 +48,7 @@ namespace TelvaNia.Net
             multicast_work = new Thread(multicast_thread);
             multicast_work.IsBackground = true;
             multicast_work.Start();
+            while (udp == null && multicast_work.IsAlive) Thread.Sleep(1);    // the socket exists before the first Transmit
         }
 
         public void Stop()
@@ -88,11 +89,15 @@ namespace TelvaNia.Net
         private void multicast_thread()
         {
             IPAddress multicastaddress  = IPAddress.Parse(CommMAddr);
-            IPEndPoint localEndpoint = new IPEndPoint(IPAddress.Parse(CommAddr), CommPort);
+            // Linux hands multicast only to sockets bound to the group (or any) address, so there the group is bound, shared.
+            bool unix = Environment.OSVersion.Platform == PlatformID.Unix;
+            IPEndPoint localEndpoint = new IPEndPoint(unix ? multicastaddress : IPAddress.Parse(CommAddr), CommPort);
             IPEndPoint remoteEndPoint = new IPEndPoint(multicastaddress, CommPort);
             try
             {
-                udp = new UdpClient(localEndpoint);
+                udp = new UdpClient(AddressFamily.InterNetwork);
+                udp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, unix);
+                udp.Client.Bind(localEndpoint);
                 udp.JoinMulticastGroup(multicastaddress);
             }
             catch (Exception ex)

@@ -47,7 +47,7 @@ namespace UDTalk
 		// Network APIs
 		public delegate void UDTServiceClientDelegate(bool result, Dictionary<string, object> parameters, int statusCode);
 		public delegate void UDTServiceClientSharingDelegate(List<Dictionary<string, object>> messages, List<Dictionary<string, object>> options);
-		private const string ROOT_URL							= "https://app.sharedtalk.example";
+		public static string ROOT_URL							= "https://app.sharedtalk.example"; // the caller points it at the service (a setting)
 		const string API_PUSH_INITIALIZE						= "/push/initialize/";
 		const string API_PUSH_OPEN_TALK							= "/push/openTalk/";
 		const string API_PUSH_SIGN_TALK							= "/push/signTalk/";

@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Minovel;
+using JsonConvert = Newtonsoft.Json.JsonConvert;
+using TelvaNia;
+using static TelvaNia.Minovel_Components;
+using static Minovel.MachanFunction;
+using Xunit;
+
+namespace Machan.Tests
+{
+    // The communication lines (#8), each as the main window starts it, against a peer on 127.0.0.2 (run inside netns-run).
+    public class Issue8Tests : IClassFixture<MainProgramFixture>, IDisposable
+    {
+        readonly MainProgramFixture app;
+        readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+        Machan_MainWindow M => app.Main;
+        static readonly Encoding Sjis = Encoding.GetEncoding(932);
+
+        public Issue8Tests(MainProgramFixture f)
+        {
+            app = f;
+            M.cls_Function.OnTranceAttach += Record;
+            Ui(() => { M.frm_Config.IPList.Text = "127.0.0.1"; M.frm_Config.SendOwnerBC = "127.0.0.2"; });
+        }
+
+        public void Dispose()
+        {
+            Ui(() => M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty));
+            M.cls_Function.OnTranceAttach -= Record;
+        }
+
+        void Ui(Action a) => app.OnUi(() => { a(); return 0; });
+
+        // Every command CommandRequest receives (it logs each one as JSON).
+        void Record(object s, StringEventArgs e)
+        {
+            var p = e.Message[0].Split('\t');
+            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{"))
+                lock (got) got.Add(JsonConvert.DeserializeObject<Dictionary<string, object>>(p[4]));
+        }
+
+        // Waits for a received command whose keys hold the given values ("key", value, ...).
+        Dictionary<string, object> Got(params object[] kv)
+        {
+            for (var end = DateTime.Now.AddSeconds(10); DateTime.Now < end; Thread.Sleep(50))
+                lock (got)
+                {
+                    var c = got.FirstOrDefault(g => Enumerable.Range(0, kv.Length / 2).All(i => g.TryGetValue((string)kv[2 * i], out var v) && Equals(v, kv[2 * i + 1])));
+                    if (c != null) return c;
+                }
+            throw new Xunit.Sdk.XunitException("no command " + string.Join(" ", kv));
+        }
+
+        JsonConverter Cmd(params string[] kv)
+        {
+            var c = new JsonConverter();
+            c.Item["AuthorID"] = c.Item["SenderID"] = M.MyUserID;
+            for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
+            return c;
+        }
+
+        void Send(JsonConverter c) => Ui(() => M.CommandRequest(c, 1));
+        void Select(ToolStripMenuItem line) => Ui(() => M.mnu_CommLineSelect_Click(line, EventArgs.Empty));
+        ViewDataClass View(string id) => M.cls_DS.DataSearch_View(M.MachanData, id);
+
+        static UdpClient Peer(int port) => new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port)) { Client = { ReceiveTimeout = 10000 } };
+        static void To(UdpClient peer, int port, Encoding enc, string s) { byte[] b = enc.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", port); }
+        // The first datagram the peer receives that passes want (a SocketException after 10 s without one).
+        static string From(UdpClient peer, Encoding enc, Func<string, bool> want)
+        {
+            for (var ep = new IPEndPoint(IPAddress.Any, 0); ;) { string s = enc.GetString(peer.Receive(ref ep)); if (want(s)) return s; }
+        }
+        string Typed(string text, string action = "FIN", string id = null)
+        {
+            id = id ?? Guid.NewGuid().ToString();
+            Send(Cmd("Method", "INPUT", "Mode", "DATA", "Action", action, "MsgID", id, "MsgTxt", text, "CR", "RETURN"));
+            return id;
+        }
+
+        [Fact]
+        public void StandaloneFixesTypedCaptionAndAnswersLocks()
+        {
+            Select(M.mnu_Standalone);
+            string id = Typed("一行目");
+            Got("Method", "INPUT", "Action", "FIN", "MsgID", id, "DataRoute", "OUTER");
+            Assert.Equal("一行目", View(id).MsgData);
+            Send(Cmd("Method", "INPUT", "Mode", "FIX", "Action", "START", "MsgID", id, "Target", "INPUTWND"));
+            Got("Mode", "LOCK", "Action", "ON", "MsgID", id, "Result", "YES");
+            Typed("直した", "FIN", id);
+            Got("Mode", "LOCK", "Action", "OFF", "MsgID", id, "CR", "RETURN");
+            Assert.Equal("直した", View(id).MsgData);
+        }
+
+        [Theory]
+        [InlineData("Machan2", 932, "INPUT", "BRAILLE")]
+        [InlineData("Machan3", 1200, "ALERT", "DATA")]
+        public void MachanLinesPassTextAndAlertsBothWaysAndLearnTheName(string line, int codePage, string alertMethod, string alertMode)
+        {
+            var enc = Encoding.GetEncoding(codePage);
+            using (var peer = Peer(6767))
+            {
+                Send(Cmd("Method", "NETWORK", "Mode", "MODE", "Target", line));
+                To(peer, 6767, enc, "TBob,こんにちは,世界,!");
+                Got("Method", "INPUT", "Action", "FIN", "AuthorID", "127.0.0.2", "MsgTxt", "こんにちは,世界,!");
+                To(peer, 6767, enc, "ABob,気をつけて");
+                Got("Method", "ALERT", "Action", "SET", "MsgTxt", "気をつけて");
+                Assert.Equal("Bob", M.cls_DS.DataSearch_Author(M.MachanData, "127.0.0.2").Name);
+                Typed("了解");
+                Assert.Equal("T" + M.MyScreenName + ",了解", From(peer, enc, s => s[0] == 'T').TrimEnd());
+                Send(Cmd("Method", alertMethod, "Mode", alertMode, "Action", "SET", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "注意"));
+                Assert.Equal("A" + M.MyScreenName + ",注意", From(peer, enc, s => s[0] == 'A'));
+            }
+        }
+
+        [Fact]
+        public void IPtalkJoinsPassesTextAndRubyBothWaysAndLeaves()
+        {
+            using (var req = Peer(6722)) using (var ans = Peer(6718)) using (var live = Peer(6721)) using (var fin = Peer(6711)) using (var bye = Peer(6724))
+            {
+                Ui(() => { M.frm_Config.IPtalkCh.SelectedIndex = 0; M.frm_Config.IPtalkGroup.SelectedIndex = 0; M.frm_Config.AuthorName.Text = "Anna"; M.mnu_AutoRubi.Checked = true; });
+                try
+                {
+                    Send(Cmd("Method", "NETWORK", "Mode", "MODE", "Target", "IPtalk"));
+                    Assert.Equal("127.0.0.1,Anna,Req,1", From(req, Sjis, s => true));
+                    To(ans, 6718, Sjis, "127.0.0.2,127.0.0.1,Bob,Ans,1");
+                    Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
+                    Typed("とちゅう", "SET");
+                    Assert.Equal("127.0.0.1,とちゅう", From(live, Sjis, s => s.EndsWith("とちゅう")));
+                    Typed("◤青|あお◢いね");
+                    Assert.Equal("`rあお`s青いね", From(fin, Sjis, s => true));
+                    To(fin, 6711, Sjis, "`rあか`s赤い空$改行$");
+                    Assert.Contains("あか", (string)Got("Method", "INPUT", "Action", "FIN", "AuthorName", "Bob", "MsgTxt", "赤い空\r\n")["Morpheme"]);
+                    To(fin, 6739, Sjis, "赤い,白い,false,0,8");
+                    Got("Method", "INPUT", "Action", "FIN", "MsgTxt", "白い空\r\n");
+                    To(fin, 6727, Sjis, "やあ");
+                    Got("Method", "INPUT", "Action", "MSG", "MsgTxt", "やあ");
+                    To(bye, 6724, Sjis, "127.0.0.2,Bob,1,離脱");
+                    Got("Method", "REGIST", "Mode", "BYE", "IP", "127.0.0.2");
+                    Select(M.mnu_Standalone);
+                    Assert.Equal("127.0.0.1,Anna,1,離脱", From(bye, Sjis, s => true));
+                }
+                finally { Ui(() => M.mnu_AutoRubi.Checked = false); }
+            }
+        }
+
+        [Fact]
+        public void LiveTalkLogsInTypesFinishesEditsAndDeletesBothWays()
+        {
+            var group = IPAddress.Parse("239.0.1.1");
+            using (var peer = new UdpClient(AddressFamily.InterNetwork))
+            {
+                peer.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                peer.Client.Bind(new IPEndPoint(group, 10240));
+                peer.JoinMulticastGroup(group);
+                peer.Client.ReceiveTimeout = 10000;
+                void Say(string oper, long status, object message)
+                {
+                    byte[] b = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { CallMember = (object)null, Member = "{\"GUID\":\"peer-1\",\"name\":\"Bob\"}", Message = message, MessageStatus = status, Oper = oper, Status = (object)null }));
+                    peer.Send(b, b.Length, new IPEndPoint(group, 10240));
+                }
+                Ui(() => { M.frm_Config.LiveTalkGrp1.SelectedIndex = 0; M.frm_Config.LiveTalkGrp2.SelectedIndex = 0; });
+                Send(Cmd("Method", "NETWORK", "Mode", "MODE", "Target", "LiveTalk"));
+                Assert.Contains(M.MyUserID, From(peer, Encoding.UTF8, s => s.Contains("Login")));
+                Say("Login", 0, null);
+                for (int i = 0; i < 100 && M.cls_DS.DataSearch_Author(M.MachanData, "peer-1") == null; i++) Thread.Sleep(100);
+                Assert.Equal("Bob", M.cls_DS.DataSearch_Author(M.MachanData, "peer-1").Name);
+                Say("Input", 1, new { TargetID = "m1", Text = "途中" });
+                Got("Method", "INPUT", "Action", "SET", "MsgID", "m1", "MsgTxt", "途中");
+                Say("Input", 2, new { TargetID = "m1", Text = "確定" });
+                Got("Method", "INPUT", "Action", "FIN", "MsgID", "m1", "MsgTxt", "確定");
+                Say("Edit", 2, new { TargetID = "m1", Text = "訂正" });
+                Got("Method", "INPUT", "Action", "FIN", "MsgID", "m1", "MsgTxt", "訂正");
+                Say("Delete", 2, new { TargetID = "m1", Text = "訂正" });
+                Got("Method", "INPUT", "Action", "DEL", "MsgID", "m1");
+                string id = Typed("了解");
+                string sent = From(peer, Encoding.UTF8, s => s.Contains(id));
+                Assert.Contains("\"Text\":\"了解\"", sent);
+                Assert.Contains("\"MessageStatus\":2", sent);
+            }
+        }
+
+        [Fact]
+        public void ExUdpTurnsDatagramsIntoLinesAndSendsInput()
+        {
+            using (var peer = Peer(50100))
+            {
+                Ui(() => { M.frm_Config.ExUDPPort.Value = 50100; M.mnu_ExUDP.PerformClick(); });
+                try
+                {
+                    To(peer, 50100, Sjis, "外からの字幕");
+                    Got("Method", "INPUT", "Action", "FIN", "MsgTxt", "外からの字幕");
+                    Typed("内からの字幕");
+                    Assert.Equal("内からの字幕", From(peer, Sjis, s => s.Length > 0));
+                }
+                finally { Ui(() => M.mnu_ExUDP.PerformClick()); }
+            }
+        }
+
+        // Starts the MITAVIAWeb line and, from inside its server picker's modal loop, presses one of the picker's buttons.
+        string[] PickServer(string button)
+        {
+            string[] listed = null;
+            Ui(() =>
+            {
+                M.BeginInvoke(new Action(() =>
+                {
+                    var pick = Application.OpenForms.OfType<Machan_MITAVIAWeb_Selector>().Last(f => f.Modal);
+                    var any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                    listed = ((ComboBox)pick.GetType().GetField("SiteNameList", any).GetValue(pick)).Items.Cast<string>().ToArray();
+                    pick.GetType().GetMethod(button + "_Click", any).Invoke(pick, new object[] { null, EventArgs.Empty });
+                }));
+                M.mnu_CommLineSelect_Click(M.mnu_MITAVIAWeb, EventArgs.Empty);
+            });
+            return listed;
+        }
+
+        [Fact]
+        public void MITAVIAWebListsServersPollsNewLinesAndFallsBackOnCancel()
+        {
+            var server = new MITAVIAWebServer.Server("http://127.0.0.1:8092/");
+            server.Add("最初の字幕");
+            server.Start();
+            try
+            {
+                Minovel.Properties.Settings.Default.MITAVIAWeb_ServerListURL = "http://127.0.0.1:8092/machan.lst";
+                Assert.Equal(new[] { "Local caption server" }, PickServer("OKbtn"));
+                Got("Method", "INPUT", "Action", "FIN", "MsgID", "00000000-0000-0000-0000-000000001", "MsgTxt", "最初の字幕");
+                server.Add("次の字幕");
+                Got("Method", "INPUT", "Action", "FIN", "MsgID", "00000000-0000-0000-0000-000000002", "MsgTxt", "次の字幕");
+                Assert.Equal("最初の字幕", View("00000000-0000-0000-0000-000000001").MsgData);
+                PickServer("CancelBtn");
+                var lines = new[] { M.mnu_Standalone, M.mnu_Machan20, M.mnu_Machan30, M.mnu_IPtalk, M.mnu_MachanWeb, M.mnu_MITAVIAWeb, M.mnu_LiveTalk, M.mnu_UDtalk, M.mnu_UDcast, M.mnu_Machan2015 };
+                for (int i = 0; i < 50 && app.OnUi(() => lines.Count(l => l.Checked)) != 1; i++) Thread.Sleep(100);
+                Assert.Equal(new[] { M.mnu_Standalone }, app.OnUi(() => lines.Where(l => l.Checked).ToArray()));
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
+        public void MachanWebPostsTheCaptionsToTheRelayUntilStopped()
+        {
+            var relay = new MachanWebRelay.Relay("http://127.0.0.1:8093/");
+            relay.Start();
+            try
+            {
+                Minovel.Properties.Settings.Default.MachanWeb_RelayURL = "http://127.0.0.1:8093/data/send_caption.php";
+                Select(M.mnu_Standalone);
+                Got("Method", "INPUT", "DataRoute", "OUTER", "MsgID", Typed("中継する字幕"));
+                Select(M.mnu_MachanWeb);
+                for (int i = 0; i < 100 && relay.Posts == 0; i++) Thread.Sleep(100);
+                Assert.Contains("中継する字幕", relay.Caption);
+                Select(M.mnu_Standalone);
+                int posts = relay.Posts;
+                Thread.Sleep(3500);
+                Assert.Equal(posts, relay.Posts);
+            }
+            finally { relay.Stop(); }
+        }
+
+        [Fact]
+        public void IrcJoinsTheChannelAndPassesCaptionsBothWays()
+        {
+            string conf = Path.GetTempFileName();
+            File.WriteAllText(conf, "[Global]\nName = irc.machan.test\nInfo = test\nListen = 127.0.0.1\nPorts = 6667\n[Options]\nPAM = no\nIdent = no\nDNS = no\n");
+            var ircd = Process.Start(new ProcessStartInfo("ngircd", "-n -f " + conf) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            TcpClient bob = null;
+            try
+            {
+                for (int i = 0; bob == null && i < 50; i++) try { bob = new TcpClient("127.0.0.1", 6667); } catch (SocketException) { Thread.Sleep(100); }
+                bob.ReceiveTimeout = 10000;
+                var r = new StreamReader(bob.GetStream(), new UTF8Encoding(false));
+                var w = new StreamWriter(bob.GetStream(), new UTF8Encoding(false)) { NewLine = "\r\n", AutoFlush = true };
+                string Line(Func<string, bool> want) { for (string l; ;) if (want(l = r.ReadLine())) return l; }
+                w.Write("NICK bob\r\nUSER bob 0 * :bob\r\nJOIN #machan\r\n");
+                Line(l => l.Contains(" JOIN "));
+                Ui(() =>
+                {
+                    var c = M.frm_Config;
+                    c.IRC_ServerURL.Text = "127.0.0.1"; c.IRC_PortNo.Text = "6667"; c.IRC_RoomName.Text = "#machan"; c.IRC_NickName.Text = c.IRC_UserName.Text = "machan1";
+                    M.mnu_IRC.PerformClick();
+                });
+                Send(Cmd("Method", "NETWORK", "Mode", "CONNECT", "Target", "IRC", "Action", "ON"));
+                Line(l => l.StartsWith(":machan1") && l.Contains(" JOIN "));
+                for (int i = 0; i < 50 && M.cls_OC_IRC.JoinRoom == null; i++) Thread.Sleep(100);
+                Assert.Equal("入室完了しました", app.OnUi(() => M.frm_Config.IRC_Status.Text));
+                w.WriteLine("PRIVMSG #machan :こんにちは");
+                Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "こんにちは");
+                Typed("字幕です");
+                Line(l => l.StartsWith(":machan1") && l.EndsWith("PRIVMSG #machan :字幕です"));
+            }
+            finally
+            {
+                Ui(() => { if (M.mnu_IRC.Checked) M.mnu_IRC.PerformClick(); });
+                bob?.Close();
+                ircd.Kill();
+                File.Delete(conf);
+            }
+        }
+    }
+}

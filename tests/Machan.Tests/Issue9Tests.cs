@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Minovel;
+using TelvaNia;
+using UDTalk;
+using JsonConvert = Newtonsoft.Json.JsonConvert;
+using static Minovel.MachanFunction;
+using Xunit;
+
+namespace Machan.Tests
+{
+    // The room-talk line (#9) as the main window starts it, against a 014 operator or the program's own server mode (run inside netns-run).
+    public class Issue9Tests : IClassFixture<MainProgramFixture>, IDisposable
+    {
+        readonly MainProgramFixture app;
+        readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+        Machan_MainWindow M => app.Main;
+        Machan_Comm_UDtalk U => M.cls_UDtalk;
+
+        public Issue9Tests(MainProgramFixture f)
+        {
+            app = f;
+            M.cls_Function.OnTranceAttach += Record;
+        }
+
+        public void Dispose()
+        {
+            Ui(() => { U.UDTalk_ExitRoom(); M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty); });
+            M.cls_Function.OnTranceAttach -= Record;
+        }
+
+        void Ui(Action a) => app.OnUi(() => { a(); return 0; });
+
+        void Record(object s, StringEventArgs e)
+        {
+            var p = e.Message[0].Split('\t');
+            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{"))
+                lock (got) got.Add(JsonConvert.DeserializeObject<Dictionary<string, object>>(p[4]));
+        }
+
+        static void Until(Func<bool> done, string what)
+        {
+            for (var w = Stopwatch.StartNew(); !done(); Thread.Sleep(50)) Assert.True(w.ElapsedMilliseconds < 10000, "timed out: " + what);
+        }
+
+        // Waits for a command the main window received whose keys hold the given values.
+        Dictionary<string, object> Got(params object[] kv)
+        {
+            Dictionary<string, object> c = null;
+            Until(() => { lock (got) return (c = got.FirstOrDefault(g => Enumerable.Range(0, kv.Length / 2).All(i => g.TryGetValue((string)kv[2 * i], out var v) && Equals(v, kv[2 * i + 1])))) != null; },
+                string.Join(" ", kv) + "\n" + string.Join("\n", got.Select(g => JsonConvert.SerializeObject(g))));
+            return c;
+        }
+
+        void Send(params string[] kv)
+        {
+            var c = new JsonConverter();
+            c.Item["AuthorID"] = c.Item["SenderID"] = M.MyUserID;
+            for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
+            Ui(() => M.CommandRequest(c, 1));
+        }
+
+        // Joins the room of that name from the settings window's room list, as its Join button does.
+        void JoinFromList(string room)
+        {
+            Machan_Comm_UDtalk.ConnectionInfo c = null;
+            Until(() => (c = app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Name == room))) != null, "room in list");
+            Ui(() => { M.frm_Config.RoomList.SelectedItem = c; U.GoJoinRoom((Machan_Comm_UDtalk.ConnectionInfo)M.frm_Config.RoomList.SelectedItem); });
+        }
+
+        static RoomTalkOperator Peer(int port, string name, ConcurrentQueue<Dictionary<string, object>> heard)
+        {
+            var op = new RoomTalkOperator { Name = name };
+            op.UtteranceMessage += (o, c) => heard.Enqueue(c);
+            Assert.True(op.ConnectWithName("127.0.0.1", port, "room"));
+            return op;
+        }
+
+        [Fact]
+        public void JoinsAFoundRoomPassesCaptionsMessagesAndImagesBothWaysAndLeaves()
+        {
+            var server = new RoomTalkServer { Port = 9871 };
+            server.StartRoomTalkServer(System.Net.IPAddress.Loopback);
+            var adv = new RoomTalkAdvertiser();
+            adv.Regist("issue9-room", "host", "127.0.0.1", 9871, "", "", false);
+            adv.Start(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
+            var heard = new ConcurrentQueue<Dictionary<string, object>>();
+            RoomTalkOperator peer = null;
+            try
+            {
+                Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
+                JoinFromList("issue9-room");
+                Until(() => server.RoomTalkClientList.Count == 1, "main joined");
+                Assert.False(U.AllowSave);
+                peer = Peer(9871, "Bob", heard);
+                Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
+                var now = peer.getCurrentDateTime();
+                peer.SendUtterance("segmented", now, "", peer.uniqueIdentifier, peer.uniqueIdentifier, "u9");
+                peer.SendUtterance("finalized", now, "こんにちは", peer.uniqueIdentifier, peer.uniqueIdentifier, "u9");
+                Assert.Equal("**", Got("Method", "INPUT", "Action", "FIN", "MsgID", "u9", "DataRoute", "OUTER")["MsgTxt"]); // the room forbids saving: the log keeps no text
+                Until(() => app.OnUi(() => M.cls_DS.DataSearch_View(M.MachanData, "u9")?.MsgData) == "こんにちは", "caption kept");
+                Send("Method", "INPUT", "Mode", "DATA", "Action", "SET", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "了解", "CR", "RETURN");
+                Until(() => heard.Any(c => (string)c["phase"] == "updated" && (string)c["text"] == "了解"), "caption to peer");
+                Send("Method", "CAPTION", "Mode", "MONITOR", "Target", "ALL", "MsgID", "c9", "MsgTxt", "字幕");
+                Until(() => heard.Any(c => (string)c["phase"] == "caption_monitor" && (string)c["text"] == "字幕"), "caption monitor to peer");
+                Send("Method", "ALERT", "Mode", "DATA", "Action", "SET", "MsgID", "a9", "MsgTxt", "注意");
+                Until(() => heard.Any(c => (string)c["phase"] == "message" && c["message"].ToString().Contains("注意")), "message to peer");
+                peer.SendTextMessage(heard.First(c => (string)c["phase"] == "message")["message"].ToString().Replace("a9", "b9"));
+                Got("Method", "ALERT", "MsgID", "b9", "DataRoute", "OUTER");
+                using (var bmp = new System.Drawing.Bitmap(40, 20)) using (var ms = new System.IO.MemoryStream())
+                {
+                    bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    peer.SendHandwritedUtterance(ms.ToArray(), peer.uniqueIdentifier, peer.uniqueIdentifier, "img9", 2, 40);
+                }
+                Assert.NotEqual("", Got("Method", "HANDWRITE", "Mode", "DRAW", "MsgID", "img9")["StreamData"]);
+                Ui(() => U.UDTalk_ExitRoom());
+                Until(() => server.RoomTalkClientList.Count == 1, "main left");
+            }
+            finally { peer?.Close(); adv.Stop(); server.StopRoomTalkServer(); }
+        }
+
+        [Fact]
+        public void ServerModeHostsTheRoomAnswersLocksAndStops()
+        {
+            var found = new ConcurrentQueue<string>();
+            var detector = new RoomTalkDetector { Protocol = "_machan" };
+            detector.HostsInfoReceived += (d, hosts) => { foreach (var h in hosts.Values.SelectMany(l => l)) found.Enqueue((string)h["name"]); };
+            var heard = new ConcurrentQueue<Dictionary<string, object>>();
+            RoomTalkOperator peer = null;
+            try
+            {
+                detector.Start(null);
+                // Here announcements without a source address arrive from 0.0.0.0, which can't be joined: the server is started with
+                // the NIC chosen by hand (it announces from 127.0.0.1), the room list then listens on every address.
+                Ui(() => { M.frm_Config.NICAutoSelect.Checked = false; M.frm_Config.UDtalk_ServerRoomName.Text = "issue9-host"; M.frm_Config.UDtalk_ServerPort.Value = 9872; M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty); });
+                Assert.True(M.mnu_Machan2015ServerMode.Checked);
+                Assert.False(M.mnu_UDtalkServerMode.Enabled); // the UDtalk server item stays behind the licence check (no key here)
+                Until(() => found.Contains("issue9-host"), "room advertised");
+                Ui(() => { M.frm_Config.NICAutoSelect.Checked = true; M.mnu_CommLineSelect_Click(M.mnu_Machan2015, EventArgs.Empty); });
+                JoinFromList("issue9-host");
+                peer = Peer(9872, "Carol", heard);
+                Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Carol");
+                string id = Guid.NewGuid().ToString();
+                Send("Method", "INPUT", "Mode", "DATA", "Action", "SET", "MsgID", id, "MsgTxt", "途中", "CR", "RETURN");
+                Got("Mode", "LOCK", "Action", "ON", "MsgID", id, "Result", "YES");
+                Until(() => peer.IsLocked(id), "peer sees the lock");
+                peer.LockUtterance(id, "");
+                Until(() => heard.Any(c => (string)c["phase"] == "locked" && Equals(c["result"], false)), "second lock refused");
+                Send("Method", "INPUT", "Mode", "DATA", "Action", "FIN", "MsgID", id, "MsgTxt", "確定", "CR", "RETURN");
+                Until(() => heard.Any(c => (string)c["phase"] == "finalized" && (string)c["text"] == "確定"), "caption to peer");
+                Got("Mode", "LOCK", "Action", "OFF", "MsgID", id, "Result", "YES");
+                Until(() => !peer.IsLocked(id), "peer sees the unlock");
+                Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
+                Assert.False(M.mnu_Machan2015ServerMode.Checked);
+                Assert.Null(M.roomTalkServer);
+            }
+            finally
+            {
+                peer?.Close(); detector.Stop();
+                if (M.roomTalkServer != null) Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
+            }
+        }
+
+        [Fact]
+        public void InvitationsAreAskedOfTheSharingServiceTheSettingNames()
+        {
+            var service = new SharingTalkService.Service("http://127.0.0.1:40891/");
+            service.Start();
+            var url = Minovel.Properties.Settings.Default.SharingServiceURL;
+            try
+            {
+                Minovel.Properties.Settings.Default.SharingServiceURL = "http://127.0.0.1:40891";
+                Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
+                Until(() => app.OnUi(() => M.frm_Config.tb_InvitateUserID.Text) != "", "user id from the service");
+                Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
+                Got("Method", "POPUP"); // none waiting
+                lock (service.Calls) Assert.Contains("pull/invite", service.Calls);
+            }
+            finally { Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }
+        }
+    }
+}

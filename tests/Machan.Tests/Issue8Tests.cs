@@ -271,7 +271,7 @@ namespace Machan.Tests
         {
             string conf = Path.GetTempFileName();
             File.WriteAllText(conf, "[Global]\nName = irc.machan.test\nInfo = test\nListen = 127.0.0.1\nPorts = 6667\n[Options]\nPAM = no\nIdent = no\nDNS = no\n");
-            var ircd = Process.Start(new ProcessStartInfo("ngircd", "-n -f " + conf) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var ircd = Process.Start(new ProcessStartInfo("/usr/sbin/ngircd", "-n -f " + conf) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             TcpClient bob = null;
             try
             {

@@ -110,7 +110,7 @@ namespace Machan.Tests
                 Until(() => heard.Any(c => (string)c["phase"] == "caption_monitor" && (string)c["text"] == "字幕"), "caption monitor to peer");
                 Send("Method", "ALERT", "Mode", "DATA", "Action", "SET", "MsgID", "a9", "MsgTxt", "注意");
                 Until(() => heard.Any(c => (string)c["phase"] == "message" && c["message"].ToString().Contains("注意")), "message to peer");
-                peer.SendTextMessage(heard.First(c => (string)c["phase"] == "message")["message"].ToString().Replace("a9", "b9"));
+                peer.SendTextMessage(heard.First(c => (string)c["phase"] == "message" && c["message"].ToString().Contains("注意"))["message"].ToString().Replace("a9", "b9"));
                 Got("Method", "ALERT", "MsgID", "b9", "DataRoute", "OUTER");
                 using (var bmp = new System.Drawing.Bitmap(40, 20)) using (var ms = new System.IO.MemoryStream())
                 {

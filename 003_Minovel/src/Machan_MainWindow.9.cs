@@ -220,6 +220,7 @@ namespace Minovel
 		private void mnu_UDtalkServerMode_Click(object sender, EventArgs e) {
 			if(roomTalkServer != null) {
 				roomTalkAdvertiser?.Stop();
+				roomTalkServer.HandleClosed = null; // a stopping server tells no one who left
 				roomTalkServer.StopRoomTalkServer();
 				roomTalkServer = null;
 				roomTalkAdvertiser = null;
@@ -232,7 +233,15 @@ namespace Minovel
 			IPAddress ip = frm_Config.NICAutoSelect.Checked || frm_Config.SendOwnerIP == null ? null : IPAddress.Parse(frm_Config.SendOwnerIP);
 			var server = new UDTalk.RoomTalkServer { Protocol = protocol, Name = name, Port = (int)frm_Config.UDtalk_ServerPort.Value };
 			var locks = new Dictionary<string, string>();
+			var members = new Dictionary<UDTalk.RoomTalkClient, object>();
+			server.HandleClosed = client => { // tells the room who left, so that the participant lists follow
+				object uid;
+				lock(members) if(!members.TryGetValue(client, out uid) || !members.Remove(client)) return;
+				server.SendData(new Dictionary<string, object> { { "phase", "disconnected" }, { "uniqueIdentifier", uid } });
+			};
 			server.ReceiveData = (client, c) => { // the host answers lock/unlock requests: granted unless another holds the utterance
+				if(c.TryGetValue("phase", out var phase) && phase as string == "connecting" && c.TryGetValue("uniqueIdentifier", out var joined))
+					lock(members) members[client] = joined;
 				if(!c.TryGetValue("command", out var cmd) || !(cmd is string k) || (k != "lock" && k != "unlock")) return false;
 				string id = c["utteranceIdentifier"] as string ?? "", who = c["sendingUniqueIdentifier"] as string;
 				bool ok;

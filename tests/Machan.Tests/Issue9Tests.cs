@@ -66,10 +66,10 @@ namespace Machan.Tests
         }
 
         // Joins the room of that name from the settings window's room list, as its Join button does.
-        void JoinFromList(string room)
+        void JoinFromList(string room, string url = null)
         {
             Machan_Comm_UDtalk.ConnectionInfo c = null;
-            Until(() => (c = app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Name == room))) != null, "room in list");
+            Until(() => (c = app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Name == room && (url == null || r.Url == url)))) != null, "room in list");
             Ui(() => { M.frm_Config.RoomList.SelectedItem = c; U.GoJoinRoom((Machan_Comm_UDtalk.ConnectionInfo)M.frm_Config.RoomList.SelectedItem); });
         }
 
@@ -87,7 +87,7 @@ namespace Machan.Tests
             var server = new RoomTalkServer { Port = 9871 };
             server.StartRoomTalkServer(System.Net.IPAddress.Loopback);
             var adv = new RoomTalkAdvertiser();
-            adv.Regist("issue9-room", "host", "127.0.0.1", 9871, "", "", false);
+            adv.Regist("issue9-room", "host", "127.0.0.1", 9871, "pw", "", false); // the main program's join asks no password (UDGate's does)
             adv.Start(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
             var heard = new ConcurrentQueue<Dictionary<string, object>>();
             RoomTalkOperator peer = null;
@@ -155,6 +155,8 @@ namespace Machan.Tests
                 Until(() => heard.Any(c => (string)c["phase"] == "finalized" && (string)c["text"] == "確定"), "caption to peer");
                 Got("Mode", "LOCK", "Action", "OFF", "MsgID", id, "Result", "YES");
                 Until(() => !peer.IsLocked(id), "peer sees the unlock");
+                peer.Close(); // the host tells the room who left: the participant list follows
+                Got("Method", "REGIST", "Mode", "BYE", "AuthorID", peer.uniqueIdentifier);
                 Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
                 Assert.False(M.mnu_Machan2015ServerMode.Checked);
                 Assert.Null(M.roomTalkServer);
@@ -164,6 +166,45 @@ namespace Machan.Tests
                 peer?.Close(); detector.Stop();
                 if (M.roomTalkServer != null) Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
             }
+        }
+
+        [Fact]
+        public void JoinsASharedTalkByItsInvitationURLPassesCaptionsBothWaysAndLeaves()
+        {
+            var service = new SharingTalkService.Service("http://127.0.0.1:40892/");
+            service.Invites.Add(service.OpenTalk("issue9-talk"));
+            service.Start();
+            var url = Minovel.Properties.Settings.Default.SharingServiceURL;
+            var info = RoomTalkOperator.GetSharingTalkInfoFromURL(service.Invites[0]);
+            // The other member, as the service sees it: posts its announcement and captions, polls what the talk holds.
+            Func<string, object, Newtonsoft.Json.Linq.JObject> post = (path, o) =>
+            {
+                using (var w = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+                    return Newtonsoft.Json.Linq.JObject.Parse(w.UploadString("http://127.0.0.1:40892/" + path, JsonConvert.SerializeObject(o)));
+            };
+            Func<string, string, string, string> meta = (phase, id, text) => JsonConvert.SerializeObject(new { uniqueIdentifier = "peer9", sendingUniqueIdentifier = "peer9", phase,
+                timestamp = 1.0, name = "Dan", utteranceIdentifier = id, text, rid = "p9" });
+            try
+            {
+                Minovel.Properties.Settings.Default.SharingServiceURL = "http://127.0.0.1:40892";
+                Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
+                Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
+                JoinFromList("issue9-talk", service.Invites[0]); // the list keeps the talks of earlier runs too
+                // Options that came before a member's first poll are not handed to it: wait until the main program polled twice.
+                Until(() => { lock (service.Calls) return service.Calls.Count(c => c == "pull/talkMessage") > 1; }, "polling the talk");
+                post("push/signTalk", new { u = "p9", t = info["talkId"], k = info["entryKey"] });
+                post("push/talkOption", new { u = "p9", t = info["talkId"], mt = meta("connecting", null, null) });
+                Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Dan");
+                post("push/editMessage", new { u = "p9", t = info["talkId"], mt = meta("segmented", "s9", "") });
+                post("push/editMessage", new { u = "p9", t = info["talkId"], mt = meta("finalized", "s9", "共有です") });
+                Got("Method", "INPUT", "Action", "FIN", "MsgID", "s9", "DataRoute", "OUTER");
+                Send("Method", "INPUT", "Mode", "DATA", "Action", "SET", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "了解", "CR", "RETURN");
+                Until(() => post("pull/talkMessage", new { u = "p9", t = info["talkId"], k = info["entryKey"], l = 0, c = 0 })["messages"][0]
+                    .Any(m => ((string)m["meta"]).Contains("了解")), "caption to the other member");
+                Ui(() => U.UDTalk_ExitRoom());
+                Until(() => { lock (service.Calls) return service.Calls.Contains("push/awayTalk"); }, "left the talk");
+            }
+            finally { Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }
         }
 
         [Fact]

@@ -172,10 +172,10 @@ namespace Machan.Tests
         public void JoinsASharedTalkByItsInvitationURLPassesCaptionsBothWaysAndLeaves()
         {
             var service = new SharingTalkService.Service("http://127.0.0.1:40892/");
-            service.Invites.Add(service.OpenTalk("issue9-talk"));
+            var invitation = service.OpenTalk("issue9-talk");
             service.Start();
             var url = Minovel.Properties.Settings.Default.SharingServiceURL;
-            var info = RoomTalkOperator.GetSharingTalkInfoFromURL(service.Invites[0]);
+            var info = RoomTalkOperator.GetSharingTalkInfoFromURL(invitation);
             // The other member, as the service sees it: posts its announcement and captions, polls what the talk holds.
             Func<string, object, Newtonsoft.Json.Linq.JObject> post = (path, o) =>
             {
@@ -188,8 +188,10 @@ namespace Machan.Tests
             {
                 Minovel.Properties.Settings.Default.SharingServiceURL = "http://127.0.0.1:40892";
                 Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
-                Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
-                JoinFromList("issue9-talk", service.Invites[0]); // the list keeps the talks of earlier runs too
+                app.Answer = f => { if (!(f is Machan_MessageDlg d)) return false; d.Value = invitation; d.DialogResult = DialogResult.OK; return true; };
+                Send("Method", "CONFIG", "Mode", "ADD_INVITATE"); // asks for the URL
+                app.Answer = null;
+                JoinFromList("issue9-talk", invitation); // the list keeps the talks of earlier runs too
                 // Options that came before a member's first poll are not handed to it: wait until the main program polled twice.
                 Until(() => { lock (service.Calls) return service.Calls.Count(c => c == "pull/talkMessage") > 1; }, "polling the talk");
                 post("push/signTalk", new { u = "p9", t = info["talkId"], k = info["entryKey"] });
@@ -204,7 +206,7 @@ namespace Machan.Tests
                 Ui(() => U.UDTalk_ExitRoom());
                 Until(() => { lock (service.Calls) return service.Calls.Contains("push/awayTalk"); }, "left the talk");
             }
-            finally { Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }
+            finally { app.Answer = null; Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }
         }
 
         [Fact]
@@ -221,6 +223,13 @@ namespace Machan.Tests
                 Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
                 Got("Method", "POPUP"); // none waiting
                 lock (service.Calls) Assert.Contains("pull/invite", service.Calls);
+                var invitation = service.OpenTalk("issue9-invited");
+                lock (service.Invites) service.Invites.Add(invitation);
+                Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
+                Func<Machan_Comm_UDtalk.ConnectionInfo> listed = () => app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Url == invitation));
+                Until(() => listed() != null, "invitation listed");
+                Ui(() => U.DelList(listed()));
+                Until(() => listed() == null, "invitation taken off the list");
             }
             finally { Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }
         }

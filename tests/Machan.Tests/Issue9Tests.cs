@@ -97,6 +97,7 @@ namespace Machan.Tests
                 JoinFromList("issue9-room");
                 Until(() => server.RoomTalkClientList.Count == 1, "main joined");
                 Assert.False(U.AllowSave);
+                Assert.False(app.OnUi(() => M.AllowSaveCheck())); // the log refuses to save (its warning closed by the fixture)
                 peer = Peer(9871, "Bob", heard);
                 Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
                 var now = peer.getCurrentDateTime();

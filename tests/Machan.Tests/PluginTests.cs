@@ -33,7 +33,7 @@ namespace Machan.Tests
     public class PluginTests
     {
         // The main program's side: REGIST on connect, then every message the plug-in sends.
-        sealed class Api : IDisposable
+        internal sealed class Api : IDisposable
         {
             readonly WebSocketServer server = new WebSocketServer();
             readonly BlockingCollection<JObject> got = new BlockingCollection<JObject>();
@@ -46,6 +46,7 @@ namespace Machan.Tests
                 server.Start();
             }
             public void Fin(string id, string text) { Until(() => session != null); session.Send(Json(new { Method = "INPUT", Mode = "DATA", Action = "FIN", AuthorID = "a1", SenderID = "main-1", MsgID = id, MsgTxt = text, CR = "RETURN", AlreadyFinalized = false })); }
+            public void Input(string action, string id, string text = "") { Until(() => session != null); session.Send(Json(new { Method = "INPUT", Mode = action == "START" ? "FIX" : "DATA", Action = action, AuthorID = "main-1", SenderID = "main-1", MsgID = id, MsgTxt = text, CR = "RETURN" })); }
             public JObject Next() { Assert.True(got.TryTake(out JObject m, 10000), "nothing reached the main program"); return m; }
             public void Dispose() => server.Stop();
         }

@@ -35,23 +35,6 @@ namespace Machan.Tests
     [Collection("PluginApi")]
     public class PluginTests2
     {
-        sealed class Api : IDisposable
-        {
-            readonly WebSocketServer server = new WebSocketServer();
-            readonly BlockingCollection<JObject> got = new BlockingCollection<JObject>();
-            WebSocketSession session;
-            public Api()
-            {
-                server.Setup(new RootConfig(), new ServerConfig { Port = 50000, Ip = "127.0.0.1", Mode = SocketMode.Tcp, Name = "API" });
-                server.NewSessionConnected += s => { s.Send(JsonConvert.SerializeObject(new { Method = "REGIST", Target = "API", Mode = "CONNECT", SenderID = "main-1", UDtalkAPI = "NO" })); session = s; };
-                server.NewMessageReceived += (s, m) => got.Add(JObject.Parse(m));
-                server.Start();
-            }
-            public void Input(string action, string id, string text = "") { Until(() => session != null); session.Send(JsonConvert.SerializeObject(new { Method = "INPUT", Mode = action == "START" ? "FIX" : "DATA", Action = action, AuthorID = "main-1", SenderID = "main-1", MsgID = id, MsgTxt = text, CR = "RETURN" })); }
-            public JObject Next() { Assert.True(got.TryTake(out JObject m, 10000), "nothing reached the main program"); return m; }
-            public void Dispose() => server.Stop();
-        }
-
         static void Until(Func<bool> ok)
         {
             var sw = Stopwatch.StartNew();
@@ -68,7 +51,7 @@ namespace Machan.Tests
         static void Click(Form f, string button) => On(() => F<Button>(f, button).PerformClick());
         static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
 
-        static void Shut(Api api, Form f)
+        static void Shut(PluginTests.Api api, Form f)
         {
             api.Dispose();
             Until(() => F<WebSocket>(f, "wSocket")?.State != WebSocketState.Open);
@@ -81,7 +64,7 @@ namespace Machan.Tests
             string url = "http://127.0.0.1:" + FreePort() + "/v1";
             var chat = new ChatworkService.Service(url + "/", "会議室", "雑談");
             chat.Start();
-            var api = new Api();
+            var api = new PluginTests.Api();
             var f = Open<Chat>();
             ((SettingsBase)typeof(Chat).Assembly.GetType("Machan_TransportChatwork.Properties.Settings").GetProperty("Default").GetValue(null))["ApiUrl"] = url;
             // Another member of room 2: posts, or reads what is new to them.
@@ -124,7 +107,7 @@ namespace Machan.Tests
         [Fact]
         public void VoiceStackRecordsEachUtteranceAndReplaysTheNeighboursOfTheChosenOne()
         {
-            var api = new Api();
+            var api = new PluginTests.Api();
             var f = Open<Voice>();
             var ids = Enumerable.Range(0, 4).Select(i => "v" + i + "-" + Guid.NewGuid().ToString("N")).ToArray();
             string Wav(string id) => Path.Combine(Path.GetTempPath(), "MachanWave", id + ".wav");
@@ -189,7 +172,7 @@ namespace Machan.Tests
             var lines = new BlockingCollection<string>();
             using (Host(lines))
             {
-                var api = new Api();
+                var api = new PluginTests.Api();
                 var f = OpenCalra();
                 try
                 {

@@ -56,7 +56,8 @@ namespace SharingTalkService
             }
         }
 
-        // Answers the calls about one talk, or null for another path; status 4 tells the member the talk is gone.
+        // Answers the calls about a talk (status 4 when the talk is unknown or the entry key wrong: a polling member stops), or
+        // null for another path.
         object TalkCall(string path, JObject req)
         {
             Talk talk;
@@ -72,7 +73,7 @@ namespace SharingTalkService
                         int seen = talk.OptionsSeen.TryGetValue(user, out var n) ? n : talk.Options.Count;
                         talk.OptionsSeen[user] = talk.Options.Count;
                         return new { status = 1, number = talk.Messages.Count, current = talk.Messages.Count, timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
-                            messages = new[] { talk.Messages.Skip(Math.Max(0, (int)req["l"])) }, options = new[] { talk.Options.Skip(seen) } };
+                            messages = new[] { talk.Messages.Skip(Math.Max(0, (int)req["l"])).ToArray() }, options = new[] { talk.Options.Skip(seen).ToArray() } };
                     case "push/editMessage":
                     case "push/deleteMessage":
                         var message = new JObject { ["uid"] = user, ["eid"] = user, ["meta"] = req["mt"] };
@@ -90,6 +91,7 @@ namespace SharingTalkService
                 }
             return null;
         }
+
         public void Start() { listener.Start(); listener.BeginGetContext(Next, null); }
         public void Stop() => listener.Close();
 

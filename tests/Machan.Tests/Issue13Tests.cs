@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Minovel;
-using static Minovel.MachanFunction;
 using TelvaNia;
 using Xunit;
 
@@ -17,7 +16,7 @@ namespace Machan.Tests
     public class Issue13Tests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
-        readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+        readonly ReceivedCommands received;
         readonly string spoken = Path.GetTempFileName(), reader = Path.GetTempFileName();
         Machan_MainWindow M => app.Main;
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -27,21 +26,15 @@ namespace Machan.Tests
             app = f;
             Environment.SetEnvironmentVariable("SPEECHLIB_SPOKEN", spoken);
             Environment.SetEnvironmentVariable("SCREENREADER_OUT", reader);
-            M.cls_Function.OnTranceAttach += Record;
+            received = new ReceivedCommands(M);
         }
 
         public void Dispose()
         {
-            M.cls_Function.OnTranceAttach -= Record;
+            received.Dispose();
             app.Answer = null;
             File.Delete(spoken); File.Delete(reader);
             Ui(() => { M.mnu_VI_None.PerformClick(); M.mnu_VO_None.PerformClick(); });
-        }
-
-        void Record(object s, StringEventArgs e)
-        {
-            var p = e.Message[0].Split('\t');
-            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{")) lock (got) got.Add(new JsonConverter { Text = p[4] }.Item);
         }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
@@ -72,7 +65,7 @@ namespace Machan.Tests
             Ui(() => M.mnu_VI_Windows.PerformClick());
             SpeechLib.SpInProcRecoContext.Hear("こんにちは");
             Assert.True(Listed("こんにちは"));
-            lock (got) Assert.All(got.Where(g => (string)g["Mode"] == "VOICETEXT"), g => Assert.False(string.IsNullOrEmpty(g["MsgID"] as string)));
+            lock (received.All) Assert.All(received.All.Where(g => (string)g["Mode"] == "VOICETEXT"), g => Assert.False(string.IsNullOrEmpty(g["MsgID"] as string)));
             Grammar("字幕\r\n音声");
             SpeechLib.SpInProcRecoContext.Hear("雑音");
             Assert.True(Until(() => app.OnUi(() => M.frm_VoiceControl.PreviewText.Text == "雑音")));
@@ -88,7 +81,7 @@ namespace Machan.Tests
             Grammar("字幕");
             VInput6Ctrl.StandIn.Hear("じまく");
             Assert.True(Listed("字幕"));
-            lock (got) Assert.DoesNotContain(got, g => (string)g["Method"] == "POPUP");
+            lock (received.All) Assert.DoesNotContain(received.All, g => (string)g["Method"] == "POPUP");
         }
 
         [Fact]
@@ -131,7 +124,7 @@ namespace Machan.Tests
             app.Answer = f => { var s = ((Machan_VoiceSourceSel)f).VoiceSource; s.SelectedIndex = s.Items.Count - 1; f.DialogResult = DialogResult.OK; return true; };
             Ui(() => Click(desk, "F1_Sel"));
             Ui(() => Click(desk, "F1_Flip"));
-            lock (got) Assert.Contains(got, g => (string)g["Method"] == "VOICE" && (string)g["Action"] == "SWITCH" && (string)g["Target"] == M.MyUserID);
+            lock (received.All) Assert.Contains(received.All, g => (string)g["Method"] == "VOICE" && (string)g["Action"] == "SWITCH" && (string)g["Target"] == M.MyUserID);
             Ui(() => desk.UpdateVoiceStatus(M.MyUserID, "ON", "line"));
             Assert.Equal("ON", app.OnUi(() => ((Button)F(desk, "F1_Flip")).Text));
         }

@@ -12,7 +12,6 @@ using Minovel;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
 using TelvaNia;
 using static TelvaNia.Minovel_Components;
-using static Minovel.MachanFunction;
 using Xunit;
 
 namespace Machan.Tests
@@ -21,44 +20,26 @@ namespace Machan.Tests
     public class Issue8Tests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
-        readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+        readonly ReceivedCommands received;
         Machan_MainWindow M => app.Main;
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
         public Issue8Tests(MainProgramFixture f)
         {
             app = f;
-            M.cls_Function.OnTranceAttach += Record;
+            received = new ReceivedCommands(M);
             Ui(() => { M.frm_Config.IPList.Text = "127.0.0.1"; M.frm_Config.SendOwnerBC = "127.0.0.2"; });
         }
 
         public void Dispose()
         {
             Ui(() => M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty));
-            M.cls_Function.OnTranceAttach -= Record;
+            received.Dispose();
         }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
 
-        // Every command CommandRequest receives (it logs each one as JSON).
-        void Record(object s, StringEventArgs e)
-        {
-            var p = e.Message[0].Split('\t');
-            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{"))
-                lock (got) got.Add(JsonConvert.DeserializeObject<Dictionary<string, object>>(p[4]));
-        }
-
-        // Waits for a received command whose keys hold the given values ("key", value, ...).
-        Dictionary<string, object> Got(params object[] kv)
-        {
-            for (var end = DateTime.Now.AddSeconds(10); DateTime.Now < end; Thread.Sleep(50))
-                lock (got)
-                {
-                    var c = got.FirstOrDefault(g => Enumerable.Range(0, kv.Length / 2).All(i => g.TryGetValue((string)kv[2 * i], out var v) && Equals(v, kv[2 * i + 1])));
-                    if (c != null) return c;
-                }
-            throw new Xunit.Sdk.XunitException("no command " + string.Join(" ", kv));
-        }
+        Dictionary<string, object> Got(params object[] kv) => received.Got(kv);
 
         JsonConverter Cmd(params string[] kv)
         {

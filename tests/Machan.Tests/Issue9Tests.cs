@@ -9,7 +9,6 @@ using Minovel;
 using TelvaNia;
 using UDTalk;
 using JsonConvert = Newtonsoft.Json.JsonConvert;
-using static Minovel.MachanFunction;
 using Xunit;
 
 namespace Machan.Tests
@@ -18,44 +17,30 @@ namespace Machan.Tests
     public class Issue9Tests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
-        readonly List<Dictionary<string, object>> got = new List<Dictionary<string, object>>();
+        readonly ReceivedCommands received;
         Machan_MainWindow M => app.Main;
         Machan_Comm_UDtalk U => M.cls_UDtalk;
 
         public Issue9Tests(MainProgramFixture f)
         {
             app = f;
-            M.cls_Function.OnTranceAttach += Record;
+            received = new ReceivedCommands(M);
         }
 
         public void Dispose()
         {
             Ui(() => { U.UDTalk_ExitRoom(); M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty); });
-            M.cls_Function.OnTranceAttach -= Record;
+            received.Dispose();
         }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
-
-        void Record(object s, StringEventArgs e)
-        {
-            var p = e.Message[0].Split('\t');
-            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{"))
-                lock (got) got.Add(JsonConvert.DeserializeObject<Dictionary<string, object>>(p[4]));
-        }
 
         static void Until(Func<bool> done, string what)
         {
             for (var w = Stopwatch.StartNew(); !done(); Thread.Sleep(50)) Assert.True(w.ElapsedMilliseconds < 10000, "timed out: " + what);
         }
 
-        // Waits for a command the main window received whose keys hold the given values.
-        Dictionary<string, object> Got(params object[] kv)
-        {
-            Dictionary<string, object> c = null;
-            Until(() => { lock (got) return (c = got.FirstOrDefault(g => Enumerable.Range(0, kv.Length / 2).All(i => g.TryGetValue((string)kv[2 * i], out var v) && Equals(v, kv[2 * i + 1])))) != null; },
-                string.Join(" ", kv) + "\n" + string.Join("\n", got.Select(g => JsonConvert.SerializeObject(g))));
-            return c;
-        }
+        Dictionary<string, object> Got(params object[] kv) => received.Got(kv);
 
         void Send(params string[] kv)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -6,6 +7,7 @@ using Minovel;
 using TelvaNia;
 using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
+using static Minovel.MachanFunction;
 
 namespace Machan.Tests
 {
@@ -47,6 +49,37 @@ namespace Machan.Tests
         {
             Main.BeginInvoke(new Action(Application.ExitThread));
             ui.Join(TimeSpan.FromSeconds(20));
+        }
+    }
+
+    // Every command the main program's CommandRequest receives (it logs each one as JSON), from construction to Dispose.
+    public sealed class ReceivedCommands : IDisposable
+    {
+        readonly MachanFunction log;
+        public readonly List<Dictionary<string, object>> All = new List<Dictionary<string, object>>();
+
+        public ReceivedCommands(Machan_MainWindow main) { log = main.cls_Function; log.OnTranceAttach += Record; }
+
+        public void Dispose() => log.OnTranceAttach -= Record;
+
+        void Record(object s, StringEventArgs e)
+        {
+            var p = e.Message[0].Split('\t');
+            if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{"))
+                lock (All) All.Add(Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(p[4]));
+        }
+
+        // Waits for a received command whose keys hold the given values ("key", value, ...).
+        public Dictionary<string, object> Got(params object[] kv)
+        {
+            for (var end = DateTime.Now.AddSeconds(10); ; Thread.Sleep(50))
+                lock (All)
+                {
+                    var c = All.FirstOrDefault(g => Enumerable.Range(0, kv.Length / 2).All(i => g.TryGetValue((string)kv[2 * i], out var v) && Equals(v, kv[2 * i + 1])));
+                    if (c != null) return c;
+                    if (DateTime.Now > end)
+                        throw new Xunit.Sdk.XunitException("no command " + string.Join(" ", kv) + "\n" + string.Join("\n", All.Select(Newtonsoft.Json.JsonConvert.SerializeObject)));
+                }
         }
     }
 

@@ -1104,6 +1104,7 @@ namespace Minovel
 				if(((string)Item["Target"] == "INPUTWND" || (string)Item["Target"] == "CORRECTWND") && target != null) {
 					MyInputID = target.MsgID;
 					InputDataAuthorID = target.AuthorID;
+					Item["MsgTxt"] = target.MsgData;
 					frm_InputWnd.Invoke(new Action(delegate() {
 						InputWnd_FixLoad(Command, target);
 					}));

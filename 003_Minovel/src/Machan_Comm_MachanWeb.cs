@@ -99,7 +99,14 @@ namespace Minovel
         /// <param name="Command"></param>
         public void Machan_Comm_Recv(JsonConverter Command)
         {
-            //MACHAN WEB側とはキューを介して送信しても意味が無いので何もしない
+            //MACHAN WEB側とはキューを介して送信しても意味が無い（Caption.xmlを丸ごと送る）ので送らない
+            //入力データは外部経路として戻し、保存させてCaption.xmlに載せる
+            if ((string)Command.Item["Method"] == "INPUT" && (string)Command.Item["Mode"] == "DATA")
+            {
+                Command.Item["DataRoute"] = "OUTER";
+                Command.Item["ChainNG"] = "YES";
+                MainWindow.CommandRequest(Command, 2);
+            }
         }
 
         /// <summary>

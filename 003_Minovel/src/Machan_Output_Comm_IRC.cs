@@ -58,8 +58,9 @@ namespace Minovel
             if (Method == "INPUT")
             {
                 Method = (string)Command.Item["Action"];
-                // Only DIRECT and FIN input actions go to the room; other actions are dropped.
-                if (Method == "DIRECT" || Method == "FIN")
+                // Only DIRECT and FIN input actions go to the room; other actions are dropped, and so are
+                // the room's own messages (SendText hands them on under IrcInputIdentifer).
+                if ((Method == "DIRECT" || Method == "FIN") && (string)Command.Item["SenderID"] != IrcInputIdentifer)
                 {
                     if (cls_Config != null)
                     {

@@ -273,10 +273,12 @@ namespace Machan.Tests
                 Line(l => l.StartsWith(":machan1") && l.Contains(" JOIN "));
                 for (int i = 0; i < 50 && M.cls_OC_IRC.JoinRoom == null; i++) Thread.Sleep(100);
                 Assert.Equal("入室完了しました", app.OnUi(() => M.frm_Config.IRC_Status.Text));
-                w.WriteLine("PRIVMSG #machan :こんにちは");
+                w.Write("PRIVMSG #machan :こんにちは\r\nPRIVMSG #machan :またね\r\n");
                 Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "こんにちは");
+                Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "またね"); // taken after こんにちは was handled (one reader)
                 Typed("字幕です");
-                Line(l => l.StartsWith(":machan1") && l.EndsWith("PRIVMSG #machan :字幕です"));
+                // The first line the program posts is the caption: bob's messages are not sent back to the channel (#19).
+                Assert.EndsWith("PRIVMSG #machan :字幕です", Line(l => l.StartsWith(":machan1") && l.Contains(" PRIVMSG ")));
             }
             finally
             {

@@ -234,10 +234,9 @@ namespace Machan.Tests
             try
             {
                 Minovel.Properties.Settings.Default.MachanWeb_RelayURL = "http://127.0.0.1:8093/data/send_caption.php";
-                Select(M.mnu_Standalone);
-                Got("Method", "INPUT", "DataRoute", "OUTER", "MsgID", Typed("中継する字幕"));
                 Select(M.mnu_MachanWeb);
-                for (int i = 0; i < 100 && relay.Posts == 0; i++) Thread.Sleep(100);
+                Typed("中継する字幕"); // typed on the MachanWeb line itself (#19)
+                for (int i = 0; i < 100 && !relay.Caption.Contains("中継する字幕"); i++) Thread.Sleep(100);
                 Assert.Contains("中継する字幕", relay.Caption);
                 Select(M.mnu_Standalone);
                 int posts = relay.Posts;

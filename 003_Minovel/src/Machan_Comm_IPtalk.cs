@@ -479,9 +479,9 @@ namespace Minovel
                             {
                                 if (FixedTextList.ContainsKey((string)Command.Item["MsgID"]))
                                 {
-                                    string TextOrg = vdc.MsgSubData;
+                                    string TextOrg = Command.Item.ContainsKey("MsgTxt_Ex") ? (string)Command.Item["MsgTxt_Ex"] : null;  //訂正した文（原稿は訂正が回線から戻るまで訂正前のまま）
                                     string TextFix = FixedTextList[(string)Command.Item["MsgID"]];  //サポートが入力した確定文
-                                    if (TextOrg == null) TextOrg = vdc.MsgData;
+                                    if (TextOrg == null) TextOrg = WriteIT;
 
                                     List<string> TextOrgList = TextFix.Replace("\r\n", "\n").Split(new[] { '\n' }).ToList();
                                     List<string> TextDstList = TextOrg.Replace("\r\n", "\n").Split(new[] { '\n' }).ToList();

@@ -1609,7 +1609,7 @@ namespace Minovel
 								viewData.MsgSubData_FIN = (string)Item["MsgTxt_Ex"];
 							}
 							if(inputData.AuthorID == MyUserID) {
-								MyInputID_1rev = MyInputID;
+								MyInputID_1rev = (string)Item["MsgID"];
 							}
 						}
 						insertPosition = cls_DS.DataAdd(MachanData, viewData);
@@ -1639,7 +1639,7 @@ namespace Minovel
 								data.MsgSubData_FIN = (string)Item["MsgTxt_Ex"];
 							}
 							if(inputData.AuthorID == MyUserID) {
-								MyInputID_1rev = MyInputID;
+								MyInputID_1rev = (string)Item["MsgID"];
 							}
 						}
 						insertPosition = cls_DS.DataAdd(MachanData, data);

@@ -22,7 +22,7 @@ namespace Machan.Tests
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
         Machan_MainWindow M => app.Main;
-        static readonly Encoding Sjis = Encoding.GetEncoding(932);
+        internal static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
         public Issue8Tests(MainProgramFixture f)
         {
@@ -53,10 +53,10 @@ namespace Machan.Tests
         void Select(ToolStripMenuItem line) => Ui(() => M.mnu_CommLineSelect_Click(line, EventArgs.Empty));
         ViewDataClass View(string id) => M.cls_DS.DataSearch_View(M.MachanData, id);
 
-        static UdpClient Peer(int port) => new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port)) { Client = { ReceiveTimeout = 10000 } };
-        static void To(UdpClient peer, int port, Encoding enc, string s) { byte[] b = enc.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", port); }
+        internal static UdpClient Peer(int port) => new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port)) { Client = { ReceiveTimeout = 10000 } };
+        internal static void To(UdpClient peer, int port, Encoding enc, string s) { byte[] b = enc.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", port); }
         // The first datagram the peer receives that passes want (a SocketException after 10 s without one).
-        static string From(UdpClient peer, Encoding enc, Func<string, bool> want)
+        internal static string From(UdpClient peer, Encoding enc, Func<string, bool> want)
         {
             for (var ep = new IPEndPoint(IPAddress.Any, 0); ;) { string s = enc.GetString(peer.Receive(ref ep)); if (want(s)) return s; }
         }

@@ -22,7 +22,7 @@ namespace Machan.Tests
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
         Machan_MainWindow M => app.Main;
-        internal static readonly Encoding Sjis = Encoding.GetEncoding(932);
+        static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
         public Issue8Tests(MainProgramFixture f)
         {
@@ -53,10 +53,10 @@ namespace Machan.Tests
         void Select(ToolStripMenuItem line) => Ui(() => M.mnu_CommLineSelect_Click(line, EventArgs.Empty));
         ViewDataClass View(string id) => M.cls_DS.DataSearch_View(M.MachanData, id);
 
-        internal static UdpClient Peer(int port) => new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port)) { Client = { ReceiveTimeout = 10000 } };
-        internal static void To(UdpClient peer, int port, Encoding enc, string s) { byte[] b = enc.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", port); }
+        static UdpClient Peer(int port) => new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port)) { Client = { ReceiveTimeout = 10000 } };
+        static void To(UdpClient peer, int port, Encoding enc, string s) { byte[] b = enc.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", port); }
         // The first datagram the peer receives that passes want (a SocketException after 10 s without one).
-        internal static string From(UdpClient peer, Encoding enc, Func<string, bool> want)
+        static string From(UdpClient peer, Encoding enc, Func<string, bool> want)
         {
             for (var ep = new IPEndPoint(IPAddress.Any, 0); ;) { string s = enc.GetString(peer.Receive(ref ep)); if (want(s)) return s; }
         }
@@ -130,6 +130,34 @@ namespace Machan.Tests
                     Assert.Equal("127.0.0.1,Anna,1,離脱", From(bye, Sjis, s => true));
                 }
                 finally { Ui(() => M.mnu_AutoRubi.Checked = false); }
+            }
+        }
+
+        // #19: a line re-edited in the input window (F9) reaches the peer as IPtalk's correction of that line.
+        [Fact]
+        public void IPtalkLineReeditedWithF9ReachesThePeerAsItsCorrection()
+        {
+            var w = M.frm_InputWnd;
+            using (var ans = Peer(6718)) using (var fin = Peer(6711)) using (var fix = Peer(6739))
+            {
+                Ui(() => { M.frm_Config.IPtalkCh.SelectedIndex = 0; M.frm_Config.IPtalkGroup.SelectedIndex = 0; M.frm_Config.AuthorName.Text = "Anna"; });
+                Select(M.mnu_IPtalk);
+                To(ans, 6718, Sjis, "127.0.0.2,127.0.0.1,Bob,Ans,1");
+                Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
+                Ui(() => w.InputText.Text = "second line");
+                Thread.Sleep(700);
+                Ui(() => ((Button)w.AcceptButton).PerformClick());
+                From(fin, Sjis, s => s == "second line");
+                // The line comes back to its own program over the line, which stores it.
+                string id = (string)Got("Method", "INPUT", "Action", "FIN", "DataRoute", "OUTER", "MsgTxt", "second line")["MsgID"];
+                for (int i = 0; i < 100 && View(id) == null; i++) Thread.Sleep(100);
+                Ui(() => Issue11Tests.Click(w, "mnu_Edit_FixStart"));      // F9
+                Got("Method", "INPUT", "Mode", "LOCK", "Action", "ON", "MsgID", id, "Result", "YES");
+                for (int i = 0; i < 100 && !app.OnUi(() => M.LockedID.ContainsKey(id)); i++) Thread.Sleep(100);
+                Ui(() => w.InputText.Text += " fixed");
+                Thread.Sleep(700);
+                Ui(() => ((Button)w.AcceptButton).PerformClick());
+                Assert.Equal("second line,second line fixed,false,1,8", From(fix, Sjis, s => true));
             }
         }
 

@@ -35,7 +35,7 @@ namespace Machan.Tests
     [Collection("PluginApi")]
     public class PluginTests2
     {
-        static void Until(Func<bool> ok)
+        internal static void Until(Func<bool> ok)
         {
             var sw = Stopwatch.StartNew();
             while (!ok()) { Assert.True(sw.ElapsedMilliseconds < 10000, "timed out"); Thread.Sleep(50); }
@@ -43,15 +43,15 @@ namespace Machan.Tests
 
         // The UI thread PluginTests runs its windows on (Mono's WinForms crashes when UI threads come and go).
         static Control Ui => ((Lazy<Control>)typeof(PluginTests).GetField("Ui", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Value;
-        static T On<T>(Func<T> f) => (T)Ui.Invoke(f);
-        static void On(Action f) => Ui.Invoke(f);
-        static T Open<T>() where T : Form, new() => On(() => { var f = new T(); f.Show(); return f; });
+        internal static T On<T>(Func<T> f) => (T)Ui.Invoke(f);
+        internal static void On(Action f) => Ui.Invoke(f);
+        internal static T Open<T>() where T : Form, new() => On(() => { var f = new T(); f.Show(); return f; });
         static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-        static T F<T>(object o, string name) => (T)Field(o, name).GetValue(o);
-        static void Click(Form f, string button) => On(() => F<Button>(f, button).PerformClick());
-        static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
+        internal static T F<T>(object o, string name) => (T)Field(o, name).GetValue(o);
+        internal static void Click(Form f, string button) => On(() => F<Button>(f, button).PerformClick());
+        internal static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
 
-        static void Shut(PluginTests.Api api, Form f)
+        internal static void Shut(PluginTests.Api api, Form f)
         {
             api.Dispose();
             Until(() => F<WebSocket>(f, "wSocket")?.State != WebSocketState.Open);

@@ -34,7 +34,7 @@ namespace Machan.Tests
         static string Status(Gate g) => On(g, () => ((StatusStrip)Ctl<Control>(g, "statusStrip1")).Items["StatusText"].Text);
 
         // What a room host sends to 239.0.0.0:51947; rooms as "name:password".
-        static void Advertise(string token, params string[] rooms)
+        internal static void Advertise(string token, params string[] rooms)
         {
             var hosts = rooms.Select(r => new Dictionary<string, object> { { "name", r.Split(':')[0] }, { "hostName", "h" },
                 { "addressString", "127.0.0.1" }, { "portNo", RoomPort }, { "password", r.Split(':')[1] } }).ToList();
@@ -55,7 +55,7 @@ namespace Machan.Tests
         });
         static Gate Open() => On(Ui.Value, () => { var g = new Gate(); g.Show(); return g; });
 
-        RoomTalkServer Room()
+        internal RoomTalkServer Room()
         {
             var room = new RoomTalkServer { Port = RoomPort, ReceiveData = (c, d) => { atRoom.Add(d); return false; } };
             Assert.True(room.StartRoomTalkServer());
@@ -68,13 +68,13 @@ namespace Machan.Tests
             return l.Items.Cast<object>().FirstOrDefault(i => l.GetItemText(i) == room);
         });
 
-        static void Join(Gate g, string room, string password)
+        internal static void Join(Gate g, string room, string password)
         {
             Until(() => Listed(g, room) != null);
             On(g, () => { Ctl<ListBox>(g, "UDtalkServerList").SelectedItem = Listed(g, room); Ctl<TextBox>(g, "Password").Text = password; Ctl<Button>(g, "JoinRoom").PerformClick(); return 0; });
         }
 
-        Dictionary<string, object> Next(string phase)
+        internal Dictionary<string, object> Next(string phase)
         {
             Dictionary<string, object> d;
             do Assert.True(atRoom.TryTake(out d, 10000), "nothing reached the room"); while (!d.TryGetValue("phase", out object p) || (string)p != phase);

@@ -305,6 +305,7 @@ namespace DalnoRo
                                 {
                                     StatusLabel.Text = "チャットデータ送信失敗(未更新)";
                                 }
+                                response.Close();
                             }
                             catch (Exception)
                             {

@@ -166,7 +166,12 @@ namespace UDTalk
 					receiveBuffer.RemoveRange( 0, currentDataLength );
 					currentDataLength = 0;
 				}
-				currentSocket.BeginReceive( buffer, 0, BUFFER_SIZE, SocketFlags.None, OnReadSocket, this );
+				try {
+					currentSocket?.BeginReceive( buffer, 0, BUFFER_SIZE, SocketFlags.None, OnReadSocket, this );
+				}
+				catch( Exception ) {
+					currentSocket?.Close();
+				}
 			}
 			else
 			{

@@ -49,7 +49,7 @@ namespace Minovel
             PreviewText.Text = Text;
         }
 
-        /// <summary>A recognised phrase is listed, followed in the script, and sent as the input line the voice text opened.</summary>
+        /// <summary>A recognised phrase is listed, followed in the script, and sent as the input line the voice text opened; the next phrase opens its own.</summary>
         public void Post_TextData(string Text)
         {
             PreviewText.Text = "";
@@ -71,6 +71,7 @@ namespace Minovel
             cf.Item["CR"] = "RETURN";
             cf.Item["Modified"] = false;
             cf.Item["UnlockRequest"] = true;
+            MainWindow.MyInputID = "";
             MainCommand_Invoke(cf);
         }
 

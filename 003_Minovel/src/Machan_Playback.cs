@@ -481,7 +481,7 @@ namespace Minovel
          this.ProjectData.RowTemplate.DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
          this.ProjectData.RowTemplate.DefaultCellStyle.Font = new System.Drawing.Font("ＭＳ ゴシック", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
          this.ProjectData.RowTemplate.DefaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-         this.ProjectData.RowTemplate.Height = 21;
+         this.ProjectData.RowTemplate.Height = 28; // .NET sizes the rows to their text; Mono keeps this height and draws no line that does not fit (a 12pt line needs 28)
          this.ProjectData.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.True;
          this.ProjectData.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
          this.ProjectData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

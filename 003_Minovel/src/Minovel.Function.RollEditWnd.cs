@@ -640,6 +640,7 @@ namespace Minovel
                     strList[i] = "";
                 }
             }
+            strText = string.Join("\r\n", strList);
             InputAudio.VoiceGrammerUpdate(strText,not_div_morpheme,VoiceControler.mnu_VoiceControlDirect.Checked);
 
             if(MainWindow.InvokeRequired)

@@ -34,7 +34,7 @@ namespace Machan.Tests
             received.Dispose();
             app.Answer = null;
             File.Delete(spoken); File.Delete(reader);
-            Ui(() => { M.mnu_VI_None.PerformClick(); M.mnu_VO_None.PerformClick(); });
+            Ui(() => { M.mnu_VI_None.PerformClick(); M.mnu_VO_None.PerformClick(); M.frm_InputWnd.mnu_BraillAssist.Checked = false; }); // the escorts turn braille assist on
         }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
@@ -48,13 +48,14 @@ namespace Machan.Tests
             for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
             Ui(() => M.CommandRequest(c, 1));
         }
-        // The voice control's grammar update, as its menu runs it, with the roll editor's first page holding text (one entry a line).
-        void Grammar(string text) => Ui(() =>
+        // The voice control's grammar update, as its menu runs it, with the roll editor's first page holding text (one entry a
+        // line, or its words).
+        void Grammar(string text, bool lineUnit = true) => Ui(() =>
         {
             ((TabControl)F(M.frm_RollEditWnd, "RollControl")).SelectedIndex = 0;
             ((Control)F(M.frm_RollEditWnd, "RollText1")).Text = text;
             M.frm_VoiceControl.mnu_VoiceControlDirect.Checked = false;
-            M.frm_RollEditWnd.UpdateDictationDictionary(true);
+            M.frm_RollEditWnd.UpdateDictationDictionary(lineUnit);
         });
         static void Click(object form, string button) => form.GetType().GetMethod(button + "_Click", Any).Invoke(form, new[] { F(form, button), EventArgs.Empty });
         bool Listed(string text) => Until(() => app.OnUi(() => M.frm_VoiceControl.TextList.Items.Contains(text)));
@@ -62,11 +63,14 @@ namespace Machan.Tests
         [Fact]
         public void SapiInputSendsDictationAndWordRuleResults()
         {
-            Ui(() => M.mnu_VI_Windows.PerformClick());
+            Ui(() => { M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty); M.mnu_VI_Windows.PerformClick(); });
             SpeechLib.SpInProcRecoContext.Hear("こんにちは");
             Assert.True(Listed("こんにちは"));
+            SpeechLib.SpInProcRecoContext.Hear("またね");
+            // Each phrase is a line of its own, not the replacement of the one before (#17).
+            Assert.True(Until(() => app.OnUi(() => M.MachanData.Data_View.Values.Count(v => v.MsgData == "こんにちは" || v.MsgData == "またね") == 2)));
             lock (received.All) Assert.All(received.All.Where(g => (string)g["Mode"] == "VOICETEXT"), g => Assert.False(string.IsNullOrEmpty(g["MsgID"] as string)));
-            Grammar("字幕\r\n音声");
+            Grammar("字幕\r\n<-雑音", false); // a note line of the roll ("<-") is not a rule word (#17)
             SpeechLib.SpInProcRecoContext.Hear("雑音");
             Assert.True(Until(() => app.OnUi(() => M.frm_VoiceControl.PreviewText.Text == "雑音")));
             SpeechLib.SpInProcRecoContext.Hear("字幕");

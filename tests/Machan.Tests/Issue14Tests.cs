@@ -85,6 +85,19 @@ namespace Machan.Tests
             return f;
         }
         static void Udp(string msg) { using (var u = new System.Net.Sockets.UdpClient()) u.Send(System.Text.Encoding.UTF8.GetBytes(msg), System.Text.Encoding.UTF8.GetByteCount(msg), "127.0.0.1", 20451); Thread.Sleep(300); }
+        // The pixels of a cell, as the grid draws it, that differ from its background (none: the cell shows empty; Mono
+        // leaves bound rows at the template height and draws no line of text that does not fit, #17).
+        static int Inked(DataGridView g, int col, int row)
+        {
+            var r = g.GetCellDisplayRectangle(col, row, false); r.Inflate(-2, -2);
+            using (var b = new System.Drawing.Bitmap(g.Width, g.Height))
+            {
+                g.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, g.Width, g.Height));
+                var bg = b.GetPixel(r.Left, r.Top); int n = 0;
+                for (int x = r.Left; x < r.Right; x++) for (int y = r.Top; y < r.Bottom; y++) if (b.GetPixel(x, y) != bg) n++;
+                return n;
+            }
+        }
         static IEnumerable<string> Texts(IEnumerable<Dictionary<string, object>> c) => c.Where(x => x.ContainsKey("PlaybackFlag") && (string)x["Method"] == "INPUT").Select(x => (string)x["MsgTxt"]);
 
         // Playback: records what the main window hands it, saves and reopens the log, replays it (all, or from a grid
@@ -100,6 +113,7 @@ namespace Machan.Tests
                 foreach (var t in new[] { "一行目", "二行目" }) { Ui(() => M.CommandRequest(Line(t), 1)); Thread.Sleep(300); }
                 Click(p, "cap_Stop");
                 Assert.Equal(2, Ui(() => p.ProjectData.RowCount));
+                Assert.DoesNotContain(0, Ui(() => new[] { Inked(p.ProjectData, 0, 0), Inked(p.ProjectData, 3, 0) })); // time, text shown
 
                 var mpl = Path.Combine(Dir, "log.mpl"); File.Delete(mpl);
                 Answer(D(p, "saveLogFile"), mpl); Click(p, "mnu_SaveLog");
@@ -157,6 +171,7 @@ namespace Machan.Tests
                 Assert.Equal(0, Ui(() => c.ProjectData.RowCount));
                 Answer(D(c, "openOxkFile"), oxk); Click(c, "mnu_OpenOxk");
                 Assert.Equal(3, Ui(() => c.ProjectData.RowCount));
+                Assert.DoesNotContain(0, Ui(() => new[] { Inked(c.ProjectData, 1, 0), Inked(c.ProjectData, 3, 0) })); // start time, text shown
                 Assert.Contains("{$subtitle}", F<string>(c, "BaseHTMLData"));
 
                 var played = Sent(() => Click(c, "cap_Start"), 1600).Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(Oxk);

@@ -1342,6 +1342,7 @@ namespace Minovel
                         SceneSelect.Items.Add(dataSet1.Tables["SSCData"].Rows[i]["JumpTag"].ToString());
                     }
                 }
+                if (ProjectData.CurrentCell == null && ProjectData.RowCount > 0) ProjectData.CurrentCell = ProjectData.Rows[0].Cells[3]; // as LoadOxk: .NET sets it on binding; Mono does not
             }
             catch
             {

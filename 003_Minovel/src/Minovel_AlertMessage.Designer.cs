@@ -471,6 +471,7 @@ namespace Minovel
             this.ClientSize = new System.Drawing.Size(612, 120);
             this.ContextMenuStrip = this.contextMenuStrip1;
             this.Controls.Add(this.InputText);
+            this.Controls.Add(this.bt_TextEnter);
             this.Controls.Add(this.menuStrip1);
             this.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));

@@ -29,6 +29,8 @@ namespace Minovel
         public Machan_AlertMessage()
         {
             InitializeComponent();
+            // As in the input window: F2 to F8 go to InputText_KeyDown before Mono offers them to docked windows' menus.
+            InputText.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode >= Keys.F2 && e.KeyCode <= Keys.F8;
         }
 
         #endregion "コンストラクタ"

@@ -177,6 +177,10 @@ namespace Minovel
         public Machan_InputWnd(Machan_MainWindow mWn)
         {
             InitializeComponent();
+            // Under Mono every window docked in the main window, shown or hidden, is offered a key for its menu shortcuts
+            // before the text box sees it (the caption controller's F2, F3, the script window's F5): F2 to F8 are phrase
+            // keys here with any modifier, so they go to InputText_KeyDown first.
+            InputText.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode >= Keys.F2 && e.KeyCode <= Keys.F8;
 
             // 親画面の登録
             MainWindow = mWn;

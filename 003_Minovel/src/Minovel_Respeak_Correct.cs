@@ -877,13 +877,13 @@ namespace Minovel
         private void DataList2_CellClick(object sender, DataGridViewCellEventArgs e)
         {
 
-            // MultiSelect is off, and the loop stops after the first row. So one click sends one
-            // edit start request, with the row's ID and current text, to the main window.
-            if (DataList2.SelectedRows.Count > 0)
+            // One click sends one edit start request, with the clicked row's ID and current text, to
+            // the main window (the clicked row: Mono raises CellClick before it moves the selection).
+            if (e.RowIndex >= 0)
             {
                 lock (DataList2.Rows)
                 {
-                    foreach (DataGridViewRow SelectRow in DataList2.SelectedRows)
+                    DataGridViewRow SelectRow = DataList2.Rows[e.RowIndex];
                     {
 
                         JsonConverter Command = new JsonConverter();
@@ -898,7 +898,6 @@ namespace Minovel
                         Command.Item["UnlockRequest"] = true;
 
                         MainCommand_Invoke(Command);
-                        break;
                     }
                 }
 

@@ -31,8 +31,8 @@ namespace Machan.Tests
         internal static void Click(object o, string n) => ((ToolStripItem)F(o, n)).PerformClick();
         internal static void Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
         internal void Ui(Action a) => app.OnUi(() => { a(); return 0; });
-        T Ui<T>(Func<T> f) => app.OnUi(f);
-        void Show(string target) => Ui(() => M.CommandRequest(Cmd("SHOWWND", "Target", target), 1));
+        internal T Ui<T>(Func<T> f) => app.OnUi(f);
+        internal void Show(string target) => Ui(() => M.CommandRequest(Cmd("SHOWWND", "Target", target), 1));
         static JsonConverter Cmd(string method, params object[] kv)
         {
             var c = new JsonConverter();
@@ -75,7 +75,7 @@ namespace Machan.Tests
             M.BeginInvoke(a);
         }
 
-        string TypeAndEnter(string text, List<string> errors = null)
+        internal string TypeAndEnter(string text, List<string> errors = null)
         {
             Show("INPUTWND");
             Sent(() => M.frm_InputWnd.InputText.Text = text, 700, errors);

@@ -146,7 +146,7 @@ namespace Machan.Tests
             }
         }
 
-        static string Oxk(string name, params (string text, double start, double end, string title)[] cues)
+        internal static string Oxk(string name, params (string text, double start, double end, string title)[] cues)
         {
             var f = Path.Combine(Dir, name);
             File.WriteAllText(f, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><OxkData><TimeCode>NonDropFrames29_97</TimeCode><SubData>" + string.Concat(cues.Select((c, i) =>
@@ -154,7 +154,7 @@ namespace Machan.Tests
                 + "</SubData></OxkData>");
             return f;
         }
-        static string Oxk(Dictionary<string, object> c) => c.ContainsKey("oxk") && c["oxk"] is string j && j.Contains("Text") ? (string)Newtonsoft.Json.Linq.JObject.Parse(j)["Text"] : "";
+        internal static string Oxk(Dictionary<string, object> c) => c.ContainsKey("oxk") && c["oxk"] is string j && j.Contains("Text") ? (string)Newtonsoft.Json.Linq.JObject.Parse(j)["Text"] : "";
 
         // Caption controller: opens an .oxk cue list (an .oxc is refused), plays it against the clock (each cue sent as
         // INPUT DATA DIRECT and cleared at its end), takes send/blank/back from peers' CAPTION commands, jumps to a scene,

@@ -236,7 +236,7 @@ namespace Minovel
 			var members = new Dictionary<UDTalk.RoomTalkClient, object>();
 			server.HandleClosed = client => { // tells the room who left, so that the participant lists follow
 				object uid;
-				lock(members) if(!members.TryGetValue(client, out uid) || !members.Remove(client)) return;
+				lock(members) if(!members.TryGetValue(client, out uid)) return; else members.Remove(client);
 				server.SendData(new Dictionary<string, object> { { "phase", "disconnected" }, { "uniqueIdentifier", uid } });
 			};
 			server.ReceiveData = (client, c) => { // the host answers lock/unlock requests: granted unless another holds the utterance

@@ -22,33 +22,36 @@ namespace Minovel
             SynchronizedCollection<string> m_ListDatabase_wDel = Mds.ListDatabase_wDel;
             Dictionary<string, SortedList<int, int>> m_ListDatabase_ID = Mds.ListDatabase_ID;
 
-            Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldView = Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
 
-            Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldList = Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
 
-            Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListwDel = Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
 
-            Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListID = Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
 
             try
             {
-                m_Data_View.Clear();
+                if (heldView && heldList && heldListwDel && heldListID)
+                {
+                    m_Data_View.Clear();
 
-                m_ListDatabase.Clear();
-                m_ListDatabase_wDel.Clear();
+                    m_ListDatabase.Clear();
+                    m_ListDatabase_wDel.Clear();
 
-                m_ListDatabase_ID.Clear();
+                    m_ListDatabase_ID.Clear();
+                }
             }
             finally
             {
 
-                Mds.LockObj_View.ExitWriteLock();
+                if (heldView) Mds.LockObj_View.ExitWriteLock();
 
-                Mds.LockObj_List.ExitWriteLock();
+                if (heldList) Mds.LockObj_List.ExitWriteLock();
 
-                Mds.LockObj_ListwDel.ExitWriteLock();
+                if (heldListwDel) Mds.LockObj_ListwDel.ExitWriteLock();
 
-                Mds.LockObj_ListID.ExitWriteLock();
+                if (heldListID) Mds.LockObj_ListID.ExitWriteLock();
             }
         }
 
@@ -894,7 +897,10 @@ namespace Minovel
 
                             if (ret_reason == "TOP")
                             {
-                                m_ListDatabase.Insert(0, Item.MsgID);
+                                if (m_ListDatabase.IndexOf(Item.MsgID) < 0)
+                                {
+                                    m_ListDatabase.Insert(0, Item.MsgID);
+                                }
                             }
                             else if (ret_reason == "LAST")
                             {
@@ -1277,8 +1283,8 @@ namespace Minovel
         }
 
         /// <summary>
-        /// Removes the matching row from the grid directly, on its UI thread, stopping at the first
-        /// match from the bottom.
+        /// Removes the matching row from the partner list and grid, on its UI thread, stopping at
+        /// the first match from the bottom.
         /// </summary>
         public void DataDel(MachanDataStorage Mds, InputDataClass Item, Machan_PartnerWnd pInpuwWnd)
         {
@@ -1313,11 +1319,12 @@ namespace Minovel
             {
                 pInpuwWnd.BeginInvoke(new Action(() =>
                 {
-                    for (int cnt = pInpuwWnd.InputList.RowCount - 1; cnt >= 0; cnt--)
+                    for (int cnt = pInpuwWnd.InputListDB.Count - 1; cnt >= 0; cnt--)
                     {
-                        if ((string)pInpuwWnd.InputList.Rows[cnt].Cells["AuthorID"].Value == Item.AuthorID)
+                        if (pInpuwWnd.InputListDB[cnt].AuthorID == Item.AuthorID)
                         {
-                            pInpuwWnd.InputList.Rows.RemoveAt(cnt);
+                            pInpuwWnd.InputListDB.RemoveAt(cnt);
+                            pInpuwWnd.InputList.RowCount = pInpuwWnd.InputListDB.Count;
                             break;
                         }
                     }

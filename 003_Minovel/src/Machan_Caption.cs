@@ -726,7 +726,7 @@ namespace Minovel
                 using (Graphics g = Graphics.FromImage(print))
                 {
                     IntPtr hdc = g.GetHdc();
-                    NativeMethods.SendMessage(webBrowser1.Handle, 0x0319, hdc, (IntPtr)20);
+                    NativeMethods.SendMessage(webBrowser1.Handle, 0x0317, hdc, (IntPtr)20);
                     g.ReleaseHdc(hdc);
                 }
                 ProjectData.Rows[makeImagePos].Cells[8].Value = print;
@@ -890,7 +890,7 @@ namespace Minovel
                     cap_Start_Click(sender, e);
                 }else
                 {
-                    var str = tem_TimeSpan.TotalSeconds.ToString();
+                    var str = OffsetTime.TotalSeconds.ToString();
                     PlayBackWnd.UDPs.Transmit("127.0.0.1", PlayBackWnd.UDPs.Port - 1, "CMD" + "\n" + "SETPOS" + "\n" + str + "\n", false, false);
                 }
 
@@ -976,14 +976,14 @@ namespace Minovel
                     cmd.Item["End"] = " 999999999.999";
                     try
                     {
-                        this.SendingID = Guid.NewGuid().ToString();
+                        string MonitorID = Guid.NewGuid().ToString();
                         TelvaNia.JsonConverter jsn = new TelvaNia.JsonConverter();
                         jsn.Item["Method"] = "CAPTION";
                         jsn.Item["Mode"] = "MONITOR";
                         jsn.Item["Target"] = "ALL";
                         jsn.Item["AuthorID"] = MainWindow.InputDataAuthorID;
                         jsn.Item["SenderID"] = MainWindow.MyUserID;
-                        jsn.Item["MsgID"] = SendingID;
+                        jsn.Item["MsgID"] = MonitorID;
                         jsn.Item["CR"] = "RETURN";
                         jsn.Item["MsgTxt"] = (string)ProjectData.Rows[Index].Cells[3].Value;
                         jsn.Item["oxk"] = cmd.ToString();
@@ -1286,7 +1286,7 @@ namespace Minovel
             if (JumpIndex < ProjectData.Rows.Count)
             {
                 ProjectData.CurrentCell = ProjectData.Rows[JumpIndex].Cells[ProjectData.CurrentCell.ColumnIndex];
-                ProjectData.FirstDisplayedScrollingRowIndex = JumpIndex - YaziRusi;
+                ProjectData.FirstDisplayedScrollingRowIndex = Math.Max(0, JumpIndex - YaziRusi);
 
             }else
             {
@@ -1306,9 +1306,9 @@ namespace Minovel
                     this.dataSet1.RemotingFormat = System.Data.SerializationFormat.Binary;
                     this.dataSet1.WriteXml(savePackageFile.FileName ,  System.Data.XmlWriteMode.WriteSchema);
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show("字幕パッケージの保存に失敗しました：" + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 

@@ -45,8 +45,9 @@ namespace Minovel
                 CommUDP.BroadcastAddr = ConfigWindow.SendOwnerBC;
                 CommUDP.Port = (int)ConfigWindow.ExUDPPort.Value;
                 CommUDP.UseAllAddr = false;
-                // Each Start without a Stop in between adds another handler, so one datagram would
-                // then produce duplicate input lines.
+                // The handler is detached before it is attached, so repeated Starts keep only one
+                // handler and one datagram produces one input line.
+                CommUDP.ReceiveByte -= UDP_Recv;
                 CommUDP.ReceiveByte += UDP_Recv;
                 // Code page 932 is used to decode received bytes.
                 CommUDP.Encode = System.Text.Encoding.GetEncoding(932);

@@ -182,7 +182,8 @@ namespace Minovel
 
                     // GetResponse throws for most non-success codes, so those reach the catch
                     // below rather than the status branches.
-                    HttpWebResponse RequestWeb_Response = RequestWeb.GetResponse() as HttpWebResponse;
+                    using (HttpWebResponse RequestWeb_Response = RequestWeb.GetResponse() as HttpWebResponse)
+                    {
                     if (RequestWeb_Response.StatusCode == HttpStatusCode.OK)
                     {
                         // Any OK reply resets the count, so the stop only happens after more than
@@ -200,10 +201,11 @@ namespace Minovel
                         {
                         }
                         string[] Lines= Data.Split('\n');
-                        // Sorting by MSGID sends lines in ID order, which is string order: "10"
-                        // comes before "9". A repeated line number in one response makes Add
-                        // throw, which lands in the outer catch and counts as an error.
-                        SortedDictionary<string, JsonConverter> LinesSorted = new SortedDictionary<string, JsonConverter>();
+                        // Sorting by MSGID sends lines in ID order, comparing the loop index and
+                        // line number as numbers: "9" comes before "10". A repeated line number in
+                        // one response makes Add throw, which lands in the outer catch and counts
+                        // as an error.
+                        SortedDictionary<string, JsonConverter> LinesSorted = new SortedDictionary<string, JsonConverter>(new MsgIdComparer());
                         for(int cntr=0;cntr< Lines.Length; cntr++)
                         {
                             string[] SplitFields = Lines[cntr].Split(':');
@@ -339,6 +341,7 @@ namespace Minovel
                             System.Threading.Thread.Sleep(2000);
                         }
                     }
+                    }
 
                     // This wait runs after every branch, so a failing poll waits about 4 seconds
                     // before retrying; a success waits 2.
@@ -346,6 +349,11 @@ namespace Minovel
                 }
                 catch (Exception ErrorM)
                 {
+                    WebException WebError = ErrorM as WebException;
+                    if (WebError != null && WebError.Response != null)
+                    {
+                        WebError.Response.Close();
+                    }
                     JsonConverter LogMsg = new JsonConverter();
                     LogMsg.Item["Method"] = "LOG";
                     LogMsg.Item["AuthorID"] = WebInputUser;
@@ -418,6 +426,23 @@ namespace Minovel
                     }
                 }));
 
+            }
+        }
+
+        private class MsgIdComparer : IComparer<string>
+        {
+            public int Compare(string x, string y)
+            {
+                string[] XParts = x.Split(new char[] { '-' }, 5);
+                string[] YParts = y.Split(new char[] { '-' }, 5);
+                for (int cntr = 0; cntr < Math.Min(XParts.Length, YParts.Length); cntr++)
+                {
+                    string XPart = XParts[cntr].TrimStart('0');
+                    string YPart = YParts[cntr].TrimStart('0');
+                    int Result = XPart.Length != YPart.Length ? XPart.Length.CompareTo(YPart.Length) : string.CompareOrdinal(XPart, YPart);
+                    if (Result != 0) return Result;
+                }
+                return string.CompareOrdinal(x, y);
             }
         }
     }

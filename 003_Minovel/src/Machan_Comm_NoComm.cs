@@ -135,6 +135,7 @@ namespace Minovel
                         // batch after the last one.
                         _lockTimer.Stop();
                         _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                        _lockTimer.Tick -= new EventHandler(Lock_Tick);
                         _lockTimer.Tick += new EventHandler(Lock_Tick);
                         _lockTimer.Start();
                     }
@@ -174,6 +175,7 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                 _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
                             }
@@ -217,6 +219,7 @@ namespace Minovel
 
                             _lockTimer.Stop();
                             _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                            _lockTimer.Tick -= new EventHandler(Lock_Tick);
                             _lockTimer.Tick += new EventHandler(Lock_Tick);
                             _lockTimer.Start();
                         }
@@ -262,6 +265,7 @@ namespace Minovel
                                     // used for the other notices, so queued lock notices from
                                     // earlier commands are sent together with it.
                                     _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 100);
+                                    _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                     _lockTimer.Tick += new EventHandler(Lock_Tick);
                                     _lockTimer.Start();
                                 }

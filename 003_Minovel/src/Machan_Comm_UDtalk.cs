@@ -130,7 +130,7 @@ namespace Minovel
 
             roomTalkDetector.HostsInfoReceived += OnHostsInfoReceived;
             IPAddress ipUpdateReception = new IPAddress(0);
-            System.Net.IPAddress.TryParse(ConfigWindow.IPList.Text, out ipUpdateReception);
+            if (!System.Net.IPAddress.TryParse(ConfigWindow.IPList.Text, out ipUpdateReception)) ipUpdateReception = new IPAddress(0);
 
             IPEndPoint udpEndPointUpdateReception = new IPEndPoint(ipUpdateReception, 51947);
             try

@@ -92,6 +92,15 @@ namespace Minovel
 
         public void EnableInputEdit(bool Fixed, bool noFocus = false, bool LockWait = false)
         {
+            // The call re-runs on the UI thread before any control is touched.
+            if (this.InvokeRequired)
+            {
+                this.Invoke((Action)(() =>
+                {
+                    EnableInputEdit(Fixed, noFocus, LockWait);
+                }));
+                return;
+            }
             EnableEdit = true;
             InputText.BackColor = i_BackColor;
             InputText.Focus();
@@ -104,17 +113,6 @@ namespace Minovel
             }
             else
             {
-                // EnableEdit, the back colour and focus are already set before this check. The
-                // call then re-runs on the UI thread with LockWait forced to false.
-                if (this.InvokeRequired)
-                {
-                    this.Invoke((Action)(() =>
-                    {
-                        EnableInputEdit(Fixed, noFocus, false);
-                    }));
-                    return;
-                }
-
                 // FirstEditMode stays true only for a fixed edit entered while waiting for a lock.
                 this.FirstEditMode = false;
                 //修正モード

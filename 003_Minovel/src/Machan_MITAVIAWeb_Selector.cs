@@ -33,9 +33,17 @@ namespace Minovel
             req.ContentType = "text/plain";
 
             //HttpWebResponseを取得
-            HttpWebResponse res = req.GetResponse() as HttpWebResponse;
+            HttpWebResponse res = null;
+            try
+            {
+                res = req.GetResponse() as HttpWebResponse;
+            }
+            catch (WebException)
+            {
+                res = null;
+            }
 
-            if (res.StatusCode == HttpStatusCode.OK)
+            if (res != null && res.StatusCode == HttpStatusCode.OK)
             {
                 System.IO.StreamReader sr = new System.IO.StreamReader(res.GetResponseStream(),System.Text.Encoding.UTF8);
                 string _ServerList = sr.ReadToEnd();
@@ -46,7 +54,7 @@ namespace Minovel
                 for (int Idx = 0; Idx < Items.Length; Idx++)
                 {
                     string[] subItems = Items[Idx].Split(',');
-                    if (subItems.Length >= 2)
+                    if (subItems.Length >= 2 && !AddrList.ContainsKey(subItems[0]))
                     {
                         SiteNameList.Items.Add(subItems[0]);
                         AddrList.Add(subItems[0],subItems[1]);

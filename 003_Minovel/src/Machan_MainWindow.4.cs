@@ -181,7 +181,7 @@ namespace Minovel
                             // the result is written back to Morpheme.
                             for (int i = 0; i < JLC.Item.Count; i++)
                             {
-                                Dictionary<string, string> T = MorphList[i];
+                                Dictionary<string, string> T = i < MorphList.Count ? MorphList[i] : null;
                                 ((JObject)JLC.Item[i])["spokenForm"] = "　";
                             }
                             Command.Item["Morpheme"] = JLC.ToString();

@@ -430,9 +430,10 @@ namespace Minovel
 
             Point sPos = new Point(e2.scrollLeft, e2.scrollTop);
 
-            // Takes the current scrollTop as the new baseline and ends the wait. The next
+            // Takes the current offset (scrollLeft in vertical mode, scrollTop otherwise) as the
+            // new baseline and ends the wait. The next
             // ScrollTimer tick then compares against where the view is now.
-            ScrollPos = sPos.Y;
+            ScrollPos = frm_DisplayWnd.mnu_Tategaki.Checked ? sPos.X : sPos.Y;
 
             ScrollWaitTimer.Enabled = false;
         }

@@ -561,8 +561,8 @@ mnu_ExUDP.Checked = (false);cls_ExUDP.Machan_Comm_Stop();
 
 					UPnPDeviceList.Add(args);
 					// The device event may come from a thread other than the config window's, so
-					// the list is updated through Invoke. The first address found is preselected.
-					frm_Config.Invoke((Delegate)(new MethodInvoker(delegate
+					// the list is updated through BeginInvoke. The first address found is preselected.
+					frm_Config.BeginInvoke((Delegate)(new MethodInvoker(delegate
 					{
 						frm_Config.WebIPList.Items.Add(RouterIP.ToString());
 
@@ -706,6 +706,7 @@ mnu_InternetSupport.Checked = (false);
 			try{
 				// A null sender forces a restart: the listeners are stopped, and the code then
 				// falls through to the start branch instead of returning.
+				var internetSupport = mnu_InternetSupport.Checked;
 				if (mnu_HttpServer.Checked || sender == null){
 mnu_HttpServer.Checked = (false);
 					
@@ -725,7 +726,7 @@ mnu_HttpServer.Checked = (false);
 
 					if (mnu_InternetSupport.Checked){
 						// Port mapping depends on the web server, so it is switched off with it.
-						mnu_InternetSupport.Checked = (false);	
+						mnu_InternetSupport_Click(sender, e);
 					}
 									
 					if(sender != null) return;
@@ -782,7 +783,7 @@ mnu_HttpServer.Checked = (true);
 						temp.Start(100);
 					}
 
-					if (mnu_InternetSupport.Checked){
+					if (internetSupport){
 // Unchecking first makes the handler take its turn-on branch, so the router port is mapped again
 // for the new listeners.
 mnu_InternetSupport.Checked = (false);	mnu_InternetSupport_Click(sender,e);

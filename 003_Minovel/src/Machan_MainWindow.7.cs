@@ -105,7 +105,8 @@ namespace Minovel
                 }
                 catch (Exception ex)
                 {
-                    // nop
+                    cls_Function.LogRecoder("mnu_UserRegist_Click", "ERROR", "登録時にエラー発生", "cmd", ex);
+                    MessageBox.Show(this, "登録に失敗しました。インターネットに接続されているか確認してください。", "登録", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
 
             }
@@ -205,7 +206,8 @@ namespace Minovel
                 }
                 catch (Exception ex)
                 {
-                    // nop
+                    cls_Function.LogRecoder("GetSummary", "ERROR", "登録時にエラー発生", "cmd", ex);
+                    MessageBox.Show(this, "登録に失敗しました。インターネットに接続されているか確認してください。", "登録", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
 
             }

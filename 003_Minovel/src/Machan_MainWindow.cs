@@ -336,20 +336,20 @@ namespace Minovel
                 frm_InputWnd.PlaybackWnd = frm_Playback;
                 frm_Config.cls_UDtalk = cls_UDtalk;
                 frm_DataManageWnd.MainWindow = this;
-                cls_IA_Win.MainWindow = this;
-                cls_OA_Win.MainWindow = this;
+                if (cls_IA_Win != null) cls_IA_Win.MainWindow = this;
+                if (cls_OA_Win != null) cls_OA_Win.MainWindow = this;
                 cls_OA_NVDA.MainWindow = this;
                 cls_PD_NVDA.MainWindow = this;
                 cls_OC_IRC.MainWindow = this;
                 cls_OA_PCTalker.MainWindow = this;
                 frm_DisplayWnd.ConfigWindow = frm_Config;
                 frm_VersionWnd.cls_Config = frm_Config;
-                cls_OA_Win.cls_Config = frm_Config;
+                if (cls_OA_Win != null) cls_OA_Win.cls_Config = frm_Config;
                 cls_OA_NVDA.cls_Config = frm_Config;
                 cls_PD_NVDA.cls_Config = frm_Config;
                 cls_OC_IRC.cls_Config = frm_Config;
                 cls_OA_PCTalker.cls_Config = frm_Config;
-                cls_IA_Win.cls_Config = frm_Config;
+                if (cls_IA_Win != null) cls_IA_Win.cls_Config = frm_Config;
                 frm_RollEditWnd.InputAudio = cls_IA_Win;
                 frm_RollEditWnd.VoiceControler = frm_VoiceControl;
                 frm_InputWnd.WordList = frm_WordList;
@@ -762,7 +762,7 @@ namespace Minovel
                 cls_DS.DataAdd(this.MachanData, InDataTmp, frm_InputWnd, frm_PartnerWnd, frm_VoiceQue, MyUserID);
 
                 // The UDtalk link is told of the new ID so its identifier matches the local user.
-                if (cls_UDtalk.roomTalkOperator != null)
+                if (cls_UDtalk != null && cls_UDtalk.roomTalkOperator != null)
                 {
                     cls_UDtalk.roomTalkOperator.uniqueIdentifier = MyUserID;
                 }

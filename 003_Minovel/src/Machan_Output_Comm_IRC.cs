@@ -78,6 +78,7 @@ namespace Minovel
 
         public void Machan_Comm_Stop()
         {
+            JoinRoom = null;
             if (cls_IRCclient != null)
             {
                 cls_IRCclient.Dispose();
@@ -92,7 +93,10 @@ namespace Minovel
         public void Machan_IRC_Open()
         {
             int Server_PortNo = 6667;
-            int.TryParse(cls_Config.IRC_PortNo.Text, out Server_PortNo);
+            if (!int.TryParse(cls_Config.IRC_PortNo.Text, out Server_PortNo))
+            {
+                Server_PortNo = 6667;
+            }
 
             // Each call adds another set of handlers to the current client, so call this once per
             // client created by Machan_Comm_Start.
@@ -139,6 +143,7 @@ namespace Minovel
             {
                 cls_IRCclient.Disconnect();
             }
+            JoinRoom = null;
             StatusChange("切断しました");
         }
 

@@ -899,9 +899,13 @@ namespace Minovel
             // A user close only hides the window, so its state and data stay for the next show.
             if (e.CloseReason.Equals(CloseReason.UserClosing))
             {
-                abortSendDataThread = true;
                 e.Cancel = true;
                 Hide();
+            }
+            else
+            {
+                abortSendDataThread = true;
+                sendDataEvent.Set();
             }
         }
 
@@ -1010,7 +1014,10 @@ namespace Minovel
                         // during or after a session.
                         if (datas[0] == "STOP")
                         {
-                            cap_Stop_Click(null, null);
+                            BeginInvoke(new Action(() =>
+                            {
+                                cap_Stop_Click(null, null);
+                            }));
                         }
                     }
                 }
@@ -1933,6 +1940,7 @@ namespace Minovel
                     }
                     catch (Exception EXCP1)
                     {
+                        MessageBox.Show("保存できませんでした。" + EXCP1.Message, "エラー");
                     }
                 }
                 LoadingPanel.Visible = false;

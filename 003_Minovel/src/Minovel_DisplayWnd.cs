@@ -176,7 +176,9 @@ namespace Minovel
                 {
                     // If the file is missing or is not an image, the exception is swallowed and
                     // the previous background image stays.
+                    Image oldImage = ClientPanel.BackgroundImage;
                     ClientPanel.BackgroundImage = Image.FromFile(PictSelect.FileName);
+                    oldImage?.Dispose();
                     ClientPanel.BackgroundImageLayout = ImageLayout.Stretch;
                 }
                 catch (Exception ex)
@@ -487,7 +489,7 @@ namespace Minovel
                 {
                     // NumericUpDown.Value throws if the value is outside the control's Minimum and
                     // Maximum.
-                    ConfigWindow.DispWordSpaceS.Value = val;
+                    ConfigWindow.DispWordSpaceS.Value = Math.Min(val, ConfigWindow.DispWordSpaceS.Maximum);
                     JsonConverter msg = new JsonConverter();
                     msg.Item["Method"] = "DISPLAY";
                     msg.Item["Mode"] = "RECONFIG";
@@ -513,7 +515,7 @@ namespace Minovel
                 decimal.TryParse(myDlg.Value, out val);
                 if (val > 0)
                 {
-                    ConfigWindow.DispLineSpaceS.Value = val;
+                    ConfigWindow.DispLineSpaceS.Value = Math.Min(val, ConfigWindow.DispLineSpaceS.Maximum);
                     JsonConverter msg = new JsonConverter();
                     msg.Item["Method"] = "DISPLAY";
                     msg.Item["Mode"] = "RECONFIG";
@@ -537,7 +539,7 @@ namespace Minovel
                 decimal.TryParse(myDlg.Value, out val);
                 if (val > 0)
                 {
-                    ConfigWindow.ScrollSpeed.Value = val;
+                    ConfigWindow.ScrollSpeed.Value = Math.Max(ConfigWindow.ScrollSpeed.Minimum, Math.Min(val, ConfigWindow.ScrollSpeed.Maximum));
                     JsonConverter msg = new JsonConverter();
                     msg.Item["Method"] = "DISPLAY";
                     msg.Item["Mode"] = "RECONFIG";

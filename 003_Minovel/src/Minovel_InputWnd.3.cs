@@ -58,12 +58,12 @@ namespace Minovel
 					// A CRLF goes after 。！？ unless another closing mark or a line break follows.
 					// For example, "はい。次" becomes "はい。\r\n次", and "。。" breaks only after the last
 					// one.
-					text2 = Regex.Replace(text2, "([。！？](?![。」\\)\\）！？\\r\\n]))|([。！？]」\\)\\）)", "$&\r\n", RegexOptions.Multiline);
+					text2 = Regex.Replace(text2, "([。！？](?![。」\\)\\）！？\\r\\n]))|([。！？][」\\)\\）](?![\\r\\n]))", "$&\r\n", RegexOptions.Multiline);
 				}
 				else
 				{
 					// Same as above, but the half-width ! and ? also end a sentence.
-					text2 = Regex.Replace(text2, "([。\\!\\?！？](?![。」\\)\\）\\!\\?！？\\r\\n]))|([。\\!\\?！？]」\\)\\）)", "$&\r\n", RegexOptions.Multiline);
+					text2 = Regex.Replace(text2, "([。\\!\\?！？](?![。」\\)\\）\\!\\?！？\\r\\n]))|([。\\!\\?！？][」\\)\\）](?![\\r\\n]))", "$&\r\n", RegexOptions.Multiline);
 				}
 				text = text2;
 			}
@@ -333,7 +333,7 @@ namespace Minovel
 				this.mnu_ShowNearView.Checked = false;
 				this.mnu_ShowNearView.Enabled = false;
 				this.mnu_PartnerUnselect.Enabled = true;
-				this.mnu_ViewLine_Click(sender, e);
+				this.mnu_ViewLine_Click(null, e);
 				this.UpperSplit.Visible = true;
 				this.UpperPanel.Visible = true;
 				// Only a real menu event refreshes the near view, which avoids mutual recursion
@@ -344,7 +344,7 @@ namespace Minovel
 				}
 				// Re-applies the one-line layout after the near-view handler has resized the
 				// panels.
-				this.mnu_ViewLine_Click(sender, e);
+				this.mnu_ViewLine_Click(null, e);
 				return;
 			}
 			this.MainWindow.InputModeLabel.Text = "送信モード：即時表示（通常入力）";

@@ -126,8 +126,8 @@ namespace Minovel
 							}
 							CmdItem["SenderID"] = MyUserID;
 							CmdItem["MsgID"] = Command["MsgID"];
-							CmdItem["CR"] = cv_view.CarrigeReturn ? "RETURN" : "";
-							CmdItem["MsgTxt"] = cv_view.MsgData;
+							CmdItem["CR"] = cv_view != null && cv_view.CarrigeReturn ? "RETURN" : "";
+							CmdItem["MsgTxt"] = cv_view != null ? cv_view.MsgData : (string)Command["MsgTxt"];
 							CmdItem["ChainNG"] = "NO";
 							CmdItem["Target"] = "INPUTWND";
 							CommandRequest(Cmd, 2);

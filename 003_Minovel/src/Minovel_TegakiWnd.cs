@@ -262,10 +262,11 @@ namespace Minovel
 
         public void LoadPict(string FilePath, string UtteranceID, bool isNew = false)
         {
+            Image srcImg = null;
             try
             {
                 // 元ファイルイメージのロード、クリア、復元
-                Image srcImg = Image.FromFile(FilePath);
+                srcImg = Image.FromFile(FilePath);
                 // The file is loaded before clearing, so a missing or unreadable file leaves the
                 // current drawing untouched. PictClear resets DrawPictID and re-enables Send, so
                 // both are set again after it.
@@ -304,6 +305,10 @@ namespace Minovel
             catch
             {
 
+            }
+            finally
+            {
+                if (srcImg != null) { srcImg.Dispose(); }
             }
         }
 

@@ -19,6 +19,7 @@ namespace NMeCab
         public MeCabNode Prev, Next;
         public string Surface, Feature;
         public uint CharType;
+        public int Length, RLength;
     }
 
     public class MeCabTagger : IDisposable
@@ -62,13 +63,18 @@ namespace NMeCab
             int p = IntPtr.Size;
             for (IntPtr n = mecab_sparse_tonode2(mecab, b, (UIntPtr)b.Length); n != IntPtr.Zero; n = Marshal.ReadIntPtr(n, p))
             {
+                IntPtr surface = Marshal.ReadIntPtr(n, 6 * p);
+                int space = (ushort)Marshal.ReadInt16(n, 8 * p + 6) - (ushort)Marshal.ReadInt16(n, 8 * p + 4);
                 var node = new MeCabNode
                 {
                     Prev = last,
-                    Surface = FromUtf8(Marshal.ReadIntPtr(n, 6 * p), (ushort)Marshal.ReadInt16(n, 8 * p + 4)),
+                    Surface = FromUtf8(surface, (ushort)Marshal.ReadInt16(n, 8 * p + 4)),
                     Feature = FromUtf8(Marshal.ReadIntPtr(n, 7 * p), -1),
                     CharType = Marshal.ReadByte(n, 8 * p + 14)
                 };
+                // Length and RLength count characters; RLength also counts the white space before the word.
+                node.Length = node.Surface.Length;
+                node.RLength = node.Length + (space > 0 ? FromUtf8(surface - space, space).Length : 0);
                 if (last == null) first = node; else last.Next = node;
                 last = node;
             }

@@ -121,6 +121,7 @@ namespace DalnoRo
         public string DataaReplaceProcedure(string BaseText)
         {
             string ReplacedData = "";
+            int pos = 0;
 
             //まずはMecab...
             Mecab_t = NMeCab.MeCabTagger.Create(MecabUnit);
@@ -210,7 +211,13 @@ namespace DalnoRo
                         //何かエラーが起こったら書き出し対象外とする
                     }
                 }
-                // Words are joined with no separator, rebuilding the text from their surfaces.
+                // Words are joined with the whitespace that preceded them in the original text,
+                // rebuilding the text from their surfaces.
+                if (node.RLength > node.Length)
+                {
+                    ReplacedData += BaseText.Substring(pos, node.RLength - node.Length);
+                }
+                pos += node.RLength;
                 ReplacedData += OutPut;
                 node = node.Next;
             }

@@ -87,7 +87,7 @@ namespace TelvaNia.Net
         {
             String Port_str;
 
-            Port_str = "http://*:" + CommPort + "/";
+            Port_str = "http://" + (bUseAllAddr ? "*" : CommAddr) + ":" + CommPort + "/";
             HttpServer.Prefixes.Add(Port_str);
 
             if(UsePassword == true)

@@ -104,6 +104,7 @@ namespace TelvaNia.Net
             byte[] byteData = Encoding.ASCII.GetBytes(data);
             
             // Begin sending the data to the remote device.
+            sendDone.Reset();
             tcp.BeginSend(byteData, 0, byteData.Length, 0,
                 new AsyncCallback(SendCallback), tcp);
             sendDone.Wait();
@@ -115,6 +116,7 @@ namespace TelvaNia.Net
             byte[] byteData = tEncode.GetBytes(data);
 
             // Begin sending the data to the remote device.
+            sendDone.Reset();
             tcp.BeginSend(byteData, 0, byteData.Length, 0,
                 new AsyncCallback(SendCallback), tcp);
             sendDone.Wait();
@@ -123,6 +125,7 @@ namespace TelvaNia.Net
         public void Send(byte[] byteData)
         { 
             // Begin sending the data to the remote device.
+            sendDone.Reset();
             tcp.BeginSend(byteData, 0, byteData.Length, 0,
                 new AsyncCallback(SendCallback), tcp);
             sendDone.Wait();
@@ -144,6 +147,7 @@ namespace TelvaNia.Net
             catch (Exception e)
 			{
 				Console.WriteLine(e.ToString());
+				sendDone.Set();
 			}
         }
         private static void ConnectCallback(IAsyncResult ar)
@@ -171,6 +175,8 @@ namespace TelvaNia.Net
             while (onThreadRun == true)
             {
 
+                try
+                {
                 if (tcp.Available > 0)
                 {
 
@@ -202,6 +208,10 @@ namespace TelvaNia.Net
                         }
                         response = "";
                     }
+                }
+                }
+                catch (Exception)
+                {
                 }
                 Stopwatch sw = new Stopwatch();
                 sw.Start();

@@ -54,8 +54,11 @@ namespace TelvaNia.Net
 
             TcpClient listener = TcpServer.AcceptTcpClient();
             NetworkStream stream = listener.GetStream();
-            TcpObjAll.Add(listener);
-            tcp_total_thread = TcpObjAll.Count;
+            lock (TcpObjAll)
+            {
+                TcpObjAll.Add(listener);
+                tcp_total_thread = TcpObjAll.Count;
+            }
 
             listener.ReceiveTimeout = 15000;
 
@@ -101,10 +104,13 @@ namespace TelvaNia.Net
                     sw = null;
                 }
             }
-            TcpObjAll.Remove(listener);
+            lock (TcpObjAll)
+            {
+                TcpObjAll.Remove(listener);
+                tcp_total_thread = TcpObjAll.Count;
+            }
             stream.Close();
             listener.Close();
-            tcp_total_thread = TcpObjAll.Count;
         }
 
         public void Transmit(System.Net.Sockets.TcpClient listener , string message)
@@ -124,11 +130,16 @@ namespace TelvaNia.Net
 
         public void Transmit_all(string message)
         {
-            for (int i = 0; i < TcpObjAll.Count; i++)
+            TcpClient[] clients;
+            lock (TcpObjAll)
+            {
+                clients = TcpObjAll.ToArray();
+            }
+            for (int i = 0; i < clients.Length; i++)
             {
                 try
                 {
-                    TcpClient listener = TcpObjAll[i];
+                    TcpClient listener = clients[i];
                     if (listener.Connected == true)
                     {
                         NetworkStream stream = listener.GetStream();

@@ -40,7 +40,7 @@ namespace TelvaNia.Net
 
         public int FindWindow(string Message)
         {
-            return FindWindow("", Message);
+            return FindWindow(null, Message);
         }
     }
 

@@ -221,8 +221,8 @@ namespace DalnoRo
                                         (Morph["hinsi"] == "動詞" && mnu_Doushi.Checked)))
                                 {
                                     // DataNumber keeps first-seen order. A word's position in it
-                                    // is the node id sent to the page, so entries are appended and
-                                    // never reordered.
+                                    // sets the order of node ids sent to the page, so entries are
+                                    // appended and never reordered.
                                     if (!DataNumber.Contains(Morph["writtenForm"]))
                                     {
                                         DataNumber.Add(Morph["writtenForm"]);
@@ -705,9 +705,8 @@ namespace DalnoRo
                     {
                         Dictionary<string, object> OutputNode =
                             new Dictionary<string, object>();
-                        // DataNumber.IndexOf gives the global first-seen index, while links use
-                        // NumberList indices. The two agree only when no word is filtered out.
-                        OutputNode["id"] = DataNumber.IndexOf(MorphItem);
+                        // The id is the word's index in NumberList, the same index the links use.
+                        OutputNode["id"] = NumberList.Count;
                         OutputNode["name"] = MorphItem;
                         OutputNode["color"] = "#cccccc";
                         OutputNode["cnt"] = AggregateList[MorphItem];

@@ -259,6 +259,7 @@ namespace DalnoRo
                             }
 
                             string msgWork = "";
+                            string rawMsg = "";
                             // All queued texts are concatenated with no separator into a single
                             // post, e.g. "a" and "b" become "ab".
                             lock (this.MsgData)
@@ -269,13 +270,19 @@ namespace DalnoRo
                                 }
                                 this.MsgData.Clear();
 
+                                if (toMachan.Checked == true && TransferTransrate.Checked == true)
+                                {
+                                    this.SendTransrateMsgData.Add(msgWork);
+                                }
+                                rawMsg = msgWork;
+
                                 // EscapeDataString leaves only ASCII, so the ASCII encoding below
                                 // loses no characters.
                                 msgWork = "body=" + Uri.EscapeDataString(msgWork);
                             }
 
-                            // The queue is already cleared, so if the post fails these texts are
-                            // not retried.
+                            // The queue is already cleared; if the post throws, the joined text is
+                            // put back at the front of the queue.
                             byte[] postData = Encoding.ASCII.GetBytes(msgWork);
 
                             HttpWebRequest webreq;
@@ -309,6 +316,8 @@ namespace DalnoRo
                             }
                             catch (Exception)
                             {
+                                this.MsgData.Insert(0, rawMsg);
+                                StatusLabel.Text = "チャットデータ送信失敗";
                             }
 
                             webreq = null;

@@ -106,7 +106,10 @@ namespace DalnoRo
         /// </summary>
         void wSocket_DataReceived(object sender, DataReceivedEventArgs e)
         {
-            RecvList.Text += e.Data.ToString() + "\r\n";
+            this.Invoke((MethodInvoker)(() =>
+            {
+                RecvList.Text += BitConverter.ToString(e.Data) + "\r\n";
+            }));
         }
 
 

@@ -24,6 +24,7 @@ namespace DalnoRo
         private WasapiOut waveOut = null;
         private bool isReplay = false;
         private bool isStarted = false;
+        private bool isClosing = false;
         private System.Windows.Forms.Control threadid = null;
 
         private ManualResetEvent sendDataEvent = new ManualResetEvent(false);
@@ -121,7 +122,7 @@ namespace DalnoRo
 
                 if ((string)msg["Method"] == "INPUT" && (string)msg["Mode"] == "FIX" && (string)msg["Action"] == "START")
                 {
-                    if (StoredID.Contains(MsgID) && (string)msg["SenderID"] == MyUserID)
+                    if (StoredID.Contains(MsgID) && (string)msg["SenderID"] == MyUserID && wavProvider != null)
                     {
                         if (NowPlayID != MsgID)
                         {
@@ -196,7 +197,7 @@ namespace DalnoRo
                     {
                         // Replay only happens for IDs whose file is already closed (no longer in
                         // FileList) and only for this client's own sender ID.
-                        if (FileList.ContainsKey(MsgID) == false && (string)msg["SenderID"] == MyUserID)
+                        if (FileList.ContainsKey(MsgID) == false && (string)msg["SenderID"] == MyUserID && StoredID.Contains(MsgID) && wavProvider != null)
                         {
                             if (NowPlayID != MsgID)
                             {
@@ -372,9 +373,9 @@ namespace DalnoRo
             wavProvider = null;
             PlayList.Enabled = true;
             RecList.Enabled = true;
-            // Stopping always restarts the whole application, so the devices and all in-memory
-            // state start fresh.
-            Application.Restart();
+            // Stopping restarts the whole application unless the window is closing, so the devices
+            // and all in-memory state start fresh.
+            if (!isClosing) Application.Restart();
         }
 
         private void ControlMain_FormClosing(object sender, FormClosingEventArgs e)
@@ -383,6 +384,7 @@ namespace DalnoRo
             // which also ends the writer thread.
             if (btnMon.BackColor != SystemColors.Control)
             {
+                isClosing = true;
                 btnMon_Click(sender, e);
             }
         }

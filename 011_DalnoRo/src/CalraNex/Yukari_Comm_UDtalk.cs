@@ -231,15 +231,17 @@ namespace CalraNex
             else
                 SenderID = MainWindow.MyUserID;
             DateTime utteranceDateTime;
+            string utteranceKey = Command.ContainsKey("MsgID") ? Command.Item["MsgID"] as string : currentUtteranceIdentifier;
 
-            if (utteranceDateTimeList.ContainsKey(currentUtteranceIdentifier))
+            if (!string.IsNullOrEmpty(utteranceKey) && utteranceDateTimeList.ContainsKey(utteranceKey))
             {
-                utteranceDateTime = utteranceDateTimeList[currentUtteranceIdentifier];
+                utteranceDateTime = utteranceDateTimeList[utteranceKey];
             }
             else
             {
                 utteranceDateTime = DateTime.Now;
-                utteranceDateTimeList.Add(currentUtteranceIdentifier, utteranceDateTime);
+                if (!string.IsNullOrEmpty(utteranceKey))
+                    utteranceDateTimeList.Add(utteranceKey, utteranceDateTime);
             }
 
             switch ((string)Command.Item["Method"])

@@ -227,14 +227,15 @@ namespace DalnoRo
                     // status label.
                     wSocket_Yukarinette.Opened  += (s, es) =>
                     {
-                        YukariStatus.Text = "ゆかりねっと　接続完了";
+                        this.BeginInvoke(new MethodInvoker(() => { YukariStatus.Text = "ゆかりねっと　接続完了"; }));
                     };
 
                     wSocket_Yukarinette.Closed  += (s, es) =>
                     {
-                        YukariStatus.Text = "ゆかりねっと　未接続";
+                        this.BeginInvoke(new MethodInvoker(() => { YukariStatus.Text = "ゆかりねっと　未接続"; }));
                     };
 
+                    if (!IsHandleCreated) CreateHandle();
                     wSocket_Yukarinette?.Open();
                 }
             
@@ -272,6 +273,12 @@ namespace DalnoRo
             string myURL = "ws://127.0.0.1:50000/";
 
             // Each click builds a new client and replaces the previous wSocket.
+            if (wSocket != null)
+            {
+                wSocket.MessageReceived -= wSocket_MessageReceived;
+                wSocket.DataReceived -= wSocket_DataReceived;
+                wSocket.Close();
+            }
             wSocket = new WebSocket(myURL, "", null, null, "", "", (WebSocketVersion)(-1), null);
             wSocket.NoDelay = true;
             wSocket.ReceiveBufferSize = 81920;
@@ -280,12 +287,12 @@ namespace DalnoRo
             wSocket.DataReceived += new EventHandler<DataReceivedEventArgs>(wSocket_DataReceived);
             wSocket.Opened += (s, es) =>
             {
-                ConnectBtn.Text = "まあちゃん　と　接続しました";
+                this.BeginInvoke(new MethodInvoker(() => { if (s == wSocket) ConnectBtn.Text = "まあちゃん　と　接続しました"; }));
             };
 
             wSocket.Closed += (s, es) =>
             {
-                ConnectBtn.Text = "まあちゃんと接続する";
+                this.BeginInvoke(new MethodInvoker(() => { if (s == wSocket) ConnectBtn.Text = "まあちゃんと接続する"; }));
             };
 
 

@@ -26,12 +26,13 @@ namespace DalnoRo
 
             // All four write locks are taken in the same order used by DataAdd, so the view, both
             // order lists and the branch table are cleared together.
-            Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
-            Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
-            Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
-            Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldView = Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldList = Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListwDel = Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListID = Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
             try
             {
+                if (!(heldView && heldList && heldListwDel && heldListID)) return;
                 DAT1.Clear();
                 DAT2.Clear();
                 DAT3.Clear();
@@ -39,10 +40,10 @@ namespace DalnoRo
             }
             finally
             {
-                Mds.LockObj_View.ExitWriteLock();
-                Mds.LockObj_List.ExitWriteLock();
-                Mds.LockObj_ListwDel.ExitWriteLock();
-                Mds.LockObj_ListID.ExitWriteLock();
+                if (heldView) Mds.LockObj_View.ExitWriteLock();
+                if (heldList) Mds.LockObj_List.ExitWriteLock();
+                if (heldListwDel) Mds.LockObj_ListwDel.ExitWriteLock();
+                if (heldListID) Mds.LockObj_ListID.ExitWriteLock();
             }
         }
 
@@ -481,12 +482,13 @@ namespace DalnoRo
             if (DAT1 == null) { return IDPointer; }
             if (Item == null) { return IDPointer; }
 
-            Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
-            Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
-            Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
-            Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldView = Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldList = Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListwDel = Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListID = Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
             try
             {
+                if (!(heldView && heldList && heldListwDel && heldListID)) { return IDPointer; }
                 // Seconds since 1970. Parse reads the text as local time while Ticks is UTC, so
                 // the result is shifted by the local UTC offset. The cast to UInt32 wraps once the
                 // count goes beyond its range.
@@ -618,10 +620,10 @@ namespace DalnoRo
             }
             finally
             {
-                Mds.LockObj_View.ExitWriteLock();
-                Mds.LockObj_List.ExitWriteLock();
-                Mds.LockObj_ListwDel.ExitWriteLock();
-                Mds.LockObj_ListID.ExitWriteLock();
+                if (heldView) Mds.LockObj_View.ExitWriteLock();
+                if (heldList) Mds.LockObj_List.ExitWriteLock();
+                if (heldListwDel) Mds.LockObj_ListwDel.ExitWriteLock();
+                if (heldListID) Mds.LockObj_ListID.ExitWriteLock();
             }
             return IDPointer;
         }

@@ -36,7 +36,11 @@ namespace UDTalk
 
                 if (disposing == true)
                 {
-                    if (sendDataEvent != null) { sendDataEvent.Dispose(); sendDataEvent = null; }
+                    abortSendDataThread = true;
+                    lock (sendDataListSyncObject)
+                    {
+                        if (sendDataEvent != null) { sendDataEvent.Set(); sendDataEvent.Dispose(); sendDataEvent = null; }
+                    }
                     if (currentSocket != null) { currentSocket.Close(); currentSocket.Dispose(); currentSocket = null; }
                 }
             }
@@ -272,9 +276,10 @@ namespace UDTalk
             }
 
             abortSendDataThread = true;
-            if (sendDataEvent != null && sendDataThread != null)
+            ManualResetEvent closeEvent = sendDataEvent;
+            if (closeEvent != null && sendDataThread != null)
             {
-                sendDataEvent.Set();
+                closeEvent.Set();
             }
             sendDataEvent = null;
         }
@@ -301,7 +306,8 @@ namespace UDTalk
                 sendDataObject["data"] = bsendData;
                 Monitor.Enter(sendDataListSyncObject);
                 sendDataList.Add(sendDataObject);
-                sendDataEvent.Set();
+                ManualResetEvent dataEvent = sendDataEvent;
+                if (dataEvent != null) { dataEvent.Set(); }
                 Monitor.Exit(sendDataListSyncObject);
             }
         }
@@ -383,12 +389,15 @@ namespace UDTalk
         {
             while (!abortSendDataThread)
             {
-                sendDataEvent.WaitOne();
+                ManualResetEvent waitEvent = sendDataEvent;
+                if (waitEvent == null) { return; }
+                try { waitEvent.WaitOne(); }
+                catch (ObjectDisposedException) { return; }
                 if (abortSendDataThread) { return; }
                 Monitor.Enter(sendDataListSyncObject);
                 Dictionary<string, object> tData = sendDataList[0];
                 sendDataList.RemoveAt(0);
-                if (sendDataList.Count() == 0) { sendDataEvent.Reset(); }
+                if (sendDataList.Count() == 0 && !abortSendDataThread) { waitEvent.Reset(); }
                 Monitor.Exit(sendDataListSyncObject);
                 byte[] bsendData = (byte[])tData["data"];
                 try

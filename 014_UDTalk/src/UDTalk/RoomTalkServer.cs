@@ -209,34 +209,37 @@ namespace UDTalk
                 object identifierValue;
                 var utteranceIdentifier = dic.TryGetValue("utteranceIdentifier", out identifierValue) ? identifierValue as string : null;
 
-                if (dic.ContainsKey("timeStamp") && utteranceIdentifier != null)
+                lock (this.syncObject)
                 {
-                    if (!this.StoreDate.ContainsKey(utteranceIdentifier))
+                    if (dic.ContainsKey("timeStamp") && utteranceIdentifier != null)
+                    {
+                        if (!this.StoreDate.ContainsKey(utteranceIdentifier))
+                        {
+                            var t = DateTime.Now.TimeOfDay.TotalSeconds - this.OffsetDate;
+                            if (t <= 0)
+                            {
+                               //時間線をまたいだ場合に対処
+                               t += TimeSpan.FromDays(1).TotalSeconds;
+                            }
+                            dic["timeStamp"] = t;
+                            this.StoreDate[utteranceIdentifier] = (double)dic["timeStamp"];
+                        }
+                        else
+                        {
+                            dic["timeStamp"] = this.StoreDate[utteranceIdentifier];
+                        }
+                    }
+                    else if (utteranceIdentifier != null)
                     {
                         var t = DateTime.Now.TimeOfDay.TotalSeconds - this.OffsetDate;
                         if (t <= 0)
                         {
-                           //時間線をまたいだ場合に対処
-                           t += TimeSpan.FromDays(1).TotalSeconds;
+                            //時間線をまたいだ場合に対処
+                            t += TimeSpan.FromDays(1).TotalSeconds;
                         }
                         dic["timeStamp"] = t;
                         this.StoreDate[utteranceIdentifier] = (double)dic["timeStamp"];
                     }
-                    else
-                    {
-                        dic["timeStamp"] = this.StoreDate[utteranceIdentifier];
-                    }
-                }
-                else if (utteranceIdentifier != null)
-                {
-                    var t = DateTime.Now.TimeOfDay.TotalSeconds - this.OffsetDate;
-                    if (t <= 0)
-                    {
-                        //時間線をまたいだ場合に対処
-                        t += TimeSpan.FromDays(1).TotalSeconds;
-                    }
-                    dic["timeStamp"] = t;
-                    this.StoreDate[utteranceIdentifier] = (double)dic["timeStamp"];
                 }
 
                 //データを受信したことを通知する
@@ -257,17 +260,22 @@ namespace UDTalk
                 if (broadCast && dic.Any())
                 {
                     Monitor.Enter(this.syncObject);
-
-                    data = CommandArchiver.archiveCommand(dic);
-
-                    foreach (RoomTalkClient c in RoomTalkClientList)
+                    try
                     {
-                        if (!c.IsPrivate && c != client)
+                        data = CommandArchiver.archiveCommand(dic);
+
+                        foreach (RoomTalkClient c in RoomTalkClientList)
                         {
-                            c?.SendData(data);
+                            if (!c.IsPrivate && c != client)
+                            {
+                                c?.SendData(data);
+                            }
                         }
                     }
-                    Monitor.Exit(this.syncObject);
+                    finally
+                    {
+                        Monitor.Exit(this.syncObject);
+                    }
                 }
             };
 
@@ -275,9 +283,15 @@ namespace UDTalk
             rt_client.CloseSocket += delegate (RoomTalkClient client)
             {
                 Monitor.Enter(this.syncObject);
-                this.HandleClosed?.Invoke(client);
-                this.RoomTalkClientList?.Remove(client);
-                Monitor.Exit(this.syncObject);
+                try
+                {
+                    this.HandleClosed?.Invoke(client);
+                    this.RoomTalkClientList?.Remove(client);
+                }
+                finally
+                {
+                    Monitor.Exit(this.syncObject);
+                }
             };
 
             //クライアントからのデータの受信を開始する

@@ -26,8 +26,8 @@ namespace UDTalk
         private static UDTAsyncWebRequest _instance;
 
         private static readonly HttpClientHandler ch = new HttpClientHandler();
-        private static readonly HttpClient request = new HttpClient();
-        private static readonly HttpClient request_Async = new HttpClient();
+        private static readonly HttpClient request = new HttpClient(ch, false);
+        private static readonly HttpClient request_Async = new HttpClient(ch, false);
 
         private bool _isStopped;
 

@@ -392,8 +392,11 @@ namespace UDTalk
                 }
                 else
                 {
-                    //応答が得られるまでリトライ
-                    LockUtterance(utteranceIdentifier, token, d);
+                    //応答が得られない場合は失敗を通知
+                    RoomTalkOperator.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)(() =>
+                    {
+                        d?.Invoke(false);
+                    }));
                 }
             });
         }
@@ -424,8 +427,11 @@ namespace UDTalk
                 }
                 else
                 {
-                    //応答が得られるまでリトライ
-                    UnlockUtterance(utteranceIdentifier, token, d);
+                    //応答が得られない場合は失敗を通知
+                    RoomTalkOperator.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)(() =>
+                    {
+                        d?.Invoke(false);
+                    }));
                 }
             });
         }

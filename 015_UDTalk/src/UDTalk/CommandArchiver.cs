@@ -18,7 +18,7 @@ namespace UDTalk
 			
 			foreach (var item in command)
 			{
-				if (item.Value != null && !item.Value.GetType().Equals( typeof(byte[]) ))
+				if (item.Value == null || !item.Value.GetType().Equals( typeof(byte[]) ))
 				{
 					normalDataDict.Add( item.Key, item.Value );
 				}

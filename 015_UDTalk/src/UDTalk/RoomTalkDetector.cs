@@ -136,7 +136,7 @@ namespace UDTalk
                 
               
                 // Only one receive is outstanding at a time; each callback posts the next one.
-                _udpClient.BeginReceive(new AsyncCallback(this.OnReadSocket), this);
+                _udpClient.BeginReceive(new AsyncCallback(this.OnReadSocket), _udpClient);
                
                 
             }
@@ -172,8 +172,10 @@ namespace UDTalk
         /// <param name="ar"></param>
         private void OnReadSocket(IAsyncResult ar)
         {
+            UdpClient client = (UdpClient)ar.AsyncState;
+
             // Closeされているときには、速やかに終了する。OS側ではロックしたままなので。
-            if (_udpClient.Client == null)
+            if (client.Client == null)
             {
                 return;
             }
@@ -184,7 +186,7 @@ namespace UDTalk
             IPEndPoint remoteEP = null;
             try
             {
-                data = _udpClient.EndReceive(ar, ref remoteEP);
+                data = client.EndReceive(ar, ref remoteEP);
             }
             catch (Exception exc)
             {
@@ -198,8 +200,14 @@ namespace UDTalk
                 }
             }
 
+            // A callback from a socket replaced by a later Start ends here.
+            if (client != _udpClient)
+            {
+                return;
+            }
+
             // 次のコールバックの受付。
-            _udpClient.BeginReceive(new AsyncCallback(this.OnReadSocket), this);
+            client.BeginReceive(new AsyncCallback(this.OnReadSocket), client);
 
 
             

@@ -464,6 +464,8 @@ namespace UDTalk
             outgoingCommand.Add("balloon_color_b", string.Format("{0:f2}", (this.UserColor.B / 256f)));
 
             this.SendData(CommandArchiver.archiveCommand(outgoingCommand));
+
+            this._connectionInfoDictionary[uniqueIdentifier] = outgoingCommand;
         }
 
         public void SendHandwritedUtterance(byte[] Image , string utteranceIdentifier)

@@ -59,9 +59,11 @@ namespace UDTalkServer
 		// 全てのクライアントへ送信
 		public void SendData( byte[] data )
 		{
-			foreach(RoomTalkClient RoomTalkClient in RoomTalkClientList) {
-				if(RoomTalkClient.IsPrivate == false) {
-					RoomTalkClient.SendData( data );
+			lock( syncObject ) {
+				foreach(RoomTalkClient RoomTalkClient in RoomTalkClientList.ToList()) {
+					if(RoomTalkClient.IsPrivate == false) {
+						RoomTalkClient.SendData( data );
+					}
 				}
 			}
 		}
@@ -145,7 +147,7 @@ namespace UDTalkServer
 				}
 				disposed = true;
 
-				if( disposing ) {
+				if( disposing && this.listenSocket != null ) {
 					this.listenSocket.Dispose();
 				}
 			}

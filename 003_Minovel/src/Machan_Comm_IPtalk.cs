@@ -661,6 +661,7 @@ namespace Minovel
 
                         _lockTimer.Stop();
                         _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                        _lockTimer.Tick -= new EventHandler(Lock_Tick);
                         _lockTimer.Tick += new EventHandler(Lock_Tick);
                         _lockTimer.Start();
                     }
@@ -708,6 +709,7 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                 _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
 
@@ -766,6 +768,7 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                 _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
                             }
@@ -811,6 +814,7 @@ namespace Minovel
 
                                     _lockTimer.Stop();
                                     _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                    _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                     _lockTimer.Tick += new EventHandler(Lock_Tick);
                                     _lockTimer.Start();
                                 }

@@ -176,6 +176,7 @@ namespace Minovel
 
                     _lockTimer.Stop();
                     _lockTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 50);
+                    _lockTimer.Tick -= Lock_Tick;
                     _lockTimer.Tick += Lock_Tick;
                     _lockTimer.Start();
                 }
@@ -210,6 +211,7 @@ namespace Minovel
 
                         _lockTimer.Stop();
                         _lockTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 50);
+                        _lockTimer.Tick -= Lock_Tick;
                         _lockTimer.Tick += Lock_Tick;
                         _lockTimer.Start();
                     }
@@ -305,6 +307,7 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= Lock_Tick;
                                 _lockTimer.Tick += Lock_Tick;
                                 _lockTimer.Start();
                             }

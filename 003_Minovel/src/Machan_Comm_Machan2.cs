@@ -214,6 +214,7 @@ namespace Minovel
                             // 50 ms delay before queued lock replies are handed to the main
                             // window.
                             _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                            _lockTimer.Tick -= new EventHandler(Lock_Tick);
                             _lockTimer.Tick += new EventHandler(Lock_Tick);
                             _lockTimer.Start();
                         }
@@ -250,6 +251,7 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                 _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
 
@@ -296,6 +298,7 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
                                 _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
 

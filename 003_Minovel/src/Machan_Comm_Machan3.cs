@@ -209,6 +209,7 @@ namespace Minovel
                             // together in one tick.
                             _lockTimer.Stop();
                             _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                            _lockTimer.Tick -= Lock_Tick;
                             _lockTimer.Tick += Lock_Tick;
                             _lockTimer.Start();
                         }
@@ -242,6 +243,7 @@ namespace Minovel
                                 }
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= Lock_Tick;
                                 _lockTimer.Tick += Lock_Tick;
                                 _lockTimer.Start();
                             }
@@ -283,6 +285,7 @@ namespace Minovel
                                 }
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
+                                _lockTimer.Tick -= Lock_Tick;
                                 _lockTimer.Tick += Lock_Tick;
                                 _lockTimer.Start();
                             }

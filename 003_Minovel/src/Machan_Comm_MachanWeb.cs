@@ -210,6 +210,7 @@ namespace Minovel
                     }
                     catch (Exception ex)
                     {
+                        (ex as WebException)?.Response?.Close();
                         MainWindow.cls_Function.LogRecoder("MachanWeb", "ERROR", "sending", ex.Message);
                     }
 

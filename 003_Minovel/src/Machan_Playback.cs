@@ -1883,8 +1883,9 @@ namespace Minovel
                         OxkDoc.Save(saveLogFile.FileName);
 
                     }
-                    catch
+                    catch (Exception EXCP1)
                     {
+                        MessageBox.Show("保存できませんでした。" + EXCP1.Message, "エラー");
                     }
                 }
                 else

@@ -519,13 +519,13 @@ namespace Minovel
                         if (mnu_RejectHarfChar.Checked)
                         {
                             SendData = Regex.Replace(SendData,
-                            @"([。！？](?![。」\)\）！？\r\n]))|([。！？]」\)\））",
+                            @"([。！？](?![。」\)\）！？\r\n]))|([。！？][」\)\）](?![\r\n]))",
                             "$&" + Environment.NewLine, RegexOptions.Multiline); // 改行を残す場合
                         }
                         else
                         {
                             SendData = Regex.Replace(SendData,
-                            @"([。\!\?！？](?![。」\)\）\!\?！？\r\n]))|([。\!\?！？]」\)\））",
+                            @"([。\!\?！？](?![。」\)\）\!\?！？\r\n]))|([。\!\?！？][」\)\）](?![\r\n]))",
                             "$&" + Environment.NewLine, RegexOptions.Multiline); // 改行を残す場合
 
                         }

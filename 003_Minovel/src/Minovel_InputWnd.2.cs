@@ -487,11 +487,11 @@ namespace Minovel
 			{
 				if (mnu_RejectHarfChar.Checked)
 				{
-					targetText = Regex.Replace(targetText, @"([。！？](?![。」\)\）！？\r\n]))|([。！？]」\)\）)", "$&\r\n", RegexOptions.Multiline);
+					targetText = Regex.Replace(targetText, @"([。！？](?![。」\)\）！？\r\n]))|([。！？][」\)\）](?![\r\n]))", "$&\r\n", RegexOptions.Multiline);
 				}
 				else
 				{
-					targetText = Regex.Replace(targetText, @"([。\!\?！？](?![。」\)\）\!\?！？\r\n]))|([。\!\?！？]」\)\）)", "$&\r\n", RegexOptions.Multiline);
+					targetText = Regex.Replace(targetText, @"([。\!\?！？](?![。」\)\）\!\?！？\r\n]))|([。\!\?！？][」\)\）](?![\r\n]))", "$&\r\n", RegexOptions.Multiline);
 				}
 				InputText.Text = targetText;
 			}

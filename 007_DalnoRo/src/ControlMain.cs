@@ -42,6 +42,12 @@ namespace DalnoRo
         //接続ボタンが押された時の処理
         private void ConnectBtn_Click(object sender, EventArgs e)
         {
+            if (wSocket != null)
+            {
+                wSocket.MessageReceived -= wSocket_MessageReceived;
+                wSocket.DataReceived -= wSocket_DataReceived;
+                wSocket.Close();
+            }
             wSocket = new WebSocket4Net.WebSocket("ws://127.0.0.1:50000/", "", null, null, "", "", WebSocket4Net.WebSocketVersion.None, null);
 
             //処理フレームのパケットを即座に実行
@@ -112,7 +118,7 @@ namespace DalnoRo
         //ウェブソケットデータ受信時のイベント
         private void wSocket_DataReceived(object sender, WebSocket4Net.DataReceivedEventArgs e)
         {
-            this.Invoke(new MethodInvoker(() => { RecvList.Text += e.Data.ToString() + "\r\n"; }));
+            this.Invoke(new MethodInvoker(() => { RecvList.Text += BitConverter.ToString(e.Data) + "\r\n"; }));
         }
 
         //UDP接続実行ボタンが押された時の処理

@@ -40,7 +40,13 @@ namespace DalnoRo
         private void ConnectBtn_Click(object sender, EventArgs e)
         {
             // This is a fixed local endpoint, and each click builds a new socket with its own
-            // handlers.
+            // handlers, closing the previous one.
+            if (wSocket != null)
+            {
+                wSocket.MessageReceived -= wSocket_MessageReceived;
+                wSocket.DataReceived -= wSocket_DataReceived;
+                wSocket.Close();
+            }
             wSocket = new WebSocket("ws://127.0.0.1:50000/");
             wSocket.NoDelay = true;
             wSocket.ReceiveBufferSize = 81920;
@@ -53,14 +59,14 @@ namespace DalnoRo
                     // Invoke.
                     ConnectBtn.Invoke(new Action(() =>
                     {
-                        ConnectBtn.Text = "接続を完了しました";
+                        if (s == wSocket) ConnectBtn.Text = "接続を完了しました";
                     }));
                 };
             wSocket.Closed += (s, es) =>
             {
                 ConnectBtn.Invoke(new Action(() =>
                 {
-                    ConnectBtn.Text = "切断しました。再開するにはここを押す";
+                    if (s == wSocket) ConnectBtn.Text = "切断しました。再開するにはここを押す";
                 }));
             };
             wSocket.Open();

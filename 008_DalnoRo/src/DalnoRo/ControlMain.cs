@@ -48,21 +48,26 @@ namespace DalnoRo
         {
             //接続準備
             //まあちゃん側のエンドポイント名を入力
+            if (wSocket != null)
+            {
+                wSocket.MessageReceived -= wSocket_MessageReceived;
+                wSocket.DataReceived -= wSocket_DataReceived;
+                wSocket.Close();
+            }
             wSocket = new WebSocket("ws://127.0.0.1:50000/");
             // AutoSendPingInterval is in seconds, so a ping goes out every 10 s.
             wSocket.Security.AllowUnstrustedCertificate = false;
             wSocket.NoDelay = true;
             wSocket.ReceiveBufferSize = 1024 * 80;
-            // Each click creates a new socket and handlers; the previous socket is not closed
-            // here.
+            // Each click creates a new socket and handlers; the previous socket is closed above.
             wSocket.AutoSendPingInterval = 10;
 
             /* WebSocket データ受信コールバック */
             wSocket.MessageReceived += wSocket_MessageReceived;
             wSocket.DataReceived += wSocket_DataReceived;
 
-            wSocket.Opened += (s, es) => StatusLabel.Text = "まあちゃんに接続しました";
-            wSocket.Closed += (s, es) => StatusLabel.Text = "まあちゃんから切断しました";
+            wSocket.Opened += (s, es) => this.BeginInvoke(new MethodInvoker(() => StatusLabel.Text = "まあちゃんに接続しました"));
+            wSocket.Closed += (s, es) => this.BeginInvoke(new MethodInvoker(() => StatusLabel.Text = "まあちゃんから切断しました"));
 
             //接続
             wSocket.Open();

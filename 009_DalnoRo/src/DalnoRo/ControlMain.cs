@@ -22,6 +22,12 @@ namespace DalnoRo
 
         private void ConnectBtn_Click(object sender, EventArgs e)
         {
+            if (wSocket != null)
+            {
+                wSocket.MessageReceived -= wSocket_MessageReceived;
+                wSocket.DataReceived -= wSocket_DataReceived;
+                wSocket.Close();
+            }
             wSocket = new WebSocket("ws://127.0.0.1:50000/");
             wSocket.NoDelay = true;
             wSocket.ReceiveBufferSize = 81920;

@@ -81,6 +81,12 @@ namespace DalnoRo
 
         private void ConnectBtn_Click(object sender, EventArgs e)
         {
+            if (wSocket != null)
+            {
+                wSocket.MessageReceived -= wSocket_MessageReceived;
+                wSocket.DataReceived -= wSocket_DataReceived;
+                wSocket.Close();
+            }
             wSocket = new WebSocket("ws://127.0.0.1:50000/");
             wSocket.NoDelay = true;
             wSocket.ReceiveBufferSize = 81920;
@@ -91,14 +97,14 @@ namespace DalnoRo
             {
                 ConnectBtn.Invoke(new Action(() =>
                 {
-                    ConnectBtn.Text = "まあちゃんと接続されています";
+                    if (s == wSocket) ConnectBtn.Text = "まあちゃんと接続されています";
                 }));
             });
             wSocket.Closed += new EventHandler((s, es) =>
             {
                 ConnectBtn.Invoke(new Action(() =>
                 {
-                    ConnectBtn.Text = "まあちゃんと接続";
+                    if (s == wSocket) ConnectBtn.Text = "まあちゃんと接続";
                 }));
             });
             wSocket.Open();

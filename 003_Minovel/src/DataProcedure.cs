@@ -709,16 +709,17 @@ namespace Minovel
 
             // The four locks are taken in the same order as in Clear: View, List, ListwDel,
             // ListID. Taking them in a different order elsewhere risks a deadlock between writers.
-            Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldView = Mds.LockObj_View.TryEnterWriteLock(Mds.TimeoutScale);
 
-            Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldList = Mds.LockObj_List.TryEnterWriteLock(Mds.TimeoutScale);
 
-            Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListwDel = Mds.LockObj_ListwDel.TryEnterWriteLock(Mds.TimeoutScale);
 
-            Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
+            bool heldListID = Mds.LockObj_ListID.TryEnterWriteLock(Mds.TimeoutScale);
 
             try
             {
+                if (heldView && heldList && heldListwDel && heldListID)
                 {
                     // Seconds since 1970-01-01 as a fraction; a tick is 100 ns, hence / 1e7.
                     // Example: 15,000,000 ticks past the epoch gives 1.5.
@@ -940,13 +941,13 @@ namespace Minovel
             }
             finally
             {
-                Mds.LockObj_View.ExitWriteLock();
+                if (heldView) Mds.LockObj_View.ExitWriteLock();
 
-                Mds.LockObj_List.ExitWriteLock();
+                if (heldList) Mds.LockObj_List.ExitWriteLock();
 
-                Mds.LockObj_ListwDel.ExitWriteLock();
+                if (heldListwDel) Mds.LockObj_ListwDel.ExitWriteLock();
 
-                Mds.LockObj_ListID.ExitWriteLock();
+                if (heldListID) Mds.LockObj_ListID.ExitWriteLock();
             }
 
             return ret_reason;

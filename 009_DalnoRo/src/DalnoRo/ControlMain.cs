@@ -87,9 +87,8 @@ namespace DalnoRo
                             if ((SendFixedOnly.Checked == true && (bool)(msg.Item["AlreadyFinalized"])) || (SendFixedOnly.Checked == false))
                             {
                                 int UDPPort = 6711;
-                                // If ConnectPort does not parse as a whole number, TryParse sets
-                                // UDPPort to 0 rather than keeping 6711.
-                                int.TryParse(ConnectPort.Text, out UDPPort);
+                                // If ConnectPort does not parse as a whole number, UDPPort stays 6711.
+                                if (!int.TryParse(ConnectPort.Text, out UDPPort)) UDPPort = 6711;
                                 UdpSocket.Transmit(ConnectIP.Text, UDPPort, (string)(msg.Item["MsgTxt"]) + "\r\n", false, false);
                             }
                         }
@@ -132,8 +131,8 @@ namespace DalnoRo
             UdpSocket = new UDPService();
 
             int UseListenPort=23;
-            // As with the send port, an unparsable ConnectPort leaves 0, not 23.
-            int.TryParse(ConnectPort.Text, out UseListenPort);
+            // As with the send port, an unparsable ConnectPort leaves 23.
+            if (!int.TryParse(ConnectPort.Text, out UseListenPort)) UseListenPort = 23;
             UdpSocket.Addr = "127.0.0.1";
 
             // Checked: listen on the port typed in ConnectPort, the same field used as the send

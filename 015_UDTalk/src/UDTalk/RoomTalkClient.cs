@@ -114,7 +114,7 @@ namespace UDTalk
 				dictData[ "data" ] = value;
 				Monitor.Enter( this.sendDataListSyncObject );
 				sendDataList.Add( dictData );
-				sendDataEvent.Set();
+				sendDataEvent?.Set();
 				Monitor.Exit( this.sendDataListSyncObject );
 			}
 		}
@@ -187,13 +187,15 @@ namespace UDTalk
 		{
 			while(abortSendDataThread == false)
 			{
-				sendDataEvent.WaitOne();
+				ManualResetEvent waitEvent = sendDataEvent;
+				if(waitEvent == null) break;
+				waitEvent.WaitOne();
 				if(abortSendDataThread == true) break;
 				Monitor.Enter( sendDataListSyncObject );
 				Dictionary<string, object> item = sendDataList[ 0 ];
 				sendDataList.RemoveAt( 0 );
 				if(sendDataList.Count() == 0) {
-					sendDataEvent.Reset();
+					waitEvent.Reset();
 				}
 				Monitor.Exit( sendDataListSyncObject );
 				

@@ -105,25 +105,25 @@ namespace UDTalkServer
 				
 				if(shouldTransferData == true && dictionary.Count()>0)
 				{
-					Monitor.Enter( syncObject );
+					lock( syncObject ) {
 					data = CommandArchiver.archiveCommand( dictionary );
 					foreach(RoomTalkClient value in RoomTalkClientList) {
 						if(value.IsPrivate == true) continue;
 						if(value == client1) continue;
 						value.SendData( data );
 					}
-					Monitor.Exit( syncObject );
+					}
 				}
 			};
 
 			//close
 			client.CloseSocket += (RoomTalkClient client1 ) => {
-				Monitor.Enter( syncObject );
+				lock( syncObject ) {
 				if(HandleClosed != null) {
 					HandleClosed(client1);
 				}
 				RoomTalkClientList.Remove( client1 );
-				Monitor.Exit( syncObject );
+				}
 			};
 			client.BeginReceive();
 			

@@ -99,6 +99,10 @@ namespace Machan.Tests
             Ui(() => { M.frm_Config.WebIPList.SelectedItem = "127.0.0.1"; if (M.mnu_InternetSupport.Checked) M.mnu_InternetSupport.PerformClick(); M.mnu_InternetSupport.PerformClick(); });
             Assert.Contains(router.Mappings, m => m.PublicPort == 58081 && m.Protocol == Mono.Nat.Protocol.Tcp);
             Assert.Contains("http://127.0.0.2", app.OnUi(() => M.frm_Config.AliveIPList.Items.Cast<object>().Select(o => o.ToString()).ToList()));
+            // A restart of the web server (null sender) keeps the support on and the port mapped.
+            Ui(() => M.mnu_HttpServer_Click(null, null));
+            Assert.True(app.OnUi(() => M.mnu_InternetSupport.Checked));
+            Assert.Contains(router.Mappings, m => m.PublicPort == 58081 && m.Protocol == Mono.Nat.Protocol.Tcp);
             Ui(() => M.mnu_InternetSupport.PerformClick());
             Assert.Empty(router.Mappings);
         }

@@ -139,6 +139,8 @@ namespace Machan.Tests
                 Assert.Contains("犬", File.ReadAllText(path));
                 Answer(g, "OpenFilter", "openFileDialog1", path);
                 Assert.Equal("犬が好きだ", On(() => g.DataaReplaceProcedure("猫が好きです")));
+                // A space between words in the caption is kept in the rewritten text.
+                Assert.Equal("犬 が好きだ", On(() => g.DataaReplaceProcedure("猫 が好きです")));
             }
             finally { On(() => { f.Dispose(); g.Dispose(); }); File.Delete(path); }
         }

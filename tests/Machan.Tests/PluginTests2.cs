@@ -91,9 +91,11 @@ namespace Machan.Tests
                 Tick();
                 var m = api.Next();
                 Assert.Equal("DIRECT|1-2|こんにちは|RETURN|main-1", string.Join("|", new[] { "Action", "MsgID", "MsgTxt", "CR", "AuthorID" }.Select(k => (string)m[k])));
-                // A translation goes to the room, and the next poll does not hand it back.
+                // Two translations go to the room in one post, and the next poll does not hand it back.
                 api.Input("TRANSLATE", "m1:0", "Hello");
-                Until(() => { Tick(); return Member().Contains("Hello"); });
+                api.Input("TRANSLATE", "m1:1", "World");
+                Until(() => On(() => F<IList>(f, "MsgData").Count == 2));
+                Until(() => { Tick(); return Member().Contains("HelloWorld"); });
                 Member("またね");
                 Tick();
                 Assert.Equal("またね", (string)api.Next()["MsgTxt"]);
@@ -130,6 +132,13 @@ namespace Machan.Tests
                 Until(() => On(() => { buffered = F<BufferedWaveProvider>(f, "wavProvider").BufferedBytes; return F<ToolStripStatusLabel>(f, "StatusText").Text == "再生開始→" + ids[0]; }));
                 long three = len.Take(3).Sum();
                 Assert.InRange(buffered, three - len.Min() + 1, three + 4410);
+                // With no recording, a new ID of this client replays nothing.
+                On(() => F<CheckBox>(f, "cbNoRec").Checked = true);
+                string none = "v4-" + Guid.NewGuid().ToString("N");
+                api.Input("SET", none, "…");
+                api.Input("FIN", none, "…");
+                Until(() => On(() => F<IList>(f, "StoredID").Count == 5));
+                Assert.Equal(ids[0], On(() => F<string>(f, "NowPlayID")));
             }
             finally
             {

@@ -290,10 +290,11 @@ namespace Machan.Tests
                 string Line(Func<string, bool> want) { for (string l; ;) if (want(l = r.ReadLine())) return l; }
                 w.Write("NICK bob\r\nUSER bob 0 * :bob\r\nJOIN #machan\r\n");
                 Line(l => l.Contains(" JOIN "));
+                // An empty port box keeps the default port 6667 (where ngircd listens).
                 Ui(() =>
                 {
                     var c = M.frm_Config;
-                    c.IRC_ServerURL.Text = "127.0.0.1"; c.IRC_PortNo.Text = "6667"; c.IRC_RoomName.Text = "#machan"; c.IRC_NickName.Text = c.IRC_UserName.Text = "machan1";
+                    c.IRC_ServerURL.Text = "127.0.0.1"; c.IRC_PortNo.Text = ""; c.IRC_RoomName.Text = "#machan"; c.IRC_NickName.Text = c.IRC_UserName.Text = "machan1";
                     M.mnu_IRC.PerformClick();
                 });
                 Send(Cmd("Method", "NETWORK", "Mode", "CONNECT", "Target", "IRC", "Action", "ON"));

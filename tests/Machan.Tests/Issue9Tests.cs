@@ -127,7 +127,9 @@ namespace Machan.Tests
                 Assert.True(M.mnu_Machan2015ServerMode.Checked);
                 Assert.False(M.mnu_UDtalkServerMode.Enabled); // the UDtalk server item stays behind the licence check (no key here)
                 Until(() => found.Contains("issue9-host"), "room advertised");
-                Ui(() => { M.frm_Config.NICAutoSelect.Checked = true; M.mnu_CommLineSelect_Click(M.mnu_Machan2015, EventArgs.Empty); });
+                // The line starts with the address box empty (the NIC chosen automatically).
+                Ui(() => { M.frm_Config.NICAutoSelect.Checked = true; var ip = M.frm_Config.IPList.Text; M.frm_Config.IPList.Text = ""; M.mnu_CommLineSelect_Click(M.mnu_Machan2015, EventArgs.Empty); M.frm_Config.IPList.Text = ip; });
+                Assert.True(M.mnu_Machan2015.Checked);
                 JoinFromList("issue9-host");
                 peer = Peer(9872, "Carol", heard);
                 Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Carol");
@@ -143,6 +145,8 @@ namespace Machan.Tests
                 Until(() => !peer.IsLocked(id), "peer sees the unlock");
                 peer.Close(); // the host tells the room who left: the participant list follows
                 Got("Method", "REGIST", "Mode", "BYE", "AuthorID", peer.uniqueIdentifier);
+                // The partner window's list drops the member who left.
+                Until(() => app.OnUi(() => M.frm_PartnerWnd.InputListDB.All(p => p.AuthorID != peer.uniqueIdentifier)), "partner list");
                 Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
                 Assert.False(M.mnu_Machan2015ServerMode.Checked);
                 Assert.Null(M.roomTalkServer);
@@ -189,6 +193,17 @@ namespace Machan.Tests
                 Send("Method", "INPUT", "Mode", "DATA", "Action", "SET", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "了解", "CR", "RETURN");
                 Until(() => post("pull/talkMessage", new { u = "p9", t = info["talkId"], k = info["entryKey"], l = 0, c = 0 })["messages"][0]
                     .Any(m => ((string)m["meta"]).Contains("了解")), "caption to the other member");
+                // With the service down a lock request is refused, and the failing polls open no dialog.
+                Form dialog = null;
+                app.Answer = f => { dialog = f; return false; };
+                service.Stop();
+                string lockId = Guid.NewGuid().ToString();
+                Send("Method", "INPUT", "Mode", "LOCK", "Action", "ON", "MsgID", lockId);
+                Got("Mode", "LOCK", "Action", "ON", "MsgID", lockId, "Result", "NO");
+                Thread.Sleep(1000);
+                Assert.Null(dialog);
+                app.Answer = null;
+                (service = new SharingTalkService.Service("http://127.0.0.1:40892/")).Start(); // a fresh stand-in on the same address sees the leave
                 Ui(() => U.UDTalk_ExitRoom());
                 Until(() => { lock (service.Calls) return service.Calls.Contains("push/awayTalk"); }, "left the talk");
             }

@@ -124,6 +124,7 @@ namespace Machan.Tests
                 Click(p, "cap_Pause");
                 Assert.False(Ui(() => F<System.Windows.Forms.Timer>(p, "TimeUpdate").Enabled));
                 Click(p, "cap_Stop");
+                Ui(() => p.Close()); Show("PLAYBACKWND"); // a user close only hides: shown again, it still sends
                 Call(p, "ProjectData_CellClick", p.ProjectData, new DataGridViewCellEventArgs(0, 1));
                 Assert.Equal(new[] { "二行目" }, Texts(Sent(() => Click(p, "cap_Play"), 1500)));
 
@@ -183,6 +184,12 @@ namespace Machan.Tests
                 var sent = Sent(() => { foreach (var m in new[] { "SEND", "SEND", "BACK", "BLANK" }) M.CommandRequest(Peer(m), 1); }, 300)
                     .Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(Oxk);
                 Assert.Equal(new[] { "一行", "二行", "一行", "" }, sent);
+                // With delete-on-expiry, the next hand-sent line deletes the shown one by the MsgID it was sent with.
+                Ui(() => { F<ToolStripMenuItem>(c, "mnu_DelAtTimeUP").Checked = true; c.ProjectData.CurrentCell = c.ProjectData.Rows[0].Cells[3]; });
+                var two = Sent(() => { c.mnu_SendLine_Click(null, null); c.mnu_SendLine_Click(null, null); }).Where(x => (string)x["Method"] == "INPUT").ToList();
+                Ui(() => F<ToolStripMenuItem>(c, "mnu_DelAtTimeUP").Checked = false);
+                var shown = two.First(x => (string)x["Action"] == "DIRECT");
+                Assert.Equal(shown["MsgID"], two.Skip(two.IndexOf(shown)).First(x => (string)x["Action"] == "DEL")["MsgID"]);
 
                 Ui(() => F<ComboBox>(c, "SceneSelect").SelectedIndex = 0);
                 Assert.Equal(2, Ui(() => c.ProjectData.CurrentCell.RowIndex));
@@ -207,7 +214,11 @@ namespace Machan.Tests
         {
             var r = M.frm_RollEditWnd; var t = r.RollText1;
             Show("ROLLWND");
-            Ui(() => { r.RollControl.SelectedIndex = 0; t.Text = "あいう\r\nえお"; t.SetSelection(0, 0); });
+            // With a break after sentence ends, a line is sent broken after an end followed by one closing mark.
+            Ui(() => { r.RollControl.SelectedIndex = 0; F<ToolStripMenuItem>(r, "mnu_Ret_Kuten").Checked = true; t.Text = "「はい。」次"; t.SetSelection(0, 0); });
+            try { Assert.Equal("「はい。」" + Environment.NewLine + "次", Sent(() => r.mnu_SendLine_Click(null, null)).Single(x => (string)x["Action"] == "DIRECT")["MsgTxt"]); }
+            finally { Ui(() => F<ToolStripMenuItem>(r, "mnu_Ret_Kuten").Checked = false); }
+            Ui(() => { t.Text = "あいう\r\nえお"; t.SetSelection(0, 0); });
             var sent = Sent(() => { r.mnu_SendLine_Click(null, null); r.mnu_SendLine_Click(null, null); });
             Assert.Equal(new[] { "あいう", "えお" }, sent.Where(x => (string)x["Action"] == "DIRECT").Select(x => x["MsgTxt"]));
 

@@ -97,10 +97,21 @@ namespace Machan.Tests
             Assert.Contains(got, c => Name(c) == "INPUT DATA NEXT");
             Assert.Equal("", M.MyInputID);
             Assert.Equal("きょうは晴れ", Ui(() => M.cls_DS.DataSearch_View(M.MachanData, id).MsgData));
+            // Line break on a sentence end: after one closing bracket that follows it, both while typing and on Enter.
+            var kuten = (ToolStripMenuItem)F(w, "mnu_Ret_Kuten");
+            try
+            {
+                got = Sent(() => { kuten.Checked = true; w.InputText.Text = "「はい。」次"; }, 700);
+                Assert.Equal("「はい。」\r\n次", Find(got, "INPUT DATA SET")["MsgTxt"]);
+                got = Sent(() => ((Button)w.AcceptButton).PerformClick(), 300);
+                Assert.Equal("「はい。」\r\n次", Find(got, "INPUT DATA FIN")["MsgTxt"]);
+            }
+            finally { Ui(() => kuten.Checked = false); }
             // The talker mark and the brackets go in front of / around the text.
             Ui(() => { w.InputText.Text = "はい"; Click(w, "mnu_ChangeTalkerMark"); w.InputText.SelectAll(); Click(w, "mnu_Kakko"); });
             Assert.Equal("「／はい」", Ui(() => w.InputText.Text));
             // Fix-sending mode: the live text goes out as MONITOR; Escape then fixes the line.
+            Ui(() => Click(w, "mnu_ViewLine5"));
             try
             {
                 got = Sent(() => { w.mnu_FixSending.PerformClick(); w.InputText.Text += "。"; }, 700);
@@ -112,6 +123,21 @@ namespace Machan.Tests
                 Assert.Equal("partner-1", Find(got, "INPUT PARTNER RESET")["AuthorID"]);
             }
             finally { Ui(() => w.mnu_FixSending.Checked = false); }
+            // The line count picked before fix-sending mode is back in the near view once the mode ends.
+            try
+            {
+                Ui(() => w.mnu_ShowNearView.Checked = true);
+                Assert.Equal(5, Ui(() => M.InputFwdRevLineCount));
+            }
+            finally { Ui(() => w.mnu_ShowNearView.Checked = false); }
+            // Opened for a fix while waiting for the lock, from a worker thread: the lock-wait state shows.
+            try
+            {
+                System.Threading.Tasks.Task.Run(() => w.EnableInputEdit(true, false, true)).Wait();
+                Assert.Equal("先行修正中", Ui(() => w.TextInputMode.Text));
+                Assert.True(Ui(() => w.FirstEditMode));
+            }
+            finally { Ui(() => w.EnableInputEdit(false)); }
         }
 
         [Fact]
@@ -153,6 +179,9 @@ namespace Machan.Tests
                 got = Sent(() => { Answer(DialogResult.OK, f => ((Machan_MessageDlg)f).Value = "2.5"); Click(d, "mnu_LineStep"); }, 400, errors);
                 Assert.Equal(2.5m, Ui(() => M.frm_Config.DispLineSpaceS.Value));
                 Assert.Equal(2.5, Convert.ToDouble(Find(got, "DISPLAY SPACE")["Y1"]));
+                // A value above the control's maximum is held at the maximum.
+                Sent(() => { Answer(DialogResult.OK, f => ((Machan_MessageDlg)f).Value = "11"); Click(d, "mnu_LineStep"); }, 400, errors);
+                Assert.Equal(10m, Ui(() => M.frm_Config.DispLineSpaceS.Value));
                 // Frameless: the first click undocks, the second drops the frame (no user32 here); docking brings it back.
                 Ui(() => { Click(d, "mnu_DisableWindowFrame"); Click(d, "mnu_DisableWindowFrame"); });
                 Assert.Equal(FormBorderStyle.None, Ui(() => d.FormBorderStyle));

@@ -79,6 +79,7 @@ namespace Machan.Tests
             Typed("直した", "FIN", id);
             Got("Mode", "LOCK", "Action", "OFF", "MsgID", id, "CR", "RETURN");
             Assert.Equal("直した", View(id).MsgData);
+            Assert.Single(M.MachanData.ListDatabase.Where(x => x == id)); // the fixed line stands once in the line order
         }
 
         [Theory]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Machan.Tests
 {
-    // The .mcs settings files are copies of the user.config that ConfigurationManager names (Machan_MainWindow.8.cs):
+    // The .mcs settings files are copies of the user.config that ConfigurationManager names (Machan_MainWindow.Settings.cs):
     // the settings must be saved to and reloaded from that very file (under Mono too).
     public class SettingsTests
     {

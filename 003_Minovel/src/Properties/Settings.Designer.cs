@@ -275,7 +275,7 @@ namespace Minovel.Properties
         [U, D("")] public string Word_F11_C { get => G<string>(); set => S(value); }
         [U, D("")] public string Word_F12_C { get => G<string>(); set => S(value); }
 
-        // windows of #5 (trace log, telop line, script, voice control)
+        // the trace log, telop line, script and voice control windows
         [U, D("ＭＳ ゴシック, 9pt")] public Font Font_TraceLogWnd { get => G<Font>(); set => S(value); }
         [U, D("ＭＳ ゴシック, 24pt")] public Font Font_OnelineShow { get => G<Font>(); set => S(value); }
         [U, D("White")] public Color ForeColor_OnelineShow { get => G<Color>(); set => S(value); }
@@ -287,7 +287,7 @@ namespace Minovel.Properties
         [U, D("White")] public Color BackColor_VoiceCtrlWnd { get => G<Color>(); set => S(value); }
         [U, D("True")] public bool mnu_VoiceControlDirect_VoiceCtrlWnd { get => G<bool>(); set => S(value); }
 
-        // outside services of #14: the network-speed window's ping target, the roll editor's summary service
+        // outside services: the network-speed window's ping target, the roll editor's summary service
         [U, D("www.ping-target.example")] public string PingTarget_PingForm { get => G<string>(); set => S(value); }
         [U, D("http://api.summary-service.example:40890/summarize")] public string SummaryServiceURL_RollWnd { get => G<string>(); set => S(value); }
         [U, D("https://app.sharedtalk.example")] public string SharingServiceURL { get => G<string>(); set => S(value); }

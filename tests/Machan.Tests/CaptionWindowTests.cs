@@ -15,11 +15,11 @@ namespace Machan.Tests
 {
     // The captioner's windows as the main window creates them, driven through their own handlers, on the standalone line
     // (it hands the commands back as a peer would). What goes out is read from the trace CommandRequest writes for each command.
-    public class Issue11Tests : IClassFixture<MainProgramFixture>
+    public class CaptionWindowTests : IClassFixture<MainProgramFixture>
     {
         readonly MainProgramFixture app;
         Machan_MainWindow M => app.Main;
-        public Issue11Tests(MainProgramFixture f)
+        public CaptionWindowTests(MainProgramFixture f)
         {
             app = f;
             // Each test starts on an empty log (New without the question) with no line open.
@@ -263,7 +263,7 @@ namespace Machan.Tests
             var stored = Ui(() => M.cls_DS.DataSearch_View(M.MachanData, (string)send["MsgID"]));
             Assert.Equal("PICT", stored.MsgType);
             // A picture handed on (a peer's, or a file) is shown in the pad.
-            var file = Path.Combine(Path.GetTempPath(), "issue11-pict.png");
+            var file = Path.Combine(Path.GetTempPath(), "captionwnd-pict.png");
             using (var b = new Bitmap(40, 30)) b.Save(file);
             Ui(() => M.CommandRequest(Cmd("HANDWRITE", "Mode", "DRAW", "Action", "LOAD", "Filename", file, "SenderID", M.MyUserID, "MsgID", ""), 1));
             Assert.Equal(new Size(40, 30), Ui(() => ((PictureBox)F(t, "HandwriteArea")).Image.Size));
@@ -345,12 +345,12 @@ namespace Machan.Tests
             Assert.Equal("一行表示", Ui(() => ((Label)F(M.frm_OnelineShow, "LineText")).Text));
             Show("TRACEWND");
             Ui(() => M.frm_TraceLogWnd.DockState = DockState.DockBottom); // pinned open (auto-hide shows it only while pointed at)
-            Sent(() => M.cls_Function.LogRecoder("Issue11", "INFO", "トレース行"), 300);
+            Sent(() => M.cls_Function.LogRecoder("CaptionWindow", "INFO", "トレース行"), 300);
             Assert.Contains(Ui(() => M.frm_TraceLogWnd.LogList.Items.Cast<string>().ToList()), l => l.Contains("トレース行"));
             Show("SUBDISPLAYWND");
             Thread.Sleep(1500);
             Assert.Contains("一行表示", Ui(() => ((Control)F(M.frm_SubDisplayWnd, "DisplayText")).Text));
-            var file = Path.Combine(Path.GetTempPath(), "issue11-preview.txt");
+            var file = Path.Combine(Path.GetTempPath(), "captionwnd-preview.txt");
             File.WriteAllText(file, "プレビュー本文");
             Ui(() => M.CommandRequest(Cmd("PREVIEW", "Mode", "FILE", "Action", "LOAD", "Filename", file), 1));
             Ui(() => { });
@@ -364,7 +364,7 @@ namespace Machan.Tests
         public void CaptionLogIsSavedRefusedWhenProtectedClearedAndOpened()
         {
             TypeAndEnter("保存する行");
-            var file = Path.Combine(Path.GetTempPath(), "issue11-log.txt");
+            var file = Path.Combine(Path.GetTempPath(), "captionwnd-log.txt");
             File.Delete(file);
             Ui(() => { M.LoadedFilename = file; Call(M, "mnu_Log_Save_Click", null, EventArgs.Empty); });
             Assert.Contains("保存する行", File.ReadAllLines(file, System.Text.Encoding.UTF8));
@@ -423,26 +423,26 @@ namespace Machan.Tests
     }
 
     // Exit ends the program, so it runs on a main program of its own.
-    public class Issue11ExitTests : IClassFixture<Issue11ExitTests.Program>
+    public class ProgramExitTests : IClassFixture<ProgramExitTests.Program>
     {
         public class Program : MainProgramFixture, IDisposable
         {
             void IDisposable.Dispose() { if (Application.OpenForms.Cast<Form>().Contains(Main)) Dispose(); }
         }
         readonly Program app;
-        public Issue11ExitTests(Program f) { app = f; }
+        public ProgramExitTests(Program f) { app = f; }
 
         [Fact]
         public void ExitAsksToSaveTheLogThenWritesTheRegistryAndStopsTheLine()
         {
-            var t = new Issue11Tests(app);
+            var t = new CaptionWindowTests(app);
             var M = app.Main;
             t.Ui(() => { M.frm_InputWnd.InputText.Text = "終了前の行"; ((Button)M.frm_InputWnd.AcceptButton).PerformClick(); });
-            t.Ui(() => { t.Answer(DialogResult.Cancel); Issue11Tests.Click(M, "mnu_CloseApp"); });
+            t.Ui(() => { t.Answer(DialogResult.Cancel); CaptionWindowTests.Click(M, "mnu_CloseApp"); });
             Assert.True(app.OnUi(() => M.Visible)); // cancelled at the question: the log stays and so does the program
             Assert.NotEmpty(M.MachanData.Data_View);
             t.Ui(() => M.mnu_Machan30.PerformClick());
-            t.Ui(() => { t.Answer(DialogResult.No); Issue11Tests.Click(M, "mnu_CloseApp"); });
+            t.Ui(() => { t.Answer(DialogResult.No); CaptionWindowTests.Click(M, "mnu_CloseApp"); });
             bool Open() => Application.OpenForms.Cast<Form>().Contains(M);
             for (int i = 0; i < 100 && Open(); i++) Thread.Sleep(50);
             Assert.False(Open()); // the program has ended

@@ -13,15 +13,15 @@ using Xunit;
 
 namespace Machan.Tests
 {
-    // The room-talk line (#9) as the main window starts it, against a 014 operator or the program's own server mode (run inside netns-run).
-    public class Issue9Tests : IClassFixture<MainProgramFixture>, IDisposable
+    // The room-talk line as the main window starts it, against a 014 operator or the program's own server mode (run inside netns-run).
+    public class RoomTalkLineTests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
         Machan_MainWindow M => app.Main;
         Machan_Comm_UDtalk U => M.cls_UDtalk;
 
-        public Issue9Tests(MainProgramFixture f)
+        public RoomTalkLineTests(MainProgramFixture f)
         {
             app = f;
             received = new ReceivedCommands(M);
@@ -72,14 +72,14 @@ namespace Machan.Tests
             var server = new RoomTalkServer { Port = 9871 };
             server.StartRoomTalkServer(System.Net.IPAddress.Loopback);
             var adv = new RoomTalkAdvertiser();
-            adv.Regist("issue9-room", "host", "127.0.0.1", 9871, "pw", "", false); // the main program's join asks no password (UDGate's does)
+            adv.Regist("roomtalk-room", "host", "127.0.0.1", 9871, "pw", "", false); // the main program's join asks no password (UDGate's does)
             adv.Start(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
             var heard = new ConcurrentQueue<Dictionary<string, object>>();
             RoomTalkOperator peer = null;
             try
             {
                 Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
-                JoinFromList("issue9-room");
+                JoinFromList("roomtalk-room");
                 Until(() => server.RoomTalkClientList.Count == 1, "main joined");
                 Assert.False(U.AllowSave);
                 Assert.False(app.OnUi(() => M.AllowSaveCheck())); // the log refuses to save (its warning closed by the fixture)
@@ -123,14 +123,14 @@ namespace Machan.Tests
                 detector.Start(null);
                 // Here announcements without a source address arrive from 0.0.0.0, which can't be joined: the server is started with
                 // the NIC chosen by hand (it announces from 127.0.0.1), the room list then listens on every address.
-                Ui(() => { M.frm_Config.NICAutoSelect.Checked = false; M.frm_Config.UDtalk_ServerRoomName.Text = "issue9-host"; M.frm_Config.UDtalk_ServerPort.Value = 9872; M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty); });
+                Ui(() => { M.frm_Config.NICAutoSelect.Checked = false; M.frm_Config.UDtalk_ServerRoomName.Text = "roomtalk-host"; M.frm_Config.UDtalk_ServerPort.Value = 9872; M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty); });
                 Assert.True(M.mnu_Machan2015ServerMode.Checked);
                 Assert.False(M.mnu_UDtalkServerMode.Enabled); // the UDtalk server item stays behind the licence check (no key here)
-                Until(() => found.Contains("issue9-host"), "room advertised");
+                Until(() => found.Contains("roomtalk-host"), "room advertised");
                 // The line starts with the address box empty (the NIC chosen automatically).
                 Ui(() => { M.frm_Config.NICAutoSelect.Checked = true; var ip = M.frm_Config.IPList.Text; M.frm_Config.IPList.Text = ""; M.mnu_CommLineSelect_Click(M.mnu_Machan2015, EventArgs.Empty); M.frm_Config.IPList.Text = ip; });
                 Assert.True(M.mnu_Machan2015.Checked);
-                JoinFromList("issue9-host");
+                JoinFromList("roomtalk-host");
                 peer = Peer(9872, "Carol", heard);
                 Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Carol");
                 string id = Guid.NewGuid().ToString();
@@ -162,7 +162,7 @@ namespace Machan.Tests
         public void JoinsASharedTalkByItsInvitationURLPassesCaptionsBothWaysAndLeaves()
         {
             var service = new SharingTalkService.Service("http://127.0.0.1:40892/");
-            var invitation = service.OpenTalk("issue9-talk");
+            var invitation = service.OpenTalk("roomtalk-talk");
             service.Start();
             var url = Minovel.Properties.Settings.Default.SharingServiceURL;
             var info = RoomTalkOperator.GetSharingTalkInfoFromURL(invitation);
@@ -181,7 +181,7 @@ namespace Machan.Tests
                 app.Answer = f => { if (!(f is Machan_MessageDlg d)) return false; d.Value = invitation; d.DialogResult = DialogResult.OK; return true; };
                 Send("Method", "CONFIG", "Mode", "ADD_INVITATE"); // asks for the URL
                 app.Answer = null;
-                JoinFromList("issue9-talk", invitation); // the list keeps the talks of earlier runs too
+                JoinFromList("roomtalk-talk", invitation); // the list keeps the talks of earlier runs too
                 // Options that came before a member's first poll are not handed to it: wait until the main program polled twice.
                 Until(() => { lock (service.Calls) return service.Calls.Count(c => c == "pull/talkMessage") > 1; }, "polling the talk");
                 post("push/signTalk", new { u = "p9", t = info["talkId"], k = info["entryKey"] });
@@ -224,7 +224,7 @@ namespace Machan.Tests
                 Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
                 Got("Method", "POPUP"); // none waiting
                 lock (service.Calls) Assert.Contains("pull/invite", service.Calls);
-                var invitation = service.OpenTalk("issue9-invited");
+                var invitation = service.OpenTalk("roomtalk-invited");
                 lock (service.Invites) service.Invites.Add(invitation);
                 Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
                 Func<Machan_Comm_UDtalk.ConnectionInfo> listed = () => app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Url == invitation));

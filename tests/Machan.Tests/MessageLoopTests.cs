@@ -11,12 +11,12 @@ namespace Machan.Tests
 {
     // Captioning as a user meets it: keys and clicks go through the program's own message loop (posted to the window
     // as X delivers them), on the windows as the main window creates them.
-    public class Issue17Tests : IClassFixture<MainProgramFixture>
+    public class MessageLoopTests : IClassFixture<MainProgramFixture>
     {
         readonly MainProgramFixture app;
-        readonly Issue11Tests t; // its helpers; its constructor puts the program on the standalone line with an empty log
+        readonly CaptionWindowTests t; // its helpers; its constructor puts the program on the standalone line with an empty log
         Machan_MainWindow M => app.Main;
-        public Issue17Tests(MainProgramFixture f) { app = f; t = new Issue11Tests(f); }
+        public MessageLoopTests(MainProgramFixture f) { app = f; t = new CaptionWindowTests(f); }
 
         static readonly MethodInfo PostMessage = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
             .GetMethods(BindingFlags.Static | BindingFlags.NonPublic).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
@@ -39,7 +39,7 @@ namespace Machan.Tests
         public void EnterPostsTheAlert()
         {
             t.Show("ALERTWND");
-            var text = (TextBox)Issue11Tests.F(M.frm_Alert, "InputText");
+            var text = (TextBox)CaptionWindowTests.F(M.frm_Alert, "InputText");
             using (var got = new ReceivedCommands(M))
             {
                 M.BeginInvoke(new Action(() => { text.Text = "休憩です"; text.Focus(); Key(text, Keys.Enter); })); // not waited on: the fault ends the UI thread
@@ -50,11 +50,11 @@ namespace Machan.Tests
         [Fact]
         public void PhraseKeysInsertTheirPhrasesNotTheHiddenWindowsShortcuts()
         {
-            var fkey = (DataGridView)Issue11Tests.F(M.frm_WordList, "WordList_Fkey");
+            var fkey = (DataGridView)CaptionWindowTests.F(M.frm_WordList, "WordList_Fkey");
             t.Ui(() => { foreach (var n in new[] { 2, 3, 5 }) fkey.Rows[n - 1].Cells["KeyValue1"].Value = "〈F" + n + "〉"; });
             t.Show("INPUTWND");
             t.Show("ALERTWND");
-            var boxes = new[] { M.frm_InputWnd.InputText, (TextBox)Issue11Tests.F(M.frm_Alert, "InputText") };
+            var boxes = new[] { M.frm_InputWnd.InputText, (TextBox)CaptionWindowTests.F(M.frm_Alert, "InputText") };
             var got = t.Sent(() => { foreach (var b in boxes) { b.Text = "A"; b.SelectionStart = 1; foreach (var k in new[] { Keys.F2, Keys.F3, Keys.F5 }) Key(b, k); } }, 700);
             Assert.Equal(new[] { "A〈F2〉〈F3〉〈F5〉", "A〈F2〉〈F3〉〈F5〉" }, t.Ui(() => boxes.Select(b => b.Text).ToArray()));
             Assert.DoesNotContain(got, c => (string)c["Method"] == "INPUT" && c.ContainsKey("Action") && (string)c["Action"] == "DIRECT"); // the hidden caption controller's F2/F3
@@ -67,7 +67,7 @@ namespace Machan.Tests
             t.Show("RESPEAKCORRECTWND");
             var first = t.TypeAndEnter("一行目です");
             var second = t.TypeAndEnter("二行目です");
-            var grid = (DataGridView)Issue11Tests.F(M.frm_RespeakCorrect, "DataList2");
+            var grid = (DataGridView)CaptionWindowTests.F(M.frm_RespeakCorrect, "DataList2");
             var at = t.Ui(() =>
             {
                 var rows = grid.Rows.Cast<DataGridViewRow>();
@@ -87,20 +87,20 @@ namespace Machan.Tests
         {
             var c = M.frm_Caption;
             t.Show("CAPTIONWND");
-            var pkg = Path.Combine(Path.GetTempPath(), "issue17.mpf");
+            var pkg = Path.Combine(Path.GetTempPath(), "messageloop.mpf");
             try
             {
                 t.Ui(() =>
                 {
-                    c.LoadOxk(Issue14Tests.Oxk("issue17.oxk", ("一行", 0.2, 0.7, ""), ("二行", 0.7, 1.2, "")));
-                    ((DataSet)Issue11Tests.F(c, "dataSet1")).WriteXml(pkg, XmlWriteMode.WriteSchema); // as 保存 writes the package
-                    Issue11Tests.Click(c, "mnu_ProjectClear");
+                    c.LoadOxk(PlaybackAndExportTests.Oxk("messageloop.oxk", ("一行", 0.2, 0.7, ""), ("二行", 0.7, 1.2, "")));
+                    ((DataSet)CaptionWindowTests.F(c, "dataSet1")).WriteXml(pkg, XmlWriteMode.WriteSchema); // as 保存 writes the package
+                    CaptionWindowTests.Click(c, "mnu_ProjectClear");
                     c.LoadPackage(pkg);
                 });
-                var played = t.Sent(() => Issue11Tests.Click(c, "cap_Start"), 1500).Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(Issue14Tests.Oxk);
+                var played = t.Sent(() => CaptionWindowTests.Click(c, "cap_Start"), 1500).Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(PlaybackAndExportTests.Oxk);
                 Assert.Equal("一行", played.FirstOrDefault());
             }
-            finally { t.Ui(() => { Issue11Tests.Click(c, "cap_Stop"); Issue11Tests.Click(c, "mnu_ProjectClear"); M.mnu_Log_New_Click(null, null); }); }
+            finally { t.Ui(() => { CaptionWindowTests.Click(c, "cap_Stop"); CaptionWindowTests.Click(c, "mnu_ProjectClear"); M.mnu_Log_New_Click(null, null); }); }
         }
     }
 }

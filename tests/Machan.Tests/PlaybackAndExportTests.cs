@@ -12,11 +12,11 @@ using Xunit.Abstractions;
 
 namespace Machan.Tests
 {
-    public class Issue14Tests : IClassFixture<MainProgramFixture>, IDisposable
+    public class PlaybackAndExportTests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
         readonly ITestOutputHelper o;
-        public Issue14Tests(MainProgramFixture f, ITestOutputHelper o)
+        public PlaybackAndExportTests(MainProgramFixture f, ITestOutputHelper o)
         {
             app = f; this.o = o;
             // The start-up registration dialog comes after the main window shows: begin once none has been open for a second.
@@ -30,7 +30,7 @@ namespace Machan.Tests
         static T F<T>(object o, string n) => (T)o.GetType().GetField(n, Any).GetValue(o);
         void Click(object o, string n) => Ui(() => F<ToolStripItem>(o, n).PerformClick());
         void Call(object o, string n, params object[] a) => Ui(() => o.GetType().GetMethod(n, Any).Invoke(o, a));
-        static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "issue14")).FullName;
+        static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "playback")).FullName;
 
         // The commands CommandRequest receives (it logs each one), read from the trace while act runs and waitMs after.
         List<Dictionary<string, object>> Sent(Action act, int waitMs = 0)
@@ -86,7 +86,7 @@ namespace Machan.Tests
         }
         static void Udp(string msg) { using (var u = new System.Net.Sockets.UdpClient()) u.Send(System.Text.Encoding.UTF8.GetBytes(msg), System.Text.Encoding.UTF8.GetByteCount(msg), "127.0.0.1", 20451); Thread.Sleep(300); }
         // The pixels of a cell, as the grid draws it, that differ from its background (none: the cell shows empty; Mono
-        // leaves bound rows at the template height and draws no line of text that does not fit, #17).
+        // leaves bound rows at the template height and draws no line of text that does not fit).
         static int Inked(DataGridView g, int col, int row)
         {
             var r = g.GetCellDisplayRectangle(col, row, false); r.Inflate(-2, -2);

@@ -16,15 +16,15 @@ using Xunit;
 
 namespace Machan.Tests
 {
-    // The communication lines (#8), each as the main window starts it, against a peer on 127.0.0.2 (run inside netns-run).
-    public class Issue8Tests : IClassFixture<MainProgramFixture>, IDisposable
+    // The communication lines, each as the main window starts it, against a peer on 127.0.0.2 (run inside netns-run).
+    public class CommLineTests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
         Machan_MainWindow M => app.Main;
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
-        public Issue8Tests(MainProgramFixture f)
+        public CommLineTests(MainProgramFixture f)
         {
             app = f;
             received = new ReceivedCommands(M);
@@ -134,7 +134,7 @@ namespace Machan.Tests
             }
         }
 
-        // #19: a line re-edited in the input window (F9) reaches the peer as IPtalk's correction of that line.
+        // A line re-edited in the input window (F9) reaches the peer as IPtalk's correction of that line.
         [Fact]
         public void IPtalkLineReeditedWithF9ReachesThePeerAsItsCorrection()
         {
@@ -152,7 +152,7 @@ namespace Machan.Tests
                 // The line comes back to its own program over the line, which stores it.
                 string id = (string)Got("Method", "INPUT", "Action", "FIN", "DataRoute", "OUTER", "MsgTxt", "second line")["MsgID"];
                 for (int i = 0; i < 100 && View(id) == null; i++) Thread.Sleep(100);
-                Ui(() => Issue11Tests.Click(w, "mnu_Edit_FixStart"));      // F9
+                Ui(() => CaptionWindowTests.Click(w, "mnu_Edit_FixStart"));      // F9
                 Got("Method", "INPUT", "Mode", "LOCK", "Action", "ON", "MsgID", id, "Result", "YES");
                 for (int i = 0; i < 100 && !app.OnUi(() => M.LockedID.ContainsKey(id)); i++) Thread.Sleep(100);
                 Ui(() => w.InputText.Text += " fixed");
@@ -264,7 +264,7 @@ namespace Machan.Tests
             {
                 Minovel.Properties.Settings.Default.MachanWeb_RelayURL = "http://127.0.0.1:8093/data/send_caption.php";
                 Select(M.mnu_MachanWeb);
-                Typed("中継する字幕"); // typed on the MachanWeb line itself (#19)
+                Typed("中継する字幕"); // typed on the MachanWeb line itself
                 for (int i = 0; i < 100 && !relay.Caption.Contains("中継する字幕"); i++) Thread.Sleep(100);
                 Assert.Contains("中継する字幕", relay.Caption);
                 Select(M.mnu_Standalone);
@@ -306,7 +306,7 @@ namespace Machan.Tests
                 Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "こんにちは");
                 Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "またね"); // taken after こんにちは was handled (one reader)
                 Typed("字幕です");
-                // The first line the program posts is the caption: bob's messages are not sent back to the channel (#19).
+                // The first line the program posts is the caption: bob's messages are not sent back to the channel.
                 Assert.EndsWith("PRIVMSG #machan :字幕です", Line(l => l.StartsWith(":machan1") && l.Contains(" PRIVMSG ")));
             }
             finally

@@ -12,10 +12,10 @@ using Filter = ZalmeTia::DalnoRo.ControlMain;
 namespace Machan.Tests
 {
     // A plug-in against the real main program: its API turned on from the menu, the plug-in's window on the same UI thread.
-    public class Issue7Tests : IClassFixture<MainProgramFixture>
+    public class PluginOnMainProgramTests : IClassFixture<MainProgramFixture>
     {
         readonly MainProgramFixture app;
-        public Issue7Tests(MainProgramFixture f) { app = f; }
+        public PluginOnMainProgramTests(MainProgramFixture f) { app = f; }
 
         [Fact]
         public void FilterPlugInRewritesACaptionFinishedInTheMainProgramAndSendsItBackThroughTheApi()

@@ -9,11 +9,11 @@ using Xunit;
 namespace Machan.Tests
 {
     // Settings files (.mcs), dock layouts (.mws) and the presets beside the exe, through the main window's own handlers.
-    public class Issue12Tests : IClassFixture<MainProgramFixture>
+    public class SettingsFileTests : IClassFixture<MainProgramFixture>
     {
         readonly MainProgramFixture app;
         Machan_MainWindow M => app.Main;
-        public Issue12Tests(MainProgramFixture f) { app = f; }
+        public SettingsFileTests(MainProgramFixture f) { app = f; }
 
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
         void Call(string handler, object sender = null) => app.OnUi(() => typeof(Machan_MainWindow).GetMethod(handler, Any).Invoke(M, new[] { sender, EventArgs.Empty }));
@@ -21,7 +21,7 @@ namespace Machan.Tests
         void FileName(string dialog, string path) => ((FileDialog)typeof(Machan_MainWindow).GetField(dialog, Any).GetValue(M)).FileName = path;
         string Layout() => app.OnUi(() => string.Join(",", M.dockPanel1.Contents.Where(c => !c.DockHandler.IsHidden)
             .Select(c => c.GetType().Name + ":" + c.DockHandler.DockState).OrderBy(s => s)));
-        static string Tmp(string name) => Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "issue12")).FullName, name);
+        static string Tmp(string name) => Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "settingsfile")).FullName, name);
 
         [Fact]
         public void SettingsFileSavedChangedAndLoadedComesBack()

@@ -17,7 +17,7 @@ using Xunit;
 namespace Machan.Tests
 {
     // The main program with the product-site stand-in (registration, download page) set before it starts.
-    public class Issue10Fixture : MainProgramFixture, IDisposable
+    public class ServersAndServicesFixture : MainProgramFixture, IDisposable
     {
         public static string Dir;
         static ProductSite.Site site;
@@ -26,7 +26,7 @@ namespace Machan.Tests
 
         static int Prepare()
         {
-            Dir = Path.Combine(Path.GetTempPath(), "issue10-" + Guid.NewGuid().ToString("N"));
+            Dir = Path.Combine(Path.GetTempPath(), "services-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             // Newest first: a later release, then the running one.
             File.WriteAllText(Path.Combine(Dir, "Machan(r" + Application.ProductVersion + ").zip"), "");
@@ -48,11 +48,11 @@ namespace Machan.Tests
         }
     }
 
-    public class Issue10Tests : IClassFixture<Issue10Fixture>
+    public class ServersAndServicesTests : IClassFixture<ServersAndServicesFixture>
     {
-        readonly Issue10Fixture app;
+        readonly ServersAndServicesFixture app;
         Machan_MainWindow M => app.Main;
-        public Issue10Tests(Issue10Fixture f) { app = f; }
+        public ServersAndServicesTests(ServersAndServicesFixture f) { app = f; }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
         static bool Until(Func<bool> ok, int seconds = 10)
@@ -120,7 +120,7 @@ namespace Machan.Tests
             try { Ui(() => M.mnu_UserRegist.PerformClick()); } finally { app.Answer = null; }
             using (var k = Registry.CurrentUser.OpenSubKey(@"Software\Machan"))
                 Assert.Equal("tester@example.org", k.GetValue("Registed_email"));
-            Assert.Contains(Settings.Default.UserRegUniqueIdentifer + "\ttester@example.org", File.ReadAllText(Path.Combine(Issue10Fixture.Dir, "registrations.txt")));
+            Assert.Contains(Settings.Default.UserRegUniqueIdentifer + "\ttester@example.org", File.ReadAllText(Path.Combine(ServersAndServicesFixture.Dir, "registrations.txt")));
         }
 
         [Fact]

@@ -20,9 +20,9 @@ using static Machan.Tests.PluginTests2;
 
 namespace Machan.Tests
 {
-    // Issue 18: the chat relay (008) after it has posted; UDGate when a room's trial runs out with its notice open.
+    // The chat relay (008) after it has posted; UDGate when a room's trial runs out with its notice open.
     [Collection("PluginApi")]
-    public class Issue18Tests
+    public class ChatRelayAndGateTests
     {
         [Fact]
         public void ChatworkRelaysTheRoomAndPostsTranslationsAfterTwoCaptionsWerePosted()

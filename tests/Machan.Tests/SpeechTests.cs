@@ -11,9 +11,9 @@ using Xunit;
 
 namespace Machan.Tests
 {
-    // Speech input/output, braille, screen readers and the voice desk (#13), through the stand-ins of SAPI, the recognizer
+    // Speech input/output, braille, screen readers and the voice desk, through the stand-ins of SAPI, the recognizer
     // control and the screen readers, as the main window starts them.
-    public class Issue13Tests : IClassFixture<MainProgramFixture>, IDisposable
+    public class SpeechTests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
@@ -21,7 +21,7 @@ namespace Machan.Tests
         Machan_MainWindow M => app.Main;
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-        public Issue13Tests(MainProgramFixture f)
+        public SpeechTests(MainProgramFixture f)
         {
             app = f;
             Environment.SetEnvironmentVariable("SPEECHLIB_SPOKEN", spoken);
@@ -67,10 +67,10 @@ namespace Machan.Tests
             SpeechLib.SpInProcRecoContext.Hear("こんにちは");
             Assert.True(Listed("こんにちは"));
             SpeechLib.SpInProcRecoContext.Hear("またね");
-            // Each phrase is a line of its own, not the replacement of the one before (#17).
+            // Each phrase is a line of its own, not the replacement of the one before.
             Assert.True(Until(() => app.OnUi(() => M.MachanData.Data_View.Values.Count(v => v.MsgData == "こんにちは" || v.MsgData == "またね") == 2)));
             lock (received.All) Assert.All(received.All.Where(g => (string)g["Mode"] == "VOICETEXT"), g => Assert.False(string.IsNullOrEmpty(g["MsgID"] as string)));
-            Grammar("字幕\r\n<-雑音", false); // a note line of the roll ("<-") is not a rule word (#17)
+            Grammar("字幕\r\n<-雑音", false); // a note line of the roll ("<-") is not a rule word
             SpeechLib.SpInProcRecoContext.Hear("雑音");
             Assert.True(Until(() => app.OnUi(() => M.frm_VoiceControl.PreviewText.Text == "雑音")));
             SpeechLib.SpInProcRecoContext.Hear("字幕");

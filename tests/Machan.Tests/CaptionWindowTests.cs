@@ -18,21 +18,21 @@ namespace Machan.Tests
     public class CaptionWindowTests : IClassFixture<MainProgramFixture>
     {
         readonly MainProgramFixture app;
-        Machan_MainWindow M => app.Main;
+        Machan_MainWindow Main => app.Main;
         public CaptionWindowTests(MainProgramFixture f)
         {
             app = f;
             // Each test starts on an empty log (New without the question) with no line open.
-            Ui(() => { if (!M.mnu_Standalone.Checked) M.mnu_Standalone.PerformClick(); M.mnu_Log_New_Click(null, EventArgs.Empty); M.MyInputID = ""; });
+            Ui(() => { if (!Main.mnu_Standalone.Checked) Main.mnu_Standalone.PerformClick(); Main.mnu_Log_New_Click(null, EventArgs.Empty); Main.MyInputID = ""; });
         }
 
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        internal static object F(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
-        internal static void Click(object o, string n) => ((ToolStripItem)F(o, n)).PerformClick();
+        internal static object FieldValue(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
+        internal static void Click(object o, string n) => ((ToolStripItem)FieldValue(o, n)).PerformClick();
         internal static void Call(object o, string n, params object[] a) => o.GetType().GetMethod(n, Any).Invoke(o, a);
         internal void Ui(Action a) => app.OnUi(() => { a(); return 0; });
         internal T Ui<T>(Func<T> f) => app.OnUi(f);
-        internal void Show(string target) => Ui(() => M.CommandRequest(Cmd("SHOWWND", "Target", target), 1));
+        internal void Show(string target) => Ui(() => Main.CommandRequest(Cmd("SHOWWND", "Target", target), 1));
         static JsonConverter Cmd(string method, params object[] kv)
         {
             var c = new JsonConverter();
@@ -56,9 +56,9 @@ namespace Machan.Tests
                     if (p.Length > 3 && p[1] == "ERROR") errors?.Add(p[3]);
                 }
             };
-            M.cls_Function.OnTranceAttach += h;
+            Main.cls_Function.OnTranceAttach += h;
             try { Ui(act); if (waitMs > 0) { Thread.Sleep(waitMs); Ui(() => { }); } }
-            finally { M.cls_Function.OnTranceAttach -= h; }
+            finally { Main.cls_Function.OnTranceAttach -= h; }
             lock (got) return got.ToList();
         }
 
@@ -70,35 +70,35 @@ namespace Machan.Tests
             {
                 var f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible && x.DialogResult == DialogResult.None);
                 if (f != null) { fill?.Invoke(f); f.DialogResult = r; }
-                else if (n++ < 500) M.BeginInvoke(a);
+                else if (n++ < 500) Main.BeginInvoke(a);
             };
-            M.BeginInvoke(a);
+            Main.BeginInvoke(a);
         }
 
         internal string TypeAndEnter(string text, List<string> errors = null)
         {
             Show("INPUTWND");
-            Sent(() => M.frm_InputWnd.InputText.Text = text, 700, errors);
-            var id = M.MyInputID;
-            Sent(() => ((Button)M.frm_InputWnd.AcceptButton).PerformClick(), 300, errors);
+            Sent(() => Main.frm_InputWnd.InputText.Text = text, 700, errors);
+            var id = Main.MyInputID;
+            Sent(() => ((Button)Main.frm_InputWnd.AcceptButton).PerformClick(), 300, errors);
             return id;
         }
 
         [Fact]
         public void InputWindowMonitorsTypingThenConfirmsTheLine()
         {
-            var w = M.frm_InputWnd;
+            var w = Main.frm_InputWnd;
             Show("INPUTWND");
             var got = Sent(() => w.InputText.Text = "きょうは晴れ", 700);
             Assert.Equal("きょうは晴れ", Find(got, "INPUT DATA SET")["MsgTxt"]);
-            var id = M.MyInputID;
+            var id = Main.MyInputID;
             got = Sent(() => ((Button)w.AcceptButton).PerformClick(), 300);
             Assert.Equal(id, Find(got, "INPUT DATA FIN")["MsgID"]);
             Assert.Contains(got, c => Name(c) == "INPUT DATA NEXT");
-            Assert.Equal("", M.MyInputID);
-            Assert.Equal("きょうは晴れ", Ui(() => M.cls_DS.DataSearch_View(M.MachanData, id).MsgData));
+            Assert.Equal("", Main.MyInputID);
+            Assert.Equal("きょうは晴れ", Ui(() => Main.cls_DS.DataSearch_View(Main.MachanData, id).MsgData));
             // Line break on a sentence end: after one closing bracket that follows it, both while typing and on Enter.
-            var kuten = (ToolStripMenuItem)F(w, "mnu_Ret_Kuten");
+            var kuten = (ToolStripMenuItem)FieldValue(w, "mnu_Ret_Kuten");
             try
             {
                 got = Sent(() => { kuten.Checked = true; w.InputText.Text = "「はい。」次"; }, 700);
@@ -127,7 +127,7 @@ namespace Machan.Tests
             try
             {
                 Ui(() => w.mnu_ShowNearView.Checked = true);
-                Assert.Equal(5, Ui(() => M.InputFwdRevLineCount));
+                Assert.Equal(5, Ui(() => Main.InputFwdRevLineCount));
             }
             finally { Ui(() => w.mnu_ShowNearView.Checked = false); }
             // Opened for a fix while waiting for the lock, from a worker thread: the lock-wait state shows.
@@ -143,30 +143,30 @@ namespace Machan.Tests
         [Fact]
         public void RubyMarkupAndMeCabReadingsWithTheFixDictionary()
         {
-            var w = M.frm_InputWnd;
+            var w = Main.frm_InputWnd;
             Show("INPUTWND");
             // Extended ruby: the selected word becomes ◤word|◢ with the caret where the reading is typed.
-            Sent(() => { w.InputText.Text = "漢字"; w.InputText.SelectAll(); ((ToolStripMenuItem)F(w, "mnu_RubiExt")).Checked = true; Click(w, "mnu_Rubi"); w.InputText.SelectedText = "かんじ"; }, 700);
-            Ui(() => ((ToolStripMenuItem)F(w, "mnu_RubiExt")).Checked = false);
+            Sent(() => { w.InputText.Text = "漢字"; w.InputText.SelectAll(); ((ToolStripMenuItem)FieldValue(w, "mnu_RubiExt")).Checked = true; Click(w, "mnu_Rubi"); w.InputText.SelectedText = "かんじ"; }, 700);
+            Ui(() => ((ToolStripMenuItem)FieldValue(w, "mnu_RubiExt")).Checked = false);
             Assert.Equal("◤漢字|かんじ◢", Ui(() => w.InputText.Text));
             var echo = Sent(() => ((Button)w.AcceptButton).PerformClick(), 300).First(c => Name(c) == "INPUT DATA FIN" && c.ContainsKey("Kana"));
             Assert.Equal("漢字", echo["MsgTxt"]);
             Assert.Equal("かんじ", echo["Kana"]);
             Assert.Contains("\"spokenForm\":\"かんじ\"", (string)echo["Morpheme"]);
-            Assert.Equal("きょうはとうきょうへいきます", Ui(() => M.MakeMecabMorph("今日は東京へ行きます").KanaData));
-            var fix = (DataGridView)F(M.frm_MecabResultFix, "FixList");
+            Assert.Equal("きょうはとうきょうへいきます", Ui(() => Main.MakeMecabMorph("今日は東京へ行きます").KanaData));
+            var fix = (DataGridView)FieldValue(Main.frm_MecabResultFix, "FixList");
             try
             {
-                Ui(() => { fix.Rows.Add("今日", "キョウ", "こんにち"); Click(M.frm_MecabResultFix, "mnu_Commit"); });
-                Assert.Equal("こんにちはとうきょうへいきます", Ui(() => M.MakeMecabMorph("今日は東京へ行きます").KanaData));
+                Ui(() => { fix.Rows.Add("今日", "キョウ", "こんにち"); Click(Main.frm_MecabResultFix, "mnu_Commit"); });
+                Assert.Equal("こんにちはとうきょうへいきます", Ui(() => Main.MakeMecabMorph("今日は東京へ行きます").KanaData));
             }
-            finally { Ui(() => { fix.Rows.Clear(); Click(M.frm_MecabResultFix, "mnu_Commit"); }); }
+            finally { Ui(() => { fix.Rows.Clear(); Click(Main.frm_MecabResultFix, "mnu_Commit"); }); }
         }
 
         [Fact]
         public void DisplayWindowSendsCaptionsAndSettingsWithoutAPage()
         {
-            var d = M.frm_DisplayWnd;
+            var d = Main.frm_DisplayWnd;
             Assert.Null(Ui(() => d.webBrowser1.Document)); // no browser engine here
             var errors = new List<string>();
             TypeAndEnter("表示する行", errors); // each step of the line goes to the page's MessageFwdTransact, which is not there
@@ -177,21 +177,21 @@ namespace Machan.Tests
             {
                 // Spacing through the input dialog: the value lands in the settings and the whole batch goes out again.
                 got = Sent(() => { Answer(DialogResult.OK, f => ((Machan_MessageDlg)f).Value = "2.5"); Click(d, "mnu_LineStep"); }, 400, errors);
-                Assert.Equal(2.5m, Ui(() => M.frm_Config.DispLineSpaceS.Value));
+                Assert.Equal(2.5m, Ui(() => Main.frm_Config.DispLineSpaceS.Value));
                 Assert.Equal(2.5, Convert.ToDouble(Find(got, "DISPLAY SPACE")["Y1"]));
                 // A value above the control's maximum is held at the maximum.
                 Sent(() => { Answer(DialogResult.OK, f => ((Machan_MessageDlg)f).Value = "11"); Click(d, "mnu_LineStep"); }, 400, errors);
-                Assert.Equal(10m, Ui(() => M.frm_Config.DispLineSpaceS.Value));
+                Assert.Equal(10m, Ui(() => Main.frm_Config.DispLineSpaceS.Value));
                 // Frameless: the first click undocks, the second drops the frame (no user32 here); docking brings it back.
                 Ui(() => { Click(d, "mnu_DisableWindowFrame"); Click(d, "mnu_DisableWindowFrame"); });
                 Assert.Equal(FormBorderStyle.None, Ui(() => d.FormBorderStyle));
                 Assert.True(Ui(() => d.TopLevel));
                 // Scrolling needs the page; without one the menu does nothing.
-                Ui(() => { Click(M, "mnu_Up_Line"); Click(M, "mnu_Down_Page"); Click(d, "mnu_Reload"); });
+                Ui(() => { Click(Main, "mnu_Up_Line"); Click(Main, "mnu_Down_Page"); Click(d, "mnu_Reload"); });
             }
             finally
             {
-                Ui(() => { Click(d, "mnu_Tategaki"); Click(d, "mnu_Fuchi"); M.frm_Config.DispLineSpaceS.Value = 1.2m; d.mnu_Docking_Click(null, null); });
+                Ui(() => { Click(d, "mnu_Tategaki"); Click(d, "mnu_Fuchi"); Main.frm_Config.DispLineSpaceS.Value = 1.2m; d.mnu_Docking_Click(null, null); });
             }
             Ui(() => { });
             Assert.Equal(DockState.Document, Ui(() => d.DockState));
@@ -201,20 +201,20 @@ namespace Machan.Tests
         [Fact]
         public void AlertIsPostedReplacedAndDeletedWithEscapeTwice()
         {
-            var a = M.frm_Alert;
+            var a = Main.frm_Alert;
             Show("ALERTWND");
-            var text = (TextBox)F(a, "InputText");
+            var text = (TextBox)FieldValue(a, "InputText");
             var got = Sent(() => { text.Text = "休憩です"; ((Button)a.AcceptButton).PerformClick(); });
             var first = (string)Find(got, "ALERT DATA FIN")["MsgID"];
-            Assert.Equal("休憩です", Ui(() => M.cls_DS.DataSearch_View(M.MachanDataAlert, first).MsgData));
+            Assert.Equal("休憩です", Ui(() => Main.cls_DS.DataSearch_View(Main.MachanDataAlert, first).MsgData));
             got = Sent(() => ((Button)a.AcceptButton).PerformClick());
             Assert.Equal(first, got.First()["MsgID"]);
             Assert.Equal("ALERT DATA DEL", Name(got.First()));
-            var second = M.MyAlertID;
+            var second = Main.MyAlertID;
             got = Sent(() => { var k = new KeyEventArgs(Keys.Escape); Call(a, "InputText_KeyDown", null, k); Call(a, "InputText_KeyDown", null, k); });
             Assert.Equal("", Ui(() => text.Text));
             Assert.Equal(second, Find(got, "ALERT DATA DEL")["MsgID"]);
-            Assert.Null(Ui(() => M.cls_DS.DataSearch_View(M.MachanDataAlert, second)));
+            Assert.Null(Ui(() => Main.cls_DS.DataSearch_View(Main.MachanDataAlert, second)));
         }
 
         [Fact]
@@ -223,18 +223,18 @@ namespace Machan.Tests
             Show("RESPEAKCORRECTWND");
             Show("WORDSENSEWND");
             var id = TypeAndEnter("東京駅へ行く");
-            var r = M.frm_RespeakCorrect;
-            var grid = (DataGridView)F(r, "DataList2");
+            var r = Main.frm_RespeakCorrect;
+            var grid = (DataGridView)FieldValue(r, "DataList2");
             var row = Ui(() => grid.Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells["rw_ID"].Value == id).Index);
             Assert.Equal("東京駅へ行く", Ui(() => grid.Rows[row].Cells["rw_Text"].Value));
             var got = Sent(() => { grid.ClearSelection(); grid.Rows[row].Selected = true; Call(r, "DataList2_CellClick", grid, new DataGridViewCellEventArgs(1, row)); }, 500);
             var start = Find(got, "INPUT FIX START");
             Assert.Equal("CORRECTWND", start["Target"]);
             Assert.Equal(id, start["MsgID"]);
-            Assert.Equal("東京駅へ行く", Ui(() => M.frm_InputWnd.InputText.Text));
-            Assert.True(M.frm_InputWnd.isReeditMode);
-            Assert.Equal(new[] { "東京駅" }, Ui(() => M.frm_WordSenseWnd.WordList.Items.Cast<string>().ToArray())); // its nouns
-            Sent(() => M.frm_InputWnd.InputText_KeyDown(M.frm_InputWnd.InputText, new KeyEventArgs(Keys.Escape)), 300);
+            Assert.Equal("東京駅へ行く", Ui(() => Main.frm_InputWnd.InputText.Text));
+            Assert.True(Main.frm_InputWnd.isReeditMode);
+            Assert.Equal(new[] { "東京駅" }, Ui(() => Main.frm_WordSenseWnd.WordList.Items.Cast<string>().ToArray())); // its nouns
+            Sent(() => Main.frm_InputWnd.InputText_KeyDown(Main.frm_InputWnd.InputText, new KeyEventArgs(Keys.Escape)), 300);
             // The braille view shows the text column only.
             try
             {
@@ -247,42 +247,42 @@ namespace Machan.Tests
         [Fact]
         public void HandwritingSendsStrokesAndThePictureAndShowsALoadedOne()
         {
-            var t = M.frm_Tegaki;
+            var t = Main.frm_Tegaki;
             Show("HANDWRITEWND");
             var got = Sent(() =>
             {
                 Call(t, "HandwriteArea_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 6, 0));
                 Call(t, "HandwriteArea_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 30, 40, 0));
-                t.mnu_Send_Click(F(t, "mnu_Send"), EventArgs.Empty);
+                t.mnu_Send_Click(FieldValue(t, "mnu_Send"), EventArgs.Empty);
             });
             var line = got.Last(c => Name(c) == "HANDWRITE DRAW LINE");
             Assert.Equal(new long[] { 5, 6, 30, 40 }, new[] { "X1", "Y1", "X2", "Y2" }.Select(k => Convert.ToInt64(line[k])));
             var send = Find(got, "HANDWRITE DRAW SEND");
             var png = Convert.FromBase64String((string)send["StreamData"]);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4));
-            var stored = Ui(() => M.cls_DS.DataSearch_View(M.MachanData, (string)send["MsgID"]));
+            var stored = Ui(() => Main.cls_DS.DataSearch_View(Main.MachanData, (string)send["MsgID"]));
             Assert.Equal("PICT", stored.MsgType);
             // A picture handed on (a peer's, or a file) is shown in the pad.
             var file = Path.Combine(Path.GetTempPath(), "captionwnd-pict.png");
             using (var b = new Bitmap(40, 30)) b.Save(file);
-            Ui(() => M.CommandRequest(Cmd("HANDWRITE", "Mode", "DRAW", "Action", "LOAD", "Filename", file, "SenderID", M.MyUserID, "MsgID", ""), 1));
-            Assert.Equal(new Size(40, 30), Ui(() => ((PictureBox)F(t, "HandwriteArea")).Image.Size));
-            Assert.NotEqual("", M.DrawPictID);
+            Ui(() => Main.CommandRequest(Cmd("HANDWRITE", "Mode", "DRAW", "Action", "LOAD", "Filename", file, "SenderID", Main.MyUserID, "MsgID", ""), 1));
+            Assert.Equal(new Size(40, 30), Ui(() => ((PictureBox)FieldValue(t, "HandwriteArea")).Image.Size));
+            Assert.NotEqual("", Main.DrawPictID);
             Ui(() => Click(t, "mnu_Clear"));
-            Assert.Equal("", M.DrawPictID);
+            Assert.Equal("", Main.DrawPictID);
         }
 
         [Fact]
         public void WordListPhrasesGoIntoTheInputAndAlertWindows()
         {
             Show("WORDLISTWND");
-            var wl = M.frm_WordList;
+            var wl = Main.frm_WordList;
             Ui(() =>
             {
-                ((DataGridView)F(wl, "WordList_Fkey")).Rows[2].Cells["KeyValue1"].Value = "〔拍手〕";
-                ((DataGridView)F(wl, "WordList_Shift")).Rows[3].Cells["KeyValue2"].Value = "〔笑い〕";
+                ((DataGridView)FieldValue(wl, "WordList_Fkey")).Rows[2].Cells["KeyValue1"].Value = "〔拍手〕";
+                ((DataGridView)FieldValue(wl, "WordList_Shift")).Rows[3].Cells["KeyValue2"].Value = "〔笑い〕";
             });
-            var w = M.frm_InputWnd;
+            var w = Main.frm_InputWnd;
             Show("INPUTWND");
             Ui(() =>
             {
@@ -292,17 +292,17 @@ namespace Machan.Tests
             });
             Assert.Equal("A〔拍手〕〔笑い〕", Ui(() => w.InputText.Text));
             Sent(() => w.InputText_KeyDown(w.InputText, new KeyEventArgs(Keys.Escape)), 300);
-            var text = (TextBox)F(M.frm_Alert, "InputText");
-            Ui(() => { text.Text = ""; Call(M.frm_Alert, "InputText_KeyDown", text, new KeyEventArgs(Keys.F3)); });
+            var text = (TextBox)FieldValue(Main.frm_Alert, "InputText");
+            Ui(() => { text.Text = ""; Call(Main.frm_Alert, "InputText_KeyDown", text, new KeyEventArgs(Keys.F3)); });
             Assert.Equal("〔拍手〕", Ui(() => text.Text));
         }
 
         [Fact]
         public void PartnerListLoadsItsWrapSettingAndTogglesColumns()
         {
-            var p = M.frm_PartnerWnd;
+            var p = Main.frm_PartnerWnd;
             Show("PARTNERWND");
-            var list = (DataGridView)F(p, "InputList");
+            var list = (DataGridView)FieldValue(p, "InputList");
             var s = Minovel.Properties.Settings.Default;
             bool wrap = s.mnu_InputListWordrap_InputWnd, status = s.mnu_View_Status_PartnerWnd;
             try
@@ -327,36 +327,36 @@ namespace Machan.Tests
         {
             var id = TypeAndEnter("記録する行");
             Show("DEBUGWND");
-            var dm = M.frm_DataManageWnd;
+            var dm = Main.frm_DataManageWnd;
             Ui(() => Click(dm, "ReloadData"));
             Ui(() => { });
-            string[] Col(string grid, string col) => Ui(() => ((DataGridView)F(dm, grid)).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
+            string[] Col(string grid, string col) => Ui(() => ((DataGridView)FieldValue(dm, grid)).Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[col].Value)).ToArray());
             Assert.Contains("記録する行", Col("CaptionData", "MsgData"));
-            Assert.Contains(M.MyUserID, Col("AuthorList", "ID"));
-            Assert.Contains(M.MyUserID, Col("InputMonList", "AuthorID2"));
+            Assert.Contains(Main.MyUserID, Col("AuthorList", "ID"));
+            Assert.Contains(Main.MyUserID, Col("InputMonList", "AuthorID2"));
         }
 
         [Fact]
         public void SmallWindowsShowWhatTheyAreHanded()
         {
             TypeAndEnter("一行表示");
-            Ui(() => M.CommandRequest(Cmd("SHOWWND", "Target", "TEROPLINE"), 1));
+            Ui(() => Main.CommandRequest(Cmd("SHOWWND", "Target", "TEROPLINE"), 1));
             Ui(() => { });
-            Assert.Equal("一行表示", Ui(() => ((Label)F(M.frm_OnelineShow, "LineText")).Text));
+            Assert.Equal("一行表示", Ui(() => ((Label)FieldValue(Main.frm_OnelineShow, "LineText")).Text));
             Show("TRACEWND");
-            Ui(() => M.frm_TraceLogWnd.DockState = DockState.DockBottom); // pinned open (auto-hide shows it only while pointed at)
-            Sent(() => M.cls_Function.LogRecoder("CaptionWindow", "INFO", "トレース行"), 300);
-            Assert.Contains(Ui(() => M.frm_TraceLogWnd.LogList.Items.Cast<string>().ToList()), l => l.Contains("トレース行"));
+            Ui(() => Main.frm_TraceLogWnd.DockState = DockState.DockBottom); // pinned open (auto-hide shows it only while pointed at)
+            Sent(() => Main.cls_Function.LogRecoder("CaptionWindow", "INFO", "トレース行"), 300);
+            Assert.Contains(Ui(() => Main.frm_TraceLogWnd.LogList.Items.Cast<string>().ToList()), l => l.Contains("トレース行"));
             Show("SUBDISPLAYWND");
             Thread.Sleep(1500);
-            Assert.Contains("一行表示", Ui(() => ((Control)F(M.frm_SubDisplayWnd, "DisplayText")).Text));
+            Assert.Contains("一行表示", Ui(() => ((Control)FieldValue(Main.frm_SubDisplayWnd, "DisplayText")).Text));
             var file = Path.Combine(Path.GetTempPath(), "captionwnd-preview.txt");
             File.WriteAllText(file, "プレビュー本文");
-            Ui(() => M.CommandRequest(Cmd("PREVIEW", "Mode", "FILE", "Action", "LOAD", "Filename", file), 1));
+            Ui(() => Main.CommandRequest(Cmd("PREVIEW", "Mode", "FILE", "Action", "LOAD", "Filename", file), 1));
             Ui(() => { });
-            Assert.Equal("プレビュー本文", Ui(() => ((Control)F(M.frm_PreviewWnd, "PreviewText")).Text));
+            Assert.Equal("プレビュー本文", Ui(() => ((Control)FieldValue(Main.frm_PreviewWnd, "PreviewText")).Text));
             Show("SCRIPTWND");
-            var got = Sent(() => { ((Control)F(M.frm_ScriptWnd, "ScriptText")).Text = "// 例\n{\"Method\":\"LOG\",\"MsgTxt\":\"台本\"}"; Click(M.frm_ScriptWnd, "mnu_Run"); });
+            var got = Sent(() => { ((Control)FieldValue(Main.frm_ScriptWnd, "ScriptText")).Text = "// 例\n{\"Method\":\"LOG\",\"MsgTxt\":\"台本\"}"; Click(Main.frm_ScriptWnd, "mnu_Run"); });
             Assert.Equal("台本", Find(got, "LOG")["MsgTxt"]);
         }
 
@@ -366,23 +366,23 @@ namespace Machan.Tests
             TypeAndEnter("保存する行");
             var file = Path.Combine(Path.GetTempPath(), "captionwnd-log.txt");
             File.Delete(file);
-            Ui(() => { M.LoadedFilename = file; Call(M, "mnu_Log_Save_Click", null, EventArgs.Empty); });
+            Ui(() => { Main.LoadedFilename = file; Call(Main, "mnu_Log_Save_Click", null, EventArgs.Empty); });
             Assert.Contains("保存する行", File.ReadAllLines(file, System.Text.Encoding.UTF8));
             File.Delete(file);
             try
             {
-                Ui(() => { M.frm_Caption.AllowDataSave = false; Answer(DialogResult.OK); Call(M, "mnu_Log_Save_Click", null, EventArgs.Empty); });
+                Ui(() => { Main.frm_Caption.AllowDataSave = false; Answer(DialogResult.OK); Call(Main, "mnu_Log_Save_Click", null, EventArgs.Empty); });
                 Assert.False(File.Exists(file));
             }
-            finally { Ui(() => M.frm_Caption.AllowDataSave = true); }
+            finally { Ui(() => Main.frm_Caption.AllowDataSave = true); }
             // New asks whether to save first (No: just clear), then Open reads the file one caption a line.
-            Ui(() => { Answer(DialogResult.No); M.mnu_Log_New_Click(M.mnu_CloseApp, EventArgs.Empty); });
-            Assert.Empty(M.MachanData.Data_View);
+            Ui(() => { Answer(DialogResult.No); Main.mnu_Log_New_Click(Main.mnu_CloseApp, EventArgs.Empty); });
+            Assert.Empty(Main.MachanData.Data_View);
             File.WriteAllLines(file, new[] { "一行目", "二行目" });
-            Ui(() => ((FileDialog)F(M, "openLog")).FileName = file);
-            Sent(() => { Answer(DialogResult.OK, f => f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick()); Call(M, "mnu_Log_Open_Click", null, EventArgs.Empty); }, 1000);
-            Assert.Equal(new[] { "一行目", "二行目" }, Ui(() => M.MachanData.Data_View.Values.Select(v => v.MsgData).ToArray()));
-            Assert.Equal(file, M.LoadedFilename);
+            Ui(() => ((FileDialog)FieldValue(Main, "openLog")).FileName = file);
+            Sent(() => { Answer(DialogResult.OK, f => f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick()); Call(Main, "mnu_Log_Open_Click", null, EventArgs.Empty); }, 1000);
+            Assert.Equal(new[] { "一行目", "二行目" }, Ui(() => Main.MachanData.Data_View.Values.Select(v => v.MsgData).ToArray()));
+            Assert.Equal(file, Main.LoadedFilename);
         }
 
         [Fact]
@@ -391,33 +391,33 @@ namespace Machan.Tests
             var s = Minovel.Properties.Settings.Default;
             try
             {
-                Ui(() => M.mnu_DM_YHA.PerformClick());
+                Ui(() => Main.mnu_DM_YHA.PerformClick());
                 Assert.Equal(1, s.mnu_DMmode);
-                Assert.True(Ui(() => M.frm_InputWnd.mnu_FixSending.Checked));
-                Ui(() => M.mnu_DM_Full.PerformClick());
+                Assert.True(Ui(() => Main.frm_InputWnd.mnu_FixSending.Checked));
+                Ui(() => Main.mnu_DM_Full.PerformClick());
                 Assert.Equal(0, s.mnu_DMmode);
-                Assert.True(Ui(() => M.mnu_Machan20.Available));
+                Assert.True(Ui(() => Main.mnu_Machan20.Available));
             }
-            finally { Ui(() => { M.mnu_DM_Begin.PerformClick(); M.frm_InputWnd.mnu_FixSending.Checked = false; M.mnu_Standalone.PerformClick(); }); }
+            finally { Ui(() => { Main.mnu_DM_Begin.PerformClick(); Main.frm_InputWnd.mnu_FixSending.Checked = false; Main.mnu_Standalone.PerformClick(); }); }
             Assert.Equal(2, s.mnu_DMmode);
-            Assert.False(Ui(() => M.mnu_Machan20.Available));
-            var got = Sent(() => M.mnu_ViewMode.PerformClick());
-            Ui(() => M.mnu_ViewMode.PerformClick());
+            Assert.False(Ui(() => Main.mnu_Machan20.Available));
+            var got = Sent(() => Main.mnu_ViewMode.PerformClick());
+            Ui(() => Main.mnu_ViewMode.PerformClick());
             Assert.Contains(got, c => Name(c) == "INPUT DATA NEXT");
-            var log = Path.Combine(M.Log_Path, M.cls_Function.LogFilename);
+            var log = Path.Combine(Main.Log_Path, Main.cls_Function.LogFilename);
             try
             {
-                Ui(() => M.mnu_LogPause.PerformClick());
+                Ui(() => Main.mnu_LogPause.PerformClick());
                 var before = new FileInfo(log).Length;
-                Ui(() => M.CommandRequest(Cmd("LOG", "MsgTxt", "止めた間"), 1));
+                Ui(() => Main.CommandRequest(Cmd("LOG", "MsgTxt", "止めた間"), 1));
                 Assert.Equal(before, new FileInfo(log).Length);
             }
-            finally { Ui(() => M.mnu_LogPause.PerformClick()); }
-            Ui(() => M.CommandRequest(Cmd("INPUT", "Mode", "DATA", "Action", "TIMER", "MsgTxt", "残り 04:59", "SenderID", "peer-1", "AuthorID", "peer-1", "MsgID", "", "DataRoute", "OUTER", "ChainNG", "YES"), 2));
-            Assert.Equal("残り 04:59", Ui(() => M.TeamRemainTime.Text));
-            var old = Path.Combine(M.Log_Path, "old.log");
+            finally { Ui(() => Main.mnu_LogPause.PerformClick()); }
+            Ui(() => Main.CommandRequest(Cmd("INPUT", "Mode", "DATA", "Action", "TIMER", "MsgTxt", "残り 04:59", "SenderID", "peer-1", "AuthorID", "peer-1", "MsgID", "", "DataRoute", "OUTER", "ChainNG", "YES"), 2));
+            Assert.Equal("残り 04:59", Ui(() => Main.TeamRemainTime.Text));
+            var old = Path.Combine(Main.Log_Path, "old.log");
             File.WriteAllText(old, "x");
-            Ui(() => { Answer(DialogResult.Yes); Answer(DialogResult.OK); M.mnu_Cleanup.PerformClick(); });
+            Ui(() => { Answer(DialogResult.Yes); Answer(DialogResult.OK); Main.mnu_Cleanup.PerformClick(); });
             Assert.False(File.Exists(old));
         }
     }
@@ -436,20 +436,20 @@ namespace Machan.Tests
         public void ExitAsksToSaveTheLogThenWritesTheRegistryAndStopsTheLine()
         {
             var t = new CaptionWindowTests(app);
-            var M = app.Main;
-            t.Ui(() => { M.frm_InputWnd.InputText.Text = "終了前の行"; ((Button)M.frm_InputWnd.AcceptButton).PerformClick(); });
-            t.Ui(() => { t.Answer(DialogResult.Cancel); CaptionWindowTests.Click(M, "mnu_CloseApp"); });
-            Assert.True(app.OnUi(() => M.Visible)); // cancelled at the question: the log stays and so does the program
-            Assert.NotEmpty(M.MachanData.Data_View);
-            t.Ui(() => M.mnu_Machan30.PerformClick());
-            t.Ui(() => { t.Answer(DialogResult.No); CaptionWindowTests.Click(M, "mnu_CloseApp"); });
-            bool Open() => Application.OpenForms.Cast<Form>().Contains(M);
+            var Main = app.Main;
+            t.Ui(() => { Main.frm_InputWnd.InputText.Text = "終了前の行"; ((Button)Main.frm_InputWnd.AcceptButton).PerformClick(); });
+            t.Ui(() => { t.Answer(DialogResult.Cancel); CaptionWindowTests.Click(Main, "mnu_CloseApp"); });
+            Assert.True(app.OnUi(() => Main.Visible)); // cancelled at the question: the log stays and so does the program
+            Assert.NotEmpty(Main.MachanData.Data_View);
+            t.Ui(() => Main.mnu_Machan30.PerformClick());
+            t.Ui(() => { t.Answer(DialogResult.No); CaptionWindowTests.Click(Main, "mnu_CloseApp"); });
+            bool Open() => Application.OpenForms.Cast<Form>().Contains(Main);
             for (int i = 0; i < 100 && Open(); i++) Thread.Sleep(50);
             Assert.False(Open()); // the program has ended
-            Assert.True(!M.mnu_Machan30.Checked && M.mnu_Standalone.Checked); // the line in use is stopped
+            Assert.True(!Main.mnu_Machan30.Checked && Main.mnu_Standalone.Checked); // the line in use is stopped
             using (var k = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Machan"))
             {
-                Assert.Equal(M.MyUserID, k.GetValue("app_guid"));
+                Assert.Equal(Main.MyUserID, k.GetValue("app_guid"));
                 Assert.Equal(Minovel.Properties.Settings.Default.mnu_DMmode, k.GetValue("OperationMode"));
             }
         }

@@ -16,7 +16,7 @@ using Chat = Machan_TransportChatwork::DalnoRo.ControlMain;
 using Gate = UDGate::UDGate.UDGateMain;
 using UDGate::UDTalk;
 using UDGate::UDTalkServer;
-using static Machan.Tests.PluginTests2;
+using static Machan.Tests.PluginTestsWithPeers;
 
 namespace Machan.Tests
 {
@@ -41,14 +41,14 @@ namespace Machan.Tests
             try
             {
                 Click(f, "ConnectBtn");
-                Until(() => F<string>(f, "MyUserID") == "main-1");
-                On(() => { F<TextBox>(f, "APIPass").Text = "token-1"; F<Button>(f, "SetAPIPass").PerformClick(); F<ComboBox>(f, "ChatList").SelectedIndex = 1; F<RadioButton>(f, "toChatwork").Checked = true; });
+                Until(() => FieldValue<string>(f, "MyUserID") == "main-1");
+                On(() => { FieldValue<TextBox>(f, "APIPass").Text = "token-1"; FieldValue<Button>(f, "SetAPIPass").PerformClick(); FieldValue<ComboBox>(f, "ChatList").SelectedIndex = 1; FieldValue<RadioButton>(f, "toChatwork").Checked = true; });
                 foreach (string caption in new[] { "一つ目", "二つ目" })
                 {
                     api.Input("FIN", caption, caption);
                     Until(() => { On(tick); return member.DownloadString(room).Contains(caption); });
                 }
-                On(() => { F<RadioButton>(f, "toMachan").Checked = true; F<CheckBox>(f, "TransferTransrate").Checked = true; });
+                On(() => { FieldValue<RadioButton>(f, "toMachan").Checked = true; FieldValue<CheckBox>(f, "TransferTransrate").Checked = true; });
                 member.UploadValues(room, new NameValueCollection { { "body", "三つ目" } });
                 f.BeginInvoke(tick);
                 while ((string)api.Next()["MsgTxt"] != "三つ目") { }

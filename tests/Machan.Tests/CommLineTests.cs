@@ -21,19 +21,19 @@ namespace Machan.Tests
     {
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
-        Machan_MainWindow M => app.Main;
+        Machan_MainWindow Main => app.Main;
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
         public CommLineTests(MainProgramFixture f)
         {
             app = f;
-            received = new ReceivedCommands(M);
-            Ui(() => { M.frm_Config.IPList.Text = "127.0.0.1"; M.frm_Config.SendOwnerBC = "127.0.0.2"; });
+            received = new ReceivedCommands(Main);
+            Ui(() => { Main.frm_Config.IPList.Text = "127.0.0.1"; Main.frm_Config.SendOwnerBC = "127.0.0.2"; });
         }
 
         public void Dispose()
         {
-            Ui(() => M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty));
+            Ui(() => Main.mnu_CommLineSelect_Click(Main.mnu_Standalone, EventArgs.Empty));
             received.Dispose();
         }
 
@@ -44,14 +44,14 @@ namespace Machan.Tests
         JsonConverter Cmd(params string[] kv)
         {
             var c = new JsonConverter();
-            c.Item["AuthorID"] = c.Item["SenderID"] = M.MyUserID;
+            c.Item["AuthorID"] = c.Item["SenderID"] = Main.MyUserID;
             for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
             return c;
         }
 
-        void Send(JsonConverter c) => Ui(() => M.CommandRequest(c, 1));
-        void Select(ToolStripMenuItem line) => Ui(() => M.mnu_CommLineSelect_Click(line, EventArgs.Empty));
-        ViewDataClass View(string id) => M.cls_DS.DataSearch_View(M.MachanData, id);
+        void Send(JsonConverter c) => Ui(() => Main.CommandRequest(c, 1));
+        void Select(ToolStripMenuItem line) => Ui(() => Main.mnu_CommLineSelect_Click(line, EventArgs.Empty));
+        ViewDataClass View(string id) => Main.cls_DS.DataSearch_View(Main.MachanData, id);
 
         static UdpClient Peer(int port) => new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.2"), port)) { Client = { ReceiveTimeout = 10000 } };
         static void To(UdpClient peer, int port, Encoding enc, string s) { byte[] b = enc.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", port); }
@@ -70,7 +70,7 @@ namespace Machan.Tests
         [Fact]
         public void StandaloneFixesTypedCaptionAndAnswersLocks()
         {
-            Select(M.mnu_Standalone);
+            Select(Main.mnu_Standalone);
             string id = Typed("一行目");
             Got("Method", "INPUT", "Action", "FIN", "MsgID", id, "DataRoute", "OUTER");
             Assert.Equal("一行目", View(id).MsgData);
@@ -79,7 +79,7 @@ namespace Machan.Tests
             Typed("直した", "FIN", id);
             Got("Mode", "LOCK", "Action", "OFF", "MsgID", id, "CR", "RETURN");
             Assert.Equal("直した", View(id).MsgData);
-            Assert.Single(M.MachanData.ListDatabase.Where(x => x == id)); // the fixed line stands once in the line order
+            Assert.Single(Main.MachanData.ListDatabase.Where(x => x == id)); // the fixed line stands once in the line order
         }
 
         [Theory]
@@ -95,11 +95,11 @@ namespace Machan.Tests
                 Got("Method", "INPUT", "Action", "FIN", "AuthorID", "127.0.0.2", "MsgTxt", "こんにちは,世界,!");
                 To(peer, 6767, enc, "ABob,気をつけて");
                 Got("Method", "ALERT", "Action", "SET", "MsgTxt", "気をつけて");
-                Assert.Equal("Bob", M.cls_DS.DataSearch_Author(M.MachanData, "127.0.0.2").Name);
+                Assert.Equal("Bob", Main.cls_DS.DataSearch_Author(Main.MachanData, "127.0.0.2").Name);
                 Typed("了解");
-                Assert.Equal("T" + M.MyScreenName + ",了解", From(peer, enc, s => s[0] == 'T').TrimEnd());
+                Assert.Equal("T" + Main.MyScreenName + ",了解", From(peer, enc, s => s[0] == 'T').TrimEnd());
                 Send(Cmd("Method", alertMethod, "Mode", alertMode, "Action", "SET", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "注意"));
-                Assert.Equal("A" + M.MyScreenName + ",注意", From(peer, enc, s => s[0] == 'A'));
+                Assert.Equal("A" + Main.MyScreenName + ",注意", From(peer, enc, s => s[0] == 'A'));
             }
         }
 
@@ -108,7 +108,7 @@ namespace Machan.Tests
         {
             using (var req = Peer(6722)) using (var ans = Peer(6718)) using (var live = Peer(6721)) using (var fin = Peer(6711)) using (var bye = Peer(6724))
             {
-                Ui(() => { M.frm_Config.IPtalkCh.SelectedIndex = 0; M.frm_Config.IPtalkGroup.SelectedIndex = 0; M.frm_Config.AuthorName.Text = "Anna"; M.mnu_AutoRubi.Checked = true; });
+                Ui(() => { Main.frm_Config.IPtalkCh.SelectedIndex = 0; Main.frm_Config.IPtalkGroup.SelectedIndex = 0; Main.frm_Config.AuthorName.Text = "Anna"; Main.mnu_AutoRubi.Checked = true; });
                 try
                 {
                     Send(Cmd("Method", "NETWORK", "Mode", "MODE", "Target", "IPtalk"));
@@ -127,10 +127,10 @@ namespace Machan.Tests
                     Got("Method", "INPUT", "Action", "MSG", "MsgTxt", "やあ");
                     To(bye, 6724, Sjis, "127.0.0.2,Bob,1,離脱");
                     Got("Method", "REGIST", "Mode", "BYE", "IP", "127.0.0.2");
-                    Select(M.mnu_Standalone);
+                    Select(Main.mnu_Standalone);
                     Assert.Equal("127.0.0.1,Anna,1,離脱", From(bye, Sjis, s => true));
                 }
-                finally { Ui(() => M.mnu_AutoRubi.Checked = false); }
+                finally { Ui(() => Main.mnu_AutoRubi.Checked = false); }
             }
         }
 
@@ -138,11 +138,11 @@ namespace Machan.Tests
         [Fact]
         public void IPtalkLineReeditedWithF9ReachesThePeerAsItsCorrection()
         {
-            var w = M.frm_InputWnd;
+            var w = Main.frm_InputWnd;
             using (var ans = Peer(6718)) using (var fin = Peer(6711)) using (var fix = Peer(6739))
             {
-                Ui(() => { M.frm_Config.IPtalkCh.SelectedIndex = 0; M.frm_Config.IPtalkGroup.SelectedIndex = 0; M.frm_Config.AuthorName.Text = "Anna"; });
-                Select(M.mnu_IPtalk);
+                Ui(() => { Main.frm_Config.IPtalkCh.SelectedIndex = 0; Main.frm_Config.IPtalkGroup.SelectedIndex = 0; Main.frm_Config.AuthorName.Text = "Anna"; });
+                Select(Main.mnu_IPtalk);
                 To(ans, 6718, Sjis, "127.0.0.2,127.0.0.1,Bob,Ans,1");
                 Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
                 Ui(() => w.InputText.Text = "second line");
@@ -154,7 +154,7 @@ namespace Machan.Tests
                 for (int i = 0; i < 100 && View(id) == null; i++) Thread.Sleep(100);
                 Ui(() => CaptionWindowTests.Click(w, "mnu_Edit_FixStart"));      // F9
                 Got("Method", "INPUT", "Mode", "LOCK", "Action", "ON", "MsgID", id, "Result", "YES");
-                for (int i = 0; i < 100 && !app.OnUi(() => M.LockedID.ContainsKey(id)); i++) Thread.Sleep(100);
+                for (int i = 0; i < 100 && !app.OnUi(() => Main.LockedID.ContainsKey(id)); i++) Thread.Sleep(100);
                 Ui(() => w.InputText.Text += " fixed");
                 Thread.Sleep(700);
                 Ui(() => ((Button)w.AcceptButton).PerformClick());
@@ -177,12 +177,12 @@ namespace Machan.Tests
                     byte[] b = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { CallMember = (object)null, Member = "{\"GUID\":\"peer-1\",\"name\":\"Bob\"}", Message = message, MessageStatus = status, Oper = oper, Status = (object)null }));
                     peer.Send(b, b.Length, new IPEndPoint(group, 10240));
                 }
-                Ui(() => { M.frm_Config.LiveTalkGrp1.SelectedIndex = 0; M.frm_Config.LiveTalkGrp2.SelectedIndex = 0; });
+                Ui(() => { Main.frm_Config.LiveTalkGrp1.SelectedIndex = 0; Main.frm_Config.LiveTalkGrp2.SelectedIndex = 0; });
                 Send(Cmd("Method", "NETWORK", "Mode", "MODE", "Target", "LiveTalk"));
-                Assert.Contains(M.MyUserID, From(peer, Encoding.UTF8, s => s.Contains("Login")));
+                Assert.Contains(Main.MyUserID, From(peer, Encoding.UTF8, s => s.Contains("Login")));
                 Say("Login", 0, null);
-                for (int i = 0; i < 100 && M.cls_DS.DataSearch_Author(M.MachanData, "peer-1") == null; i++) Thread.Sleep(100);
-                Assert.Equal("Bob", M.cls_DS.DataSearch_Author(M.MachanData, "peer-1").Name);
+                for (int i = 0; i < 100 && Main.cls_DS.DataSearch_Author(Main.MachanData, "peer-1") == null; i++) Thread.Sleep(100);
+                Assert.Equal("Bob", Main.cls_DS.DataSearch_Author(Main.MachanData, "peer-1").Name);
                 Say("Input", 1, new { TargetID = "m1", Text = "途中" });
                 Got("Method", "INPUT", "Action", "SET", "MsgID", "m1", "MsgTxt", "途中");
                 Say("Input", 2, new { TargetID = "m1", Text = "確定" });
@@ -203,7 +203,7 @@ namespace Machan.Tests
         {
             using (var peer = Peer(50100))
             {
-                Ui(() => { M.frm_Config.ExUDPPort.Value = 50100; M.mnu_ExUDP.PerformClick(); });
+                Ui(() => { Main.frm_Config.ExUDPPort.Value = 50100; Main.mnu_ExUDP.PerformClick(); });
                 try
                 {
                     To(peer, 50100, Sjis, "外からの字幕");
@@ -211,7 +211,7 @@ namespace Machan.Tests
                     Typed("内からの字幕");
                     Assert.Equal("内からの字幕", From(peer, Sjis, s => s.Length > 0));
                 }
-                finally { Ui(() => M.mnu_ExUDP.PerformClick()); }
+                finally { Ui(() => Main.mnu_ExUDP.PerformClick()); }
             }
         }
 
@@ -221,14 +221,14 @@ namespace Machan.Tests
             string[] listed = null;
             Ui(() =>
             {
-                M.BeginInvoke(new Action(() =>
+                Main.BeginInvoke(new Action(() =>
                 {
                     var pick = Application.OpenForms.OfType<Machan_MITAVIAWeb_Selector>().Last(f => f.Modal);
                     var any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
                     listed = ((ComboBox)pick.GetType().GetField("SiteNameList", any).GetValue(pick)).Items.Cast<string>().ToArray();
                     pick.GetType().GetMethod(button + "_Click", any).Invoke(pick, new object[] { null, EventArgs.Empty });
                 }));
-                M.mnu_CommLineSelect_Click(M.mnu_MITAVIAWeb, EventArgs.Empty);
+                Main.mnu_CommLineSelect_Click(Main.mnu_MITAVIAWeb, EventArgs.Empty);
             });
             return listed;
         }
@@ -248,9 +248,9 @@ namespace Machan.Tests
                 Got("Method", "INPUT", "Action", "FIN", "MsgID", "00000000-0000-0000-0000-000000002", "MsgTxt", "次の字幕");
                 Assert.Equal("最初の字幕", View("00000000-0000-0000-0000-000000001").MsgData);
                 PickServer("CancelBtn");
-                var lines = new[] { M.mnu_Standalone, M.mnu_Machan20, M.mnu_Machan30, M.mnu_IPtalk, M.mnu_MachanWeb, M.mnu_MITAVIAWeb, M.mnu_LiveTalk, M.mnu_UDtalk, M.mnu_UDcast, M.mnu_Machan2015 };
+                var lines = new[] { Main.mnu_Standalone, Main.mnu_Machan20, Main.mnu_Machan30, Main.mnu_IPtalk, Main.mnu_MachanWeb, Main.mnu_MITAVIAWeb, Main.mnu_LiveTalk, Main.mnu_UDtalk, Main.mnu_UDcast, Main.mnu_Machan2015 };
                 for (int i = 0; i < 50 && app.OnUi(() => lines.Count(l => l.Checked)) != 1; i++) Thread.Sleep(100);
-                Assert.Equal(new[] { M.mnu_Standalone }, app.OnUi(() => lines.Where(l => l.Checked).ToArray()));
+                Assert.Equal(new[] { Main.mnu_Standalone }, app.OnUi(() => lines.Where(l => l.Checked).ToArray()));
             }
             finally { server.Stop(); }
         }
@@ -263,11 +263,11 @@ namespace Machan.Tests
             try
             {
                 Minovel.Properties.Settings.Default.MachanWeb_RelayURL = "http://127.0.0.1:8093/data/send_caption.php";
-                Select(M.mnu_MachanWeb);
+                Select(Main.mnu_MachanWeb);
                 Typed("中継する字幕"); // typed on the MachanWeb line itself
                 for (int i = 0; i < 100 && !relay.Caption.Contains("中継する字幕"); i++) Thread.Sleep(100);
                 Assert.Contains("中継する字幕", relay.Caption);
-                Select(M.mnu_Standalone);
+                Select(Main.mnu_Standalone);
                 int posts = relay.Posts;
                 Thread.Sleep(3500);
                 Assert.Equal(posts, relay.Posts);
@@ -294,14 +294,14 @@ namespace Machan.Tests
                 // An empty port box keeps the default port 6667 (where ngircd listens).
                 Ui(() =>
                 {
-                    var c = M.frm_Config;
+                    var c = Main.frm_Config;
                     c.IRC_ServerURL.Text = "127.0.0.1"; c.IRC_PortNo.Text = ""; c.IRC_RoomName.Text = "#machan"; c.IRC_NickName.Text = c.IRC_UserName.Text = "machan1";
-                    M.mnu_IRC.PerformClick();
+                    Main.mnu_IRC.PerformClick();
                 });
                 Send(Cmd("Method", "NETWORK", "Mode", "CONNECT", "Target", "IRC", "Action", "ON"));
                 Line(l => l.StartsWith(":machan1") && l.Contains(" JOIN "));
-                for (int i = 0; i < 50 && M.cls_OC_IRC.JoinRoom == null; i++) Thread.Sleep(100);
-                Assert.Equal("入室完了しました", app.OnUi(() => M.frm_Config.IRC_Status.Text));
+                for (int i = 0; i < 50 && Main.cls_OC_IRC.JoinRoom == null; i++) Thread.Sleep(100);
+                Assert.Equal("入室完了しました", app.OnUi(() => Main.frm_Config.IRC_Status.Text));
                 w.Write("PRIVMSG #machan :こんにちは\r\nPRIVMSG #machan :またね\r\n");
                 Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "こんにちは");
                 Got("Method", "INPUT", "Action", "DIRECT", "MsgTxt", "またね"); // taken after こんにちは was handled (one reader)
@@ -311,7 +311,7 @@ namespace Machan.Tests
             }
             finally
             {
-                Ui(() => { if (M.mnu_IRC.Checked) M.mnu_IRC.PerformClick(); });
+                Ui(() => { if (Main.mnu_IRC.Checked) Main.mnu_IRC.PerformClick(); });
                 bob?.Close();
                 ircd.Kill();
                 File.Delete(conf);

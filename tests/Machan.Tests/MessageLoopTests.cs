@@ -15,7 +15,7 @@ namespace Machan.Tests
     {
         readonly MainProgramFixture app;
         readonly CaptionWindowTests t; // its helpers; its constructor puts the program on the standalone line with an empty log
-        Machan_MainWindow M => app.Main;
+        Machan_MainWindow Main => app.Main;
         public MessageLoopTests(MainProgramFixture f) { app = f; t = new CaptionWindowTests(f); }
 
         static readonly MethodInfo PostMessage = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
@@ -29,20 +29,20 @@ namespace Machan.Tests
         public void F9ReeditLoadsTheLineIntoTheInputBox()
         {
             t.TypeAndEnter("second line");
-            Assert.Equal("", t.Ui(() => M.frm_InputWnd.InputText.Text));
-            t.Sent(() => Key(M.frm_InputWnd.InputText, Keys.F9), 500);
-            Assert.Equal("second line", t.Ui(() => M.frm_InputWnd.InputText.Text));
-            t.Sent(() => Key(M.frm_InputWnd.InputText, Keys.Escape), 300);
+            Assert.Equal("", t.Ui(() => Main.frm_InputWnd.InputText.Text));
+            t.Sent(() => Key(Main.frm_InputWnd.InputText, Keys.F9), 500);
+            Assert.Equal("second line", t.Ui(() => Main.frm_InputWnd.InputText.Text));
+            t.Sent(() => Key(Main.frm_InputWnd.InputText, Keys.Escape), 300);
         }
 
         [Fact]
         public void EnterPostsTheAlert()
         {
             t.Show("ALERTWND");
-            var text = (TextBox)CaptionWindowTests.F(M.frm_Alert, "InputText");
-            using (var got = new ReceivedCommands(M))
+            var text = (TextBox)CaptionWindowTests.FieldValue(Main.frm_Alert, "InputText");
+            using (var got = new ReceivedCommands(Main))
             {
-                M.BeginInvoke(new Action(() => { text.Text = "休憩です"; text.Focus(); Key(text, Keys.Enter); })); // not waited on: the fault ends the UI thread
+                Main.BeginInvoke(new Action(() => { text.Text = "休憩です"; text.Focus(); Key(text, Keys.Enter); })); // not waited on: the fault ends the UI thread
                 got.Got("Method", "ALERT", "Action", "FIN", "MsgTxt", "休憩です");
             }
         }
@@ -50,11 +50,11 @@ namespace Machan.Tests
         [Fact]
         public void PhraseKeysInsertTheirPhrasesNotTheHiddenWindowsShortcuts()
         {
-            var fkey = (DataGridView)CaptionWindowTests.F(M.frm_WordList, "WordList_Fkey");
+            var fkey = (DataGridView)CaptionWindowTests.FieldValue(Main.frm_WordList, "WordList_Fkey");
             t.Ui(() => { foreach (var n in new[] { 2, 3, 5 }) fkey.Rows[n - 1].Cells["KeyValue1"].Value = "〈F" + n + "〉"; });
             t.Show("INPUTWND");
             t.Show("ALERTWND");
-            var boxes = new[] { M.frm_InputWnd.InputText, (TextBox)CaptionWindowTests.F(M.frm_Alert, "InputText") };
+            var boxes = new[] { Main.frm_InputWnd.InputText, (TextBox)CaptionWindowTests.FieldValue(Main.frm_Alert, "InputText") };
             var got = t.Sent(() => { foreach (var b in boxes) { b.Text = "A"; b.SelectionStart = 1; foreach (var k in new[] { Keys.F2, Keys.F3, Keys.F5 }) Key(b, k); } }, 700);
             Assert.Equal(new[] { "A〈F2〉〈F3〉〈F5〉", "A〈F2〉〈F3〉〈F5〉" }, t.Ui(() => boxes.Select(b => b.Text).ToArray()));
             Assert.DoesNotContain(got, c => (string)c["Method"] == "INPUT" && c.ContainsKey("Action") && (string)c["Action"] == "DIRECT"); // the hidden caption controller's F2/F3
@@ -67,7 +67,7 @@ namespace Machan.Tests
             t.Show("RESPEAKCORRECTWND");
             var first = t.TypeAndEnter("一行目です");
             var second = t.TypeAndEnter("二行目です");
-            var grid = (DataGridView)CaptionWindowTests.F(M.frm_RespeakCorrect, "DataList2");
+            var grid = (DataGridView)CaptionWindowTests.FieldValue(Main.frm_RespeakCorrect, "DataList2");
             var at = t.Ui(() =>
             {
                 var rows = grid.Rows.Cast<DataGridViewRow>();
@@ -78,14 +78,14 @@ namespace Machan.Tests
             });
             var got = t.Sent(() => LeftClick(grid, at), 700);
             Assert.Equal(second, got.First(c => (string)c["Method"] == "INPUT" && (string)c["Action"] == "START")["MsgID"]);
-            Assert.Equal("二行目です", t.Ui(() => M.frm_InputWnd.InputText.Text));
-            t.Sent(() => Key(M.frm_InputWnd.InputText, Keys.Escape), 300);
+            Assert.Equal("二行目です", t.Ui(() => Main.frm_InputWnd.InputText.Text));
+            t.Sent(() => Key(Main.frm_InputWnd.InputText, Keys.Escape), 300);
         }
 
         [Fact]
         public void LoadedPackagePlaysFromItsFirstCue()
         {
-            var c = M.frm_Caption;
+            var c = Main.frm_Caption;
             t.Show("CAPTIONWND");
             var pkg = Path.Combine(Path.GetTempPath(), "messageloop.mpf");
             try
@@ -93,14 +93,14 @@ namespace Machan.Tests
                 t.Ui(() =>
                 {
                     c.LoadOxk(PlaybackAndExportTests.Oxk("messageloop.oxk", ("一行", 0.2, 0.7, ""), ("二行", 0.7, 1.2, "")));
-                    ((DataSet)CaptionWindowTests.F(c, "dataSet1")).WriteXml(pkg, XmlWriteMode.WriteSchema); // as 保存 writes the package
+                    ((DataSet)CaptionWindowTests.FieldValue(c, "dataSet1")).WriteXml(pkg, XmlWriteMode.WriteSchema); // as 保存 writes the package
                     CaptionWindowTests.Click(c, "mnu_ProjectClear");
                     c.LoadPackage(pkg);
                 });
                 var played = t.Sent(() => CaptionWindowTests.Click(c, "cap_Start"), 1500).Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(PlaybackAndExportTests.Oxk);
                 Assert.Equal("一行", played.FirstOrDefault());
             }
-            finally { t.Ui(() => { CaptionWindowTests.Click(c, "cap_Stop"); CaptionWindowTests.Click(c, "mnu_ProjectClear"); M.mnu_Log_New_Click(null, null); }); }
+            finally { t.Ui(() => { CaptionWindowTests.Click(c, "cap_Stop"); CaptionWindowTests.Click(c, "mnu_ProjectClear"); Main.mnu_Log_New_Click(null, null); }); }
         }
     }
 }

@@ -23,12 +23,12 @@ namespace Machan.Tests
             for (int i = 0, calm = 0; i < 150 && calm < 10; i++) { Thread.Sleep(100); calm = Ui(() => Application.OpenForms.Cast<Form>().Any(x => x.Modal)) ? 0 : calm + 1; }
         }
         public void Dispose() => app.Answer = null;
-        Machan_MainWindow M => app.Main;
+        Machan_MainWindow Main => app.Main;
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
         T Ui<T>(Func<T> f) => app.OnUi(f);
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        static T F<T>(object o, string n) => (T)o.GetType().GetField(n, Any).GetValue(o);
-        void Click(object o, string n) => Ui(() => F<ToolStripItem>(o, n).PerformClick());
+        static T FieldValue<T>(object o, string n) => (T)o.GetType().GetField(n, Any).GetValue(o);
+        void Click(object o, string n) => Ui(() => FieldValue<ToolStripItem>(o, n).PerformClick());
         void Call(object o, string n, params object[] a) => Ui(() => o.GetType().GetMethod(n, Any).Invoke(o, a));
         static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "playback")).FullName;
 
@@ -43,16 +43,16 @@ namespace Machan.Tests
                 if (p.Length > 4 && p[2] == "CommandRequest" && p[3] == "受" && p[4].StartsWith("{"))
                     lock (got) { var j = new JsonConverter(); j.Text = p[4]; j.DivideTransact_Message(); got.Add((Dictionary<string, object>)j.Item); }
             };
-            M.cls_Function.OnTranceAttach += h;
+            Main.cls_Function.OnTranceAttach += h;
             try { Ui(act); Thread.Sleep(waitMs); Ui(() => { }); }
-            finally { M.cls_Function.OnTranceAttach -= h; }
+            finally { Main.cls_Function.OnTranceAttach -= h; }
             lock (got) return got.ToList();
         }
-        void Show(string target) { var c = new JsonConverter(); c.Item["Method"] = "SHOWWND"; c.Item["Target"] = target; app.OnUi(() => M.CommandRequest(c, 1)); }
+        void Show(string target) { var c = new JsonConverter(); c.Item["Method"] = "SHOWWND"; c.Item["Target"] = target; app.OnUi(() => Main.CommandRequest(c, 1)); }
         JsonConverter Line(string text)
         {
             var c = new JsonConverter();
-            foreach (var kv in new Dictionary<string, object> { ["Method"] = "INPUT", ["Mode"] = "DATA", ["Action"] = "FIN", ["AuthorID"] = M.MyUserID, ["SenderID"] = M.MyUserID,
+            foreach (var kv in new Dictionary<string, object> { ["Method"] = "INPUT", ["Mode"] = "DATA", ["Action"] = "FIN", ["AuthorID"] = Main.MyUserID, ["SenderID"] = Main.MyUserID,
                 ["MsgID"] = Guid.NewGuid().ToString(), ["MsgTxt"] = text, ["CR"] = "RETURN", ["DataRoute"] = "OUTER" }) c.Item[kv.Key] = kv.Value;
             return c;
         }
@@ -65,7 +65,7 @@ namespace Machan.Tests
             app.Answer = f =>
             {
                 if (f.GetType().Name == "MessageBoxForm") { f.DialogResult = DialogResult.Yes; return true; }
-                if (d == null || f != F<Form>(d, "form")) return false;
+                if (d == null || f != FieldValue<Form>(d, "form")) return false;
                 var fd = typeof(FileDialog);
                 ((ComboBox)fd.GetField("fileNameComboBox", Any).GetValue(d)).Text = path;
                 fd.GetMethod("OnClickOpenSaveButton", Any).Invoke(d, new object[] { null, EventArgs.Empty });
@@ -73,7 +73,7 @@ namespace Machan.Tests
                 return true;
             };
         }
-        static FileDialog D(object o, string n) => F<FileDialog>(o, n);
+        static FileDialog Dialog(object o, string n) => FieldValue<FileDialog>(o, n);
         static string Wav(double seconds)
         {
             var f = Path.Combine(Dir, "s.wav"); int n = (int)(8000 * seconds);
@@ -105,45 +105,45 @@ namespace Machan.Tests
         [Fact]
         public void PlaybackRecordsSavesReopensAndReplays()
         {
-            var p = M.frm_Playback;
+            var p = Main.frm_Playback;
             Show("PLAYBACKWND");
             Assert.True(Ui(() => p.Visible));
             {
                 Click(p, "cap_Rec"); Thread.Sleep(300);
-                foreach (var t in new[] { "一行目", "二行目" }) { Ui(() => M.CommandRequest(Line(t), 1)); Thread.Sleep(300); }
+                foreach (var t in new[] { "一行目", "二行目" }) { Ui(() => Main.CommandRequest(Line(t), 1)); Thread.Sleep(300); }
                 Click(p, "cap_Stop");
                 Assert.Equal(2, Ui(() => p.ProjectData.RowCount));
                 Assert.DoesNotContain(0, Ui(() => new[] { Inked(p.ProjectData, 0, 0), Inked(p.ProjectData, 3, 0) })); // time, text shown
 
                 var mpl = Path.Combine(Dir, "log.mpl"); File.Delete(mpl);
-                Answer(D(p, "saveLogFile"), mpl); Click(p, "mnu_SaveLog");
-                Answer(D(p, "opeLogFile"), mpl); Click(p, "mnu_OpenLog"); // asks to clear first: Yes
+                Answer(Dialog(p, "saveLogFile"), mpl); Click(p, "mnu_SaveLog");
+                Answer(Dialog(p, "opeLogFile"), mpl); Click(p, "mnu_OpenLog"); // asks to clear first: Yes
                 Assert.Equal(2, Ui(() => p.ProjectData.RowCount));
 
                 Assert.Equal(new[] { "一行目", "二行目" }, Texts(Sent(() => Click(p, "cap_Play"), 1500)));
                 Click(p, "cap_Pause");
-                Assert.False(Ui(() => F<System.Windows.Forms.Timer>(p, "TimeUpdate").Enabled));
+                Assert.False(Ui(() => FieldValue<System.Windows.Forms.Timer>(p, "TimeUpdate").Enabled));
                 Click(p, "cap_Stop");
                 Ui(() => p.Close()); Show("PLAYBACKWND"); // a user close only hides: shown again, it still sends
                 Call(p, "ProjectData_CellClick", p.ProjectData, new DataGridViewCellEventArgs(0, 1));
                 Assert.Equal(new[] { "二行目" }, Texts(Sent(() => Click(p, "cap_Play"), 1500)));
 
                 Udp("STOP\n\n\n");
-                Assert.False(Ui(() => F<System.Windows.Forms.Timer>(p, "TimeUpdate").Enabled));
+                Assert.False(Ui(() => FieldValue<System.Windows.Forms.Timer>(p, "TimeUpdate").Enabled));
                 Udp("POS\n7\n\n");
-                Assert.Equal(7, Ui(() => F<TrackBar>(p, "TimerEditSlide").Value));
+                Assert.Equal(7, Ui(() => FieldValue<TrackBar>(p, "TimerEditSlide").Value));
 
-                Answer(D(p, "openSoundFile"), Wav(3)); Click(p, "mnu_OpenSound");
-                Assert.Equal(3, Ui(() => F<TrackBar>(p, "TimerEditSlide").Maximum));
+                Answer(Dialog(p, "openSoundFile"), Wav(3)); Click(p, "mnu_OpenSound");
+                Assert.Equal(3, Ui(() => FieldValue<TrackBar>(p, "TimerEditSlide").Maximum));
 
-                Ui(() => { F<ToolStripMenuItem>(p, "mnu_ClearDispOtherMachine").Checked = true; M.frm_Config.RemoteControlPassword.Text = "pw"; });
+                Ui(() => { FieldValue<ToolStripMenuItem>(p, "mnu_ClearDispOtherMachine").Checked = true; Main.frm_Config.RemoteControlPassword.Text = "pw"; });
                 Assert.Contains("@clear pw", Sent(() => Click(p, "mnu_DisplayClear"), 300).Select(c => c.ContainsKey("MsgTxt") ? c["MsgTxt"] : ""));
 
                 var tlog = Path.Combine(Dir, "trace.log"); // the program's own trace log, as written so far
-                using (var r = new FileStream(Path.Combine(M.cls_Function.LogDir, M.cls_Function.LogFilename), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (var r = new FileStream(Path.Combine(Main.cls_Function.LogDir, Main.cls_Function.LogFilename), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 using (var w = File.Create(tlog)) r.CopyTo(w);
-                Answer(D(p, "openFileDialog_Tlog"), tlog); Click(p, "mnu_LoadDebugLog");
-                Assert.Contains("二行目", Ui(() => M.RecordListIdx.Values.Select(v => v.Text).ToList()));
+                Answer(Dialog(p, "openFileDialog_Tlog"), tlog); Click(p, "mnu_LoadDebugLog");
+                Assert.Contains("二行目", Ui(() => Main.RecordListIdx.Values.Select(v => v.Text).ToList()));
             }
         }
 
@@ -163,17 +163,17 @@ namespace Machan.Tests
         [Fact]
         public void CaptionPlaysCueListAndAnswersPeers()
         {
-            var c = M.frm_Caption;
+            var c = Main.frm_Caption;
             Show("CAPTIONWND");
             var oxk = Oxk("cues.oxk", ("一行", 0.2, 0.7, ""), ("二行", 0.7, 1.2, ""), ("三行", 5, 6, "場面"));
             try
             {
                 var oxc = Oxk("x.oxc", ("秘", 0, 1, "")); Ui(() => c.LoadOxk(oxc));
                 Assert.Equal(0, Ui(() => c.ProjectData.RowCount));
-                Answer(D(c, "openOxkFile"), oxk); Click(c, "mnu_OpenOxk");
+                Answer(Dialog(c, "openOxkFile"), oxk); Click(c, "mnu_OpenOxk");
                 Assert.Equal(3, Ui(() => c.ProjectData.RowCount));
                 Assert.DoesNotContain(0, Ui(() => new[] { Inked(c.ProjectData, 1, 0), Inked(c.ProjectData, 3, 0) })); // start time, text shown
-                Assert.Contains("{$subtitle}", F<string>(c, "BaseHTMLData"));
+                Assert.Contains("{$subtitle}", FieldValue<string>(c, "BaseHTMLData"));
 
                 var played = Sent(() => Click(c, "cap_Start"), 1600).Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(Oxk);
                 Click(c, "cap_Stop");
@@ -181,29 +181,29 @@ namespace Machan.Tests
 
                 JsonConverter Peer(string mode) { var j = new JsonConverter(); j.Item["Method"] = "CAPTION"; j.Item["Mode"] = mode; j.Item["Target"] = "ALL"; return j; }
                 Ui(() => c.ProjectData.CurrentCell = c.ProjectData.Rows[0].Cells[3]);
-                var sent = Sent(() => { foreach (var m in new[] { "SEND", "SEND", "BACK", "BLANK" }) M.CommandRequest(Peer(m), 1); }, 300)
+                var sent = Sent(() => { foreach (var m in new[] { "SEND", "SEND", "BACK", "BLANK" }) Main.CommandRequest(Peer(m), 1); }, 300)
                     .Where(x => (string)x["Method"] == "INPUT" && (string)x["Action"] == "DIRECT").Select(Oxk);
                 Assert.Equal(new[] { "一行", "二行", "一行", "" }, sent);
                 // With delete-on-expiry, the next hand-sent line deletes the shown one by the MsgID it was sent with.
-                Ui(() => { F<ToolStripMenuItem>(c, "mnu_DelAtTimeUP").Checked = true; c.ProjectData.CurrentCell = c.ProjectData.Rows[0].Cells[3]; });
+                Ui(() => { FieldValue<ToolStripMenuItem>(c, "mnu_DelAtTimeUP").Checked = true; c.ProjectData.CurrentCell = c.ProjectData.Rows[0].Cells[3]; });
                 var two = Sent(() => { c.mnu_SendLine_Click(null, null); c.mnu_SendLine_Click(null, null); }).Where(x => (string)x["Method"] == "INPUT").ToList();
-                Ui(() => F<ToolStripMenuItem>(c, "mnu_DelAtTimeUP").Checked = false);
+                Ui(() => FieldValue<ToolStripMenuItem>(c, "mnu_DelAtTimeUP").Checked = false);
                 var shown = two.First(x => (string)x["Action"] == "DIRECT");
                 Assert.Equal(shown["MsgID"], two.Skip(two.IndexOf(shown)).First(x => (string)x["Action"] == "DEL")["MsgID"]);
 
-                Ui(() => F<ComboBox>(c, "SceneSelect").SelectedIndex = 0);
+                Ui(() => FieldValue<ComboBox>(c, "SceneSelect").SelectedIndex = 0);
                 Assert.Equal(2, Ui(() => c.ProjectData.CurrentCell.RowIndex));
 
                 var pkg = Path.Combine(Dir, "cues.mpf"); File.Delete(pkg);
-                Answer(D(c, "savePackageFile"), pkg); Click(c, "mnu_SavePackage");
+                Answer(Dialog(c, "savePackageFile"), pkg); Click(c, "mnu_SavePackage");
                 Click(c, "mnu_ProjectClear");
-                Answer(D(c, "openPackageFile"), pkg); Click(c, "mnu_LoadPackage");
+                Answer(Dialog(c, "openPackageFile"), pkg); Click(c, "mnu_LoadPackage");
                 Assert.Equal(3, Ui(() => c.ProjectData.RowCount));
-                Assert.Single(Ui(() => F<ComboBox>(c, "SceneSelect").Items.Count == 1 ? new[] { 1 } : new int[0]));
+                Assert.Single(Ui(() => FieldValue<ComboBox>(c, "SceneSelect").Items.Count == 1 ? new[] { 1 } : new int[0]));
             }
             finally
             {
-                Click(c, "mnu_ProjectClear"); Ui(() => M.mnu_Log_New_Click(null, null)); // with no cues left, logs may be saved again
+                Click(c, "mnu_ProjectClear"); Ui(() => Main.mnu_Log_New_Click(null, null)); // with no cues left, logs may be saved again
             }
         }
 
@@ -212,12 +212,12 @@ namespace Machan.Tests
         [Fact]
         public void RollEditorEditsSendsSyncsAndSummarises()
         {
-            var r = M.frm_RollEditWnd; var t = r.RollText1;
+            var r = Main.frm_RollEditWnd; var t = r.RollText1;
             Show("ROLLWND");
             // With a break after sentence ends, a line is sent broken after an end followed by one closing mark.
-            Ui(() => { r.RollControl.SelectedIndex = 0; F<ToolStripMenuItem>(r, "mnu_Ret_Kuten").Checked = true; t.Text = "「はい。」次"; t.SetSelection(0, 0); });
+            Ui(() => { r.RollControl.SelectedIndex = 0; FieldValue<ToolStripMenuItem>(r, "mnu_Ret_Kuten").Checked = true; t.Text = "「はい。」次"; t.SetSelection(0, 0); });
             try { Assert.Equal("「はい。」" + Environment.NewLine + "次", Sent(() => r.mnu_SendLine_Click(null, null)).Single(x => (string)x["Action"] == "DIRECT")["MsgTxt"]); }
-            finally { Ui(() => F<ToolStripMenuItem>(r, "mnu_Ret_Kuten").Checked = false); }
+            finally { Ui(() => FieldValue<ToolStripMenuItem>(r, "mnu_Ret_Kuten").Checked = false); }
             Ui(() => { t.Text = "あいう\r\nえお"; t.SetSelection(0, 0); });
             var sent = Sent(() => { r.mnu_SendLine_Click(null, null); r.mnu_SendLine_Click(null, null); });
             Assert.Equal(new[] { "あいう", "えお" }, sent.Where(x => (string)x["Action"] == "DIRECT").Select(x => x["MsgTxt"]));
@@ -229,16 +229,16 @@ namespace Machan.Tests
             Click(r, "mnu_Undo");
             Assert.Equal("あいう\r\nえお", Ui(() => t.Text));
             var txt = Path.Combine(Dir, "roll.txt"); File.Delete(txt);
-            Answer(D(r, "saveFileDialog1"), txt); Click(r, "mnu_SaveText");
+            Answer(Dialog(r, "saveFileDialog1"), txt); Click(r, "mnu_SaveText");
             Click(r, "mnu_NewText");
-            Answer(D(r, "openFileDialog1"), txt); Click(r, "mnu_OpenText");
+            Answer(Dialog(r, "openFileDialog1"), txt); Click(r, "mnu_OpenText");
             Assert.Equal("あいう\r\nえお", Ui(() => t.Text).TrimEnd());
 
-            var find = F<Form>(r, "FindDialog"); var repl = F<Form>(r, "ReplaceDialog");
-            Ui(() => { t.SetSelection(0, 0); F<TextBox>(find, "SearchText").Text = "えお"; });
+            var find = FieldValue<Form>(r, "FindDialog"); var repl = FieldValue<Form>(r, "ReplaceDialog");
+            Ui(() => { t.SetSelection(0, 0); FieldValue<TextBox>(find, "SearchText").Text = "えお"; });
             Call(find, "FindNext_Click", null, EventArgs.Empty);
             Assert.Equal("えお", Ui(() => t.SelectedText));
-            Ui(() => { F<TextBox>(repl, "SearchText").Text = "え"; F<TextBox>(repl, "ReplaceText").Text = "か"; t.SetSelection(0, 0); });
+            Ui(() => { FieldValue<TextBox>(repl, "SearchText").Text = "え"; FieldValue<TextBox>(repl, "ReplaceText").Text = "か"; t.SetSelection(0, 0); });
             Call(repl, "ReplaceAll_Click", null, EventArgs.Empty);
             Assert.Equal("あいう\r\nかお", Ui(() => t.Text).TrimEnd());
 
@@ -247,9 +247,9 @@ namespace Machan.Tests
             var sync = Sent(() => Click(r, "mnu_ResyncRequest"), 800).Where(x => (string)x["Method"] == "ROLLWND" && (string)x["Action"] != "SYNCREQEST").ToList();
             JsonConverter Peer(Dictionary<string, object> x) { var j = new JsonConverter(); foreach (var kv in x) j.Item[kv.Key] = kv.Value; j.Item["SenderID"] = "peer"; return j; }
             var master = new JsonConverter(); master.Item["Method"] = "ROLLWND"; master.Item["Mode"] = "MONITOR"; master.Item["Action"] = "SETMASTER"; master.Item["SenderID"] = "peer";
-            Ui(() => M.CommandRequest(master, 1)); Ui(() => { });
+            Ui(() => Main.CommandRequest(master, 1)); Ui(() => { });
             Assert.True(Ui(() => r.mnu_OnMonitor.Checked && !r.mnu_MasterDocument.Checked && t.IsReadOnly));
-            Ui(() => { foreach (var x in sync) M.CommandRequest(Peer(x), 1); }); Ui(() => { });
+            Ui(() => { foreach (var x in sync) Main.CommandRequest(Peer(x), 1); }); Ui(() => { });
             Assert.Equal("あいう\r\nかお", Ui(() => t.Text).TrimEnd());
             Click(r, "mnu_OnMonitor");
 
@@ -260,7 +260,7 @@ namespace Machan.Tests
                 svc.Start();
                 Minovel.Properties.Settings.Default.SummaryServiceURL_RollWnd = "http://127.0.0.1:40890/summarize";
                 Ui(() => t.Text = "今日は晴れ。明日は雨が降る。今日は晴れて暖かい。");
-                app.Answer = f => { if (!(f is Machan_SummrySet s)) return false; s.SummryLine.Text = "1"; F<Button>(s, "OkButton").PerformClick(); return true; };
+                app.Answer = f => { if (!(f is Machan_SummrySet s)) return false; s.SummryLine.Text = "1"; FieldValue<Button>(s, "OkButton").PerformClick(); return true; };
                 Click(r, "mnu_AutoSummry");
                 var lines = Ui(() => t.Text).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 Assert.Equal(new[] { "《要約結果》", "今日は晴れ。" }, lines.Skip(lines.Length - 2));
@@ -268,7 +268,7 @@ namespace Machan.Tests
             finally { svc.Stop(); Minovel.Properties.Settings.Default.SummaryServiceURL_RollWnd = url; }
 
             Ui(() => r.UpdateDictationDictionary(false));
-            Assert.Equal("今日は晴れ。明日は雨が降る。今日は晴れて暖かい。", Ui(() => M.frm_VoiceControl.FllowLine.Text));
+            Assert.Equal("今日は晴れ。明日は雨が降る。今日は晴れて暖かい。", Ui(() => Main.frm_VoiceControl.FllowLine.Text));
         }
 
         // File browser: lists the folder chosen and hands its files on: a text to a roll pane, a cue list to the caption
@@ -276,7 +276,7 @@ namespace Machan.Tests
         [Fact]
         public void FileBrowserListsFolderAndHandsFilesOn()
         {
-            var fl = M.frm_FileList; var dir = Directory.CreateDirectory(Path.Combine(Dir, "files")).FullName;
+            var fl = Main.frm_FileList; var dir = Directory.CreateDirectory(Path.Combine(Dir, "files")).FullName;
             File.WriteAllText(Path.Combine(dir, "a.txt"), "原稿です");
             using (var b = new System.Drawing.Bitmap(4, 4)) b.Save(Path.Combine(dir, "b.png"));
             File.Copy(Oxk("c.oxk", ("字幕", 0, 1, "")), Path.Combine(dir, "c.oxk"), true);
@@ -284,26 +284,26 @@ namespace Machan.Tests
             fl.NowSelectDir = dir;
             app.Answer = f => { if (f.GetType().Name != "DialogForm") return false; f.DialogResult = DialogResult.OK; return true; };
             Click(fl, "mnu_Folder");
-            var list = F<ListView>(fl, "FileList");
+            var list = FieldValue<ListView>(fl, "FileList");
             Assert.Equal(new[] { "a.txt", "b.png", "c.oxk" }, Ui(() => list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(x => x).ToArray()));
             ContextMenuStrip Pick(string name) => Ui(() => { list.SelectedItems.Clear(); list.Items.Cast<ListViewItem>().First(i => i.Text == name).Selected = true; return fl.ContextMenuStrip; });
 
-            Assert.Same(F<ContextMenuStrip>(fl, "TextMenu"), Pick("a.txt"));
+            Assert.Same(FieldValue<ContextMenuStrip>(fl, "TextMenu"), Pick("a.txt"));
             Click(fl, "mnu_LoadTxt2"); Ui(() => { });
-            Assert.Equal("原稿です", Ui(() => M.frm_RollEditWnd.RollText2.Text));
+            Assert.Equal("原稿です", Ui(() => Main.frm_RollEditWnd.RollText2.Text));
 
-            Assert.Same(F<ContextMenuStrip>(fl, "ImageMenu"), Pick("b.png"));
+            Assert.Same(FieldValue<ContextMenuStrip>(fl, "ImageMenu"), Pick("b.png"));
             var pict = Sent(() => Click(fl, "mnu_SendPict")).First(x => (string)x["Method"] == "HANDWRITE");
             Assert.Equal("SEND", pict["NextAction"]);
             Assert.NotEmpty((string)pict["StreamData"]);
 
-            Assert.Same(F<ContextMenuStrip>(fl, "OxkMenu"), Pick("c.oxk"));
+            Assert.Same(FieldValue<ContextMenuStrip>(fl, "OxkMenu"), Pick("c.oxk"));
             try
             {
                 Click(fl, "mnu_LoadOxk"); Ui(() => { });
-                Assert.Equal(1, Ui(() => M.frm_Caption.ProjectData.RowCount));
+                Assert.Equal(1, Ui(() => Main.frm_Caption.ProjectData.RowCount));
             }
-            finally { Click(M.frm_Caption, "mnu_ProjectClear"); Ui(() => M.mnu_Log_New_Click(null, null)); }
+            finally { Click(Main.frm_Caption, "mnu_ProjectClear"); Ui(() => Main.mnu_Log_New_Click(null, null)); }
         }
 
         // Network-speed window: pings the host its setting names (here this machine) and shows the lock cycle and the
@@ -311,7 +311,7 @@ namespace Machan.Tests
         [Fact]
         public void NetworkSpeedWindowPingsAndShowsTimings()
         {
-            var w = M.frm_PingForm; var target = Minovel.Properties.Settings.Default.PingTarget_PingForm;
+            var w = Main.frm_PingForm; var target = Minovel.Properties.Settings.Default.PingTarget_PingForm;
             try
             {
                 Minovel.Properties.Settings.Default.PingTarget_PingForm = "127.0.0.1";
@@ -319,13 +319,13 @@ namespace Machan.Tests
                 string ping = ""; // the 6-second timer's tick is not waited for: a ping is sent now, and again once none is in flight (timer on)
                 for (int i = 0; i < 100 && !ping.EndsWith(" ms"); i++)
                 {
-                    Ui(() => { if (i == 0 || F<System.Windows.Forms.Timer>(w, "PingTimer").Enabled) Call(w, "PingTimer_Tick", null, EventArgs.Empty); });
-                    Thread.Sleep(100); ping = Ui(() => F<Label>(w, "lb_NetworkTimer").Text);
+                    Ui(() => { if (i == 0 || FieldValue<System.Windows.Forms.Timer>(w, "PingTimer").Enabled) Call(w, "PingTimer_Tick", null, EventArgs.Empty); });
+                    Thread.Sleep(100); ping = Ui(() => FieldValue<Label>(w, "lb_NetworkTimer").Text);
                 }
                 Assert.Matches(@"^\d+ ms$", ping);
                 w.LockedCycleTime = 1500; UDTalk.UDTAsyncWebRequestStatus.httpCommTime = 800;
                 Call(w, "LockTimer_Tick", null, EventArgs.Empty);
-                Assert.Equal(new[] { "1500 ms", "800 ms" }, Ui(() => new[] { F<Label>(w, "lb_LockTimer").Text, F<Label>(w, "lb_QRTimer").Text }));
+                Assert.Equal(new[] { "1500 ms", "800 ms" }, Ui(() => new[] { FieldValue<Label>(w, "lb_LockTimer").Text, FieldValue<Label>(w, "lb_QRTimer").Text }));
             }
             finally { Minovel.Properties.Settings.Default.PingTarget_PingForm = target; }
         }
@@ -338,21 +338,21 @@ namespace Machan.Tests
             var outDir = Directory.CreateDirectory(Path.Combine(Dir, "word")).FullName;
             foreach (var f in Directory.GetFiles(outDir)) File.Delete(f);
             Environment.SetEnvironmentVariable("WORD_OUT_DIR", outDir);
-            Ui(() => M.mnu_Log_New_Click(null, null));
-            Ui(() => M.CommandRequest(Line("東京に行く"), 1));
+            Ui(() => Main.mnu_Log_New_Click(null, null));
+            Ui(() => Main.CommandRequest(Line("東京に行く"), 1));
             var png = new MemoryStream(); using (var b = new System.Drawing.Bitmap(40, 24)) b.Save(png, System.Drawing.Imaging.ImageFormat.Png);
             var pict = new JsonConverter();
-            foreach (var kv in new Dictionary<string, object> { ["Method"] = "HANDWRITE", ["Mode"] = "DRAW", ["Action"] = "SEND", ["AuthorID"] = M.MyUserID, ["SenderID"] = M.MyUserID,
+            foreach (var kv in new Dictionary<string, object> { ["Method"] = "HANDWRITE", ["Mode"] = "DRAW", ["Action"] = "SEND", ["AuthorID"] = Main.MyUserID, ["SenderID"] = Main.MyUserID,
                 ["MsgID"] = Guid.NewGuid().ToString(), ["CR"] = "RETURN", ["StreamData"] = Convert.ToBase64String(png.ToArray()) }) pict.Item[kv.Key] = kv.Value;
-            Ui(() => M.CommandRequest(pict, 1));
+            Ui(() => Main.CommandRequest(pict, 1));
 
-            Call(M, "mnu_SaveWord_Click", null, EventArgs.Empty);
+            Call(Main, "mnu_SaveWord_Click", null, EventArgs.Empty);
             var word = File.ReadAllText(Directory.GetFiles(outDir, "Word_Document*.txt").Single());
             Assert.Contains("｜東京《", word);
             Assert.Contains("[picture: ", word);
 
             var pdf = Path.Combine(Dir, "log.pdf"); File.Delete(pdf);
-            Answer(D(M, "savePDF"), pdf); Call(M, "mnu_SavePDF_Click", null, EventArgs.Empty);
+            Answer(Dialog(Main, "savePDF"), pdf); Call(Main, "mnu_SavePDF_Click", null, EventArgs.Empty);
             var r = new iTextSharp.text.pdf.PdfReader(pdf);
             Assert.True(r.IsEncrypted());
             Assert.Equal(1, r.NumberOfPages);

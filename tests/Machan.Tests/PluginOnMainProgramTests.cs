@@ -20,11 +20,11 @@ namespace Machan.Tests
         [Fact]
         public void FilterPlugInRewritesACaptionFinishedInTheMainProgramAndSendsItBackThroughTheApi()
         {
-            var M = app.Main;
+            var Main = app.Main;
             var got = new List<string>();
             MachanFunction.LogData_Attach rec = (s, e) => { lock (got) got.Add(string.Join(" ", e.Message)); };
-            M.cls_Function.OnTranceAttach += rec;
-            app.OnUi(() => { M.mnu_ExamInput.PerformClick(); return 0; });
+            Main.cls_Function.OnTranceAttach += rec;
+            app.OnUi(() => { Main.mnu_ExamInput.PerformClick(); return 0; });
             var f = app.OnUi(() =>
             {
                 var w = new Filter();
@@ -35,18 +35,18 @@ namespace Machan.Tests
             });
             try
             {
-                Assert.True(SpinWait.SpinUntil(() => (string)typeof(Filter).GetField("MyUserID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == M.MyUserID, 10000), "no REGIST/CONNECT");
+                Assert.True(SpinWait.SpinUntil(() => (string)typeof(Filter).GetField("MyUserID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == Main.MyUserID, 10000), "no REGIST/CONNECT");
                 var fin = new JsonConverter();
-                foreach (var kv in new[] { ("Method", "INPUT"), ("Mode", "DATA"), ("Action", "FIN"), ("Target", "INPUTWND"), ("SenderID", M.MyUserID), ("AuthorID", M.MyUserID), ("MsgID", "i7-1"), ("MsgTxt", "猫が好き"), ("CR", "RETURN") })
+                foreach (var kv in new[] { ("Method", "INPUT"), ("Mode", "DATA"), ("Action", "FIN"), ("Target", "INPUTWND"), ("SenderID", Main.MyUserID), ("AuthorID", Main.MyUserID), ("MsgID", "i7-1"), ("MsgTxt", "猫が好き"), ("CR", "RETURN") })
                     fin.Item[kv.Item1] = kv.Item2;
-                app.OnUi(() => M.CommandRequest(fin, 1));
+                app.OnUi(() => Main.CommandRequest(fin, 1));
                 // The filtered FIN comes back from the plug-in's session into CommandRequest.
                 Assert.True(SpinWait.SpinUntil(() => { lock (got) return got.Any(l => l.Contains("\"MsgID\":\"i7-1\",\"MsgTxt\":\"犬が好き\"") && l.Contains("\"DisableAPI\":true")); }, 10000), "the filtered caption did not come back");
             }
             finally
             {
-                M.cls_Function.OnTranceAttach -= rec;
-                app.OnUi(() => { M.mnu_ExamInput.PerformClick(); return 0; });
+                Main.cls_Function.OnTranceAttach -= rec;
+                app.OnUi(() => { Main.mnu_ExamInput.PerformClick(); return 0; });
                 SpinWait.SpinUntil(() => f.wSocket.State != WebSocket4Net.WebSocketState.Open, 10000);
                 app.OnUi(() => { f.Dispose(); return 0; });
             }

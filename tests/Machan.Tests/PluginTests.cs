@@ -52,7 +52,7 @@ namespace Machan.Tests
         }
 
         static string Json(object o) => JsonConvert.SerializeObject(o);
-        static string S(JObject m) => string.Join("|", new[] { "Action", "MsgID", "MsgTxt", "CR" }.Select(k => (string)m[k]));
+        static string Summary(JObject m) => string.Join("|", new[] { "Action", "MsgID", "MsgTxt", "CR" }.Select(k => (string)m[k]));
 
         static void Until(Func<bool> ok)
         {
@@ -74,23 +74,23 @@ namespace Machan.Tests
         static T On<T>(Func<T> f) => (T)Ui.Value.Invoke(f);
         static void On(Action f) => Ui.Value.Invoke(f);
         static T Open<T>(Action<T> before = null) where T : Form, new() => On(() => { var f = new T(); before?.Invoke(f); f.Show(); return f; });
-        static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-        static void Click(object o, string name) => On(() => { var c = F<object>(o, name); if (c is Button b) b.PerformClick(); else ((ToolStripItem)c).PerformClick(); });
+        static T FieldValue<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        static void Click(object o, string name) => On(() => { var c = FieldValue<object>(o, name); if (c is Button b) b.PerformClick(); else ((ToolStripItem)c).PerformClick(); });
 
         // Stop the API first so the plug-in sees its socket close while its window still stands; no Close (007/009 exit the application on closing).
         static void Shut(Api api, Form f)
         {
             api.Dispose();
-            Until(() => F<WebSocket4Net.WebSocket>(f, "wSocket")?.State != WebSocket4Net.WebSocketState.Open);
+            Until(() => FieldValue<WebSocket4Net.WebSocket>(f, "wSocket")?.State != WebSocket4Net.WebSocketState.Open);
             On(() => f.Dispose());
         }
 
         // Clicks the menu item and answers the file dialog it opens with the given file.
         static void Answer(Form f, string item, string dialog, string path)
         {
-            var dlg = F<FileDialog>(f, dialog);
+            var dlg = FieldValue<FileDialog>(f, dialog);
             On(() => { dlg.InitialDirectory = Path.GetDirectoryName(path); dlg.FileName = Path.GetFileName(path); });
-            var done = f.BeginInvoke((MethodInvoker)(() => F<ToolStripItem>(f, item).PerformClick()));
+            var done = f.BeginInvoke((MethodInvoker)(() => FieldValue<ToolStripItem>(f, item).PerformClick()));
             Form shown = null;
             Until(() => (shown = On(() => Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.AcceptButton != null && x != f))) != null);
             On(() => shown.AcceptButton.PerformClick());
@@ -98,7 +98,7 @@ namespace Machan.Tests
         }
 
         static void AddRule(Form f, string target, string when, string pos, string method, string from, string to) =>
-            On(() => F<System.Data.DataTable>(f, "RuleDataSet").Rows.Add(true, target, pos, method, from, to, when));
+            On(() => FieldValue<System.Data.DataTable>(f, "RuleDataSet").Rows.Add(true, target, pos, method, from, to, when));
 
         [Fact]
         public void FilterRewritesEachFinishedCaptionWithItsRulesAndSendsItBack()
@@ -117,11 +117,11 @@ namespace Machan.Tests
                 Click(f, "ConnectBtn");
                 api.Fin("m1", "猫が好きです");
                 var m = api.Next();
-                Assert.Equal("FIN|m1|犬の好きだ|RETURN", S(m));
+                Assert.Equal("FIN|m1|犬の好きだ|RETURN", Summary(m));
                 Assert.Equal(new object[] { "a1", "main-1", true }, new object[] { (string)m["AuthorID"], (string)m["SenderID"], (bool)m["DisableAPI"] });
                 // A "2回目以降" rule holds back on its first hit only.
                 api.Fin("m2", "猫が好きです");
-                Assert.Equal("FIN|m2|犬の大好きだ|RETURN", S(api.Next()));
+                Assert.Equal("FIN|m2|犬の大好きだ|RETURN", Summary(api.Next()));
             }
             finally { Shut(api, f); }
         }
@@ -134,7 +134,7 @@ namespace Machan.Tests
             var g = Open<Filter>();
             try
             {
-                On(() => F<DataGridView>(f, "RuleList").Rows[0].Cells[6].Value = "犬");
+                On(() => FieldValue<DataGridView>(f, "RuleList").Rows[0].Cells[6].Value = "犬");
                 Answer(f, "SaveFilter", "saveFileDialog1", path);
                 Assert.Contains("犬", File.ReadAllText(path));
                 Answer(g, "OpenFilter", "openFileDialog1", path);
@@ -183,10 +183,10 @@ namespace Machan.Tests
                 Click(f, "ConnectBtn");
                 var words = JObject.Parse(On(() => (string)f.GetMorphemeItem("猫が好き")))["children"];
                 Assert.Equal("猫,が,好", string.Join(",", words.Select(w => (string)w["writtenForm"])));
-                Until(() => F<string>(f, "MyUserID") == "main-1");
+                Until(() => FieldValue<string>(f, "MyUserID") == "main-1");
                 On(() => f.SendToMinovel(Json(new { Method = "INPUT", Mode = "DATA", Action = "DIRECT", AuthorID = "main-1", MsgID = "p1", MsgTxt = "ページから", CR = "RETURN" })));
                 var m = api.Next();
-                Assert.Equal("DIRECT|p1|ページから|RETURN", S(m));
+                Assert.Equal("DIRECT|p1|ページから|RETURN", Summary(m));
                 Assert.Equal("main-1", (string)m["SenderID"]);
                 On(() => f.MessageRevTransact(new Dictionary<string, object> { { "Method", "INPUT" }, { "MsgID", "p2" } }));
                 Assert.Equal("p2", (string)api.Next()["MsgID"]);
@@ -204,12 +204,12 @@ namespace Machan.Tests
             try
             {
                 Click(f, "mnu_CoNet");
-                Assert.Equal(new[] { false, true }, On(() => new[] { F<ToolStripMenuItem>(f, "mnu_Keyword").Checked, F<ToolStripMenuItem>(f, "mnu_CoNet").Checked }));
+                Assert.Equal(new[] { false, true }, On(() => new[] { FieldValue<ToolStripMenuItem>(f, "mnu_Keyword").Checked, FieldValue<ToolStripMenuItem>(f, "mnu_CoNet").Checked }));
                 // The manual stops the periodic reload; debugging shows script errors.
                 Click(f, "mnu_Howto");
-                Assert.False(On(() => F<System.Windows.Forms.Timer>(f, "DisplayReload").Enabled));
+                Assert.False(On(() => FieldValue<System.Windows.Forms.Timer>(f, "DisplayReload").Enabled));
                 Click(f, "mnu_EnabledDebug");
-                Assert.False(On(() => F<WebBrowser>(f, "webBrowser1").ScriptErrorsSuppressed));
+                Assert.False(On(() => FieldValue<WebBrowser>(f, "webBrowser1").ScriptErrorsSuppressed));
             }
             finally { On(() => f.Dispose()); }
         }
@@ -223,7 +223,7 @@ namespace Machan.Tests
             try
             {
                 Click(f, "ConnectBtn");
-                Until(() => On(() => F<Button>(f, "ConnectUDP").Enabled));
+                Until(() => On(() => FieldValue<Button>(f, "ConnectUDP").Enabled));
                 Click(f, "ConnectUDP");
                 var from = new IPEndPoint(IPAddress.Any, 0);
                 Assert.Equal("CLIENT:INPUTW:", Encoding.UTF8.GetString(port.Receive(ref from)));
@@ -232,21 +232,21 @@ namespace Machan.Tests
                 Say("INPUT:[こんにちは]");
                 var set = api.Next();
                 string id = (string)set["MsgID"];
-                Assert.Equal("SET|" + id + "|こんにちは|RETURN", S(set));
-                Assert.Equal("FIN|" + id + "|こんにちは|RETURN", S(api.Next()));
+                Assert.Equal("SET|" + id + "|こんにちは|RETURN", Summary(set));
+                Assert.Equal("FIN|" + id + "|こんにちは|RETURN", Summary(api.Next()));
                 Say("UNDO:");
-                Assert.Equal("DEL|" + id + "||", S(api.Next()));
+                Assert.Equal("DEL|" + id + "||", Summary(api.Next()));
                 Say("INPUTadd:[続き]");
                 set = api.Next();
-                Assert.Matches("^SET\\|[-0-9a-f]{36}-1\\|続き\\|$", S(set));
-                Assert.Equal("FIN|" + set["MsgID"] + "|続き|", S(api.Next()));
+                Assert.Matches("^SET\\|[-0-9a-f]{36}-1\\|続き\\|$", Summary(set));
+                Assert.Equal("FIN|" + set["MsgID"] + "|続き|", Summary(api.Next()));
                 Say("FIXstart:");
                 Say("FIX:[直し]");
                 Say("FIXend:");
                 Assert.Equal(new[] { "DIRECT|《訂正開始》↓|RETURN", "DIRECT|直し|RETURN", "DIRECT|《訂正ここまで》↑|" },
                     Enumerable.Range(0, 3).Select(_ => api.Next()).Select(m => m["Action"] + "|" + m["MsgTxt"] + "|" + m["CR"]));
             }
-            finally { port.Close(); F<TelvaNia.Net.UDPService>(f, "UdpSocket")?.Stop(); Shut(api, f); }
+            finally { port.Close(); FieldValue<TelvaNia.Net.UDPService>(f, "UdpSocket")?.Stop(); Shut(api, f); }
         }
 
         [Fact]
@@ -259,7 +259,7 @@ namespace Machan.Tests
             try
             {
                 Click(f, "ConnectBtn");
-                Until(() => On(() => F<Button>(f, "ConnectUDP").Enabled));
+                Until(() => On(() => FieldValue<Button>(f, "ConnectUDP").Enabled));
                 Click(f, "ConnectUDP");
                 api.Fin("m1", "字幕です");
                 var from = new IPEndPoint(IPAddress.Any, 0);
@@ -267,14 +267,14 @@ namespace Machan.Tests
                 void Say(Encoding e, string s) { var b = e.GetBytes(s); peer.Send(b, b.Length, "127.0.0.1", 60010); }
                 Say(sjis, "こんにちは");
                 var m = api.Next();
-                Assert.Equal("DIRECT|" + m["MsgID"] + "|こんにちは|RETURN", S(m));
+                Assert.Equal("DIRECT|" + m["MsgID"] + "|こんにちは|RETURN", Summary(m));
                 Assert.Equal("main-1", (string)m["AuthorID"]);
-                On(() => F<ComboBox>(f, "SelectEncode").SelectedIndex = 1);
+                On(() => FieldValue<ComboBox>(f, "SelectEncode").SelectedIndex = 1);
                 Click(f, "ConnectUDP");
                 Say(Encoding.UTF8, "ありがとう");
                 Assert.Equal("ありがとう", (string)api.Next()["MsgTxt"]);
             }
-            finally { peer.Close(); F<TelvaNia.Net.UDPService>(f, "UdpSocket")?.Stop(); Shut(api, f); }
+            finally { peer.Close(); FieldValue<TelvaNia.Net.UDPService>(f, "UdpSocket")?.Stop(); Shut(api, f); }
         }
     }
 }

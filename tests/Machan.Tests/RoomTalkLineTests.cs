@@ -18,18 +18,18 @@ namespace Machan.Tests
     {
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
-        Machan_MainWindow M => app.Main;
-        Machan_Comm_UDtalk U => M.cls_UDtalk;
+        Machan_MainWindow Main => app.Main;
+        Machan_Comm_UDtalk UDtalkLine => Main.cls_UDtalk;
 
         public RoomTalkLineTests(MainProgramFixture f)
         {
             app = f;
-            received = new ReceivedCommands(M);
+            received = new ReceivedCommands(Main);
         }
 
         public void Dispose()
         {
-            Ui(() => { U.UDTalk_ExitRoom(); M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty); });
+            Ui(() => { UDtalkLine.UDTalk_ExitRoom(); Main.mnu_CommLineSelect_Click(Main.mnu_Standalone, EventArgs.Empty); });
             received.Dispose();
         }
 
@@ -45,17 +45,17 @@ namespace Machan.Tests
         void Send(params string[] kv)
         {
             var c = new JsonConverter();
-            c.Item["AuthorID"] = c.Item["SenderID"] = M.MyUserID;
+            c.Item["AuthorID"] = c.Item["SenderID"] = Main.MyUserID;
             for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
-            Ui(() => M.CommandRequest(c, 1));
+            Ui(() => Main.CommandRequest(c, 1));
         }
 
         // Joins the room of that name from the settings window's room list, as its Join button does.
         void JoinFromList(string room, string url = null)
         {
             Machan_Comm_UDtalk.ConnectionInfo c = null;
-            Until(() => (c = app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Name == room && (url == null || r.Url == url)))) != null, "room in list");
-            Ui(() => { M.frm_Config.RoomList.SelectedItem = c; U.GoJoinRoom((Machan_Comm_UDtalk.ConnectionInfo)M.frm_Config.RoomList.SelectedItem); });
+            Until(() => (c = app.OnUi(() => Main.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Name == room && (url == null || r.Url == url)))) != null, "room in list");
+            Ui(() => { Main.frm_Config.RoomList.SelectedItem = c; UDtalkLine.GoJoinRoom((Machan_Comm_UDtalk.ConnectionInfo)Main.frm_Config.RoomList.SelectedItem); });
         }
 
         static RoomTalkOperator Peer(int port, string name, ConcurrentQueue<Dictionary<string, object>> heard)
@@ -78,18 +78,18 @@ namespace Machan.Tests
             RoomTalkOperator peer = null;
             try
             {
-                Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
+                Ui(() => Main.mnu_CommLineSelect_Click(Main.mnu_UDtalk, EventArgs.Empty));
                 JoinFromList("roomtalk-room");
                 Until(() => server.RoomTalkClientList.Count == 1, "main joined");
-                Assert.False(U.AllowSave);
-                Assert.False(app.OnUi(() => M.AllowSaveCheck())); // the log refuses to save (its warning closed by the fixture)
+                Assert.False(UDtalkLine.AllowSave);
+                Assert.False(app.OnUi(() => Main.AllowSaveCheck())); // the log refuses to save (its warning closed by the fixture)
                 peer = Peer(9871, "Bob", heard);
                 Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
                 var now = peer.getCurrentDateTime();
                 peer.SendUtterance("segmented", now, "", peer.uniqueIdentifier, peer.uniqueIdentifier, "u9");
                 peer.SendUtterance("finalized", now, "こんにちは", peer.uniqueIdentifier, peer.uniqueIdentifier, "u9");
                 Assert.Equal("**", Got("Method", "INPUT", "Action", "FIN", "MsgID", "u9", "DataRoute", "OUTER")["MsgTxt"]); // the room forbids saving: the log keeps no text
-                Until(() => app.OnUi(() => M.cls_DS.DataSearch_View(M.MachanData, "u9")?.MsgData) == "こんにちは", "caption kept");
+                Until(() => app.OnUi(() => Main.cls_DS.DataSearch_View(Main.MachanData, "u9")?.MsgData) == "こんにちは", "caption kept");
                 Send("Method", "INPUT", "Mode", "DATA", "Action", "SET", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "了解", "CR", "RETURN");
                 Until(() => heard.Any(c => (string)c["phase"] == "updated" && (string)c["text"] == "了解"), "caption to peer");
                 Send("Method", "CAPTION", "Mode", "MONITOR", "Target", "ALL", "MsgID", "c9", "MsgTxt", "字幕");
@@ -104,7 +104,7 @@ namespace Machan.Tests
                     peer.SendHandwritedUtterance(ms.ToArray(), peer.uniqueIdentifier, peer.uniqueIdentifier, "img9", 2, 40);
                 }
                 Assert.NotEqual("", Got("Method", "HANDWRITE", "Mode", "DRAW", "MsgID", "img9")["StreamData"]);
-                Ui(() => U.UDTalk_ExitRoom());
+                Ui(() => UDtalkLine.UDTalk_ExitRoom());
                 Until(() => server.RoomTalkClientList.Count == 1, "main left");
             }
             finally { peer?.Close(); adv.Stop(); server.StopRoomTalkServer(); }
@@ -123,13 +123,13 @@ namespace Machan.Tests
                 detector.Start(null);
                 // Here announcements without a source address arrive from 0.0.0.0, which can't be joined: the server is started with
                 // the NIC chosen by hand (it announces from 127.0.0.1), the room list then listens on every address.
-                Ui(() => { M.frm_Config.NICAutoSelect.Checked = false; M.frm_Config.UDtalk_ServerRoomName.Text = "roomtalk-host"; M.frm_Config.UDtalk_ServerPort.Value = 9872; M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty); });
-                Assert.True(M.mnu_Machan2015ServerMode.Checked);
-                Assert.False(M.mnu_UDtalkServerMode.Enabled); // the UDtalk server item stays behind the licence check (no key here)
+                Ui(() => { Main.frm_Config.NICAutoSelect.Checked = false; Main.frm_Config.UDtalk_ServerRoomName.Text = "roomtalk-host"; Main.frm_Config.UDtalk_ServerPort.Value = 9872; Main.mnu_CallServerExecute(Main.mnu_Machan2015ServerMode, EventArgs.Empty); });
+                Assert.True(Main.mnu_Machan2015ServerMode.Checked);
+                Assert.False(Main.mnu_UDtalkServerMode.Enabled); // the UDtalk server item stays behind the licence check (no key here)
                 Until(() => found.Contains("roomtalk-host"), "room advertised");
                 // The line starts with the address box empty (the NIC chosen automatically).
-                Ui(() => { M.frm_Config.NICAutoSelect.Checked = true; var ip = M.frm_Config.IPList.Text; M.frm_Config.IPList.Text = ""; M.mnu_CommLineSelect_Click(M.mnu_Machan2015, EventArgs.Empty); M.frm_Config.IPList.Text = ip; });
-                Assert.True(M.mnu_Machan2015.Checked);
+                Ui(() => { Main.frm_Config.NICAutoSelect.Checked = true; var ip = Main.frm_Config.IPList.Text; Main.frm_Config.IPList.Text = ""; Main.mnu_CommLineSelect_Click(Main.mnu_Machan2015, EventArgs.Empty); Main.frm_Config.IPList.Text = ip; });
+                Assert.True(Main.mnu_Machan2015.Checked);
                 JoinFromList("roomtalk-host");
                 peer = Peer(9872, "Carol", heard);
                 Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Carol");
@@ -146,15 +146,15 @@ namespace Machan.Tests
                 peer.Close(); // the host tells the room who left: the participant list follows
                 Got("Method", "REGIST", "Mode", "BYE", "AuthorID", peer.uniqueIdentifier);
                 // The partner window's list drops the member who left.
-                Until(() => app.OnUi(() => M.frm_PartnerWnd.InputListDB.All(p => p.AuthorID != peer.uniqueIdentifier)), "partner list");
-                Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
-                Assert.False(M.mnu_Machan2015ServerMode.Checked);
-                Assert.Null(M.roomTalkServer);
+                Until(() => app.OnUi(() => Main.frm_PartnerWnd.InputListDB.All(p => p.AuthorID != peer.uniqueIdentifier)), "partner list");
+                Ui(() => Main.mnu_CallServerExecute(Main.mnu_Machan2015ServerMode, EventArgs.Empty));
+                Assert.False(Main.mnu_Machan2015ServerMode.Checked);
+                Assert.Null(Main.roomTalkServer);
             }
             finally
             {
                 peer?.Close(); detector.Stop();
-                if (M.roomTalkServer != null) Ui(() => M.mnu_CallServerExecute(M.mnu_Machan2015ServerMode, EventArgs.Empty));
+                if (Main.roomTalkServer != null) Ui(() => Main.mnu_CallServerExecute(Main.mnu_Machan2015ServerMode, EventArgs.Empty));
             }
         }
 
@@ -177,7 +177,7 @@ namespace Machan.Tests
             try
             {
                 Minovel.Properties.Settings.Default.SharingServiceURL = "http://127.0.0.1:40892";
-                Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
+                Ui(() => Main.mnu_CommLineSelect_Click(Main.mnu_UDtalk, EventArgs.Empty));
                 app.Answer = f => { if (!(f is Machan_MessageDlg d)) return false; d.Value = invitation; d.DialogResult = DialogResult.OK; return true; };
                 Send("Method", "CONFIG", "Mode", "ADD_INVITATE"); // asks for the URL
                 app.Answer = null;
@@ -204,7 +204,7 @@ namespace Machan.Tests
                 Assert.Null(dialog);
                 app.Answer = null;
                 (service = new SharingTalkService.Service("http://127.0.0.1:40892/")).Start(); // a fresh stand-in on the same address sees the leave
-                Ui(() => U.UDTalk_ExitRoom());
+                Ui(() => UDtalkLine.UDTalk_ExitRoom());
                 Until(() => { lock (service.Calls) return service.Calls.Contains("push/awayTalk"); }, "left the talk");
             }
             finally { app.Answer = null; Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }
@@ -219,17 +219,17 @@ namespace Machan.Tests
             try
             {
                 Minovel.Properties.Settings.Default.SharingServiceURL = "http://127.0.0.1:40891";
-                Ui(() => M.mnu_CommLineSelect_Click(M.mnu_UDtalk, EventArgs.Empty));
-                Until(() => app.OnUi(() => M.frm_Config.tb_InvitateUserID.Text) != "", "user id from the service");
+                Ui(() => Main.mnu_CommLineSelect_Click(Main.mnu_UDtalk, EventArgs.Empty));
+                Until(() => app.OnUi(() => Main.frm_Config.tb_InvitateUserID.Text) != "", "user id from the service");
                 Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
                 Got("Method", "POPUP"); // none waiting
                 lock (service.Calls) Assert.Contains("pull/invite", service.Calls);
                 var invitation = service.OpenTalk("roomtalk-invited");
                 lock (service.Invites) service.Invites.Add(invitation);
                 Send("Method", "CONFIG", "Mode", "SHOW_INVITATE");
-                Func<Machan_Comm_UDtalk.ConnectionInfo> listed = () => app.OnUi(() => M.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Url == invitation));
+                Func<Machan_Comm_UDtalk.ConnectionInfo> listed = () => app.OnUi(() => Main.frm_Config.RoomList.Items.Cast<Machan_Comm_UDtalk.ConnectionInfo>().FirstOrDefault(r => r.Url == invitation));
                 Until(() => listed() != null, "invitation listed");
-                Ui(() => U.DelList(listed()));
+                Ui(() => UDtalkLine.DelList(listed()));
                 Until(() => listed() == null, "invitation taken off the list");
             }
             finally { Minovel.Properties.Settings.Default.SharingServiceURL = url; service.Stop(); }

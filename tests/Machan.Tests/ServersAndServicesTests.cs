@@ -51,7 +51,7 @@ namespace Machan.Tests
     public class ServersAndServicesTests : IClassFixture<ServersAndServicesFixture>
     {
         readonly ServersAndServicesFixture app;
-        Machan_MainWindow M => app.Main;
+        Machan_MainWindow Main => app.Main;
         public ServersAndServicesTests(ServersAndServicesFixture f) { app = f; }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
@@ -75,9 +75,9 @@ namespace Machan.Tests
 
         void WebServerOn() => Ui(() =>
         {
-            M.frm_Config.WebPortNo.Value = 58081;
-            if (!M.frm_Config.IPList.Items.Contains("127.0.0.2")) M.frm_Config.IPList.Items.Add("127.0.0.2");
-            if (!M.mnu_HttpServer.Checked) M.mnu_HttpServer.PerformClick();
+            Main.frm_Config.WebPortNo.Value = 58081;
+            if (!Main.frm_Config.IPList.Items.Contains("127.0.0.2")) Main.frm_Config.IPList.Items.Add("127.0.0.2");
+            if (!Main.mnu_HttpServer.Checked) Main.mnu_HttpServer.PerformClick();
         });
 
         [Fact]
@@ -86,24 +86,24 @@ namespace Machan.Tests
             WebServerOn();
             Assert.Contains("<Caption>", Get("http://127.0.0.2:58081/caption.xml"));
             Assert.Contains("MessageFwdTransact", Get("http://127.0.0.1:58081/index.html"));
-            Assert.Equal("http://127.0.0.2:58081/", app.OnUi(() => M.frm_QRcode.URLText.Text));
+            Assert.Equal("http://127.0.0.2:58081/", app.OnUi(() => Main.frm_QRcode.URLText.Text));
         }
 
         [Fact]
         public void InternetExposureMapsTheWebPortOnTheFoundRouter()
         {
             WebServerOn();
-            Assert.True(Until(() => app.OnUi(() => M.frm_Config.WebIPList.Items.Contains("127.0.0.1"))));
-            var list = (List<Mono.Nat.DeviceEventArgs>)typeof(Machan_MainWindow).GetField("UPnPDeviceList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(M);
+            Assert.True(Until(() => app.OnUi(() => Main.frm_Config.WebIPList.Items.Contains("127.0.0.1"))));
+            var list = (List<Mono.Nat.DeviceEventArgs>)typeof(Machan_MainWindow).GetField("UPnPDeviceList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Main);
             var router = (Mono.Nat.Router)list[0].Device;
-            Ui(() => { M.frm_Config.WebIPList.SelectedItem = "127.0.0.1"; if (M.mnu_InternetSupport.Checked) M.mnu_InternetSupport.PerformClick(); M.mnu_InternetSupport.PerformClick(); });
+            Ui(() => { Main.frm_Config.WebIPList.SelectedItem = "127.0.0.1"; if (Main.mnu_InternetSupport.Checked) Main.mnu_InternetSupport.PerformClick(); Main.mnu_InternetSupport.PerformClick(); });
             Assert.Contains(router.Mappings, m => m.PublicPort == 58081 && m.Protocol == Mono.Nat.Protocol.Tcp);
-            Assert.Contains("http://127.0.0.2", app.OnUi(() => M.frm_Config.AliveIPList.Items.Cast<object>().Select(o => o.ToString()).ToList()));
+            Assert.Contains("http://127.0.0.2", app.OnUi(() => Main.frm_Config.AliveIPList.Items.Cast<object>().Select(o => o.ToString()).ToList()));
             // A restart of the web server (null sender) keeps the support on and the port mapped.
-            Ui(() => M.mnu_HttpServer_Click(null, null));
-            Assert.True(app.OnUi(() => M.mnu_InternetSupport.Checked));
+            Ui(() => Main.mnu_HttpServer_Click(null, null));
+            Assert.True(app.OnUi(() => Main.mnu_InternetSupport.Checked));
             Assert.Contains(router.Mappings, m => m.PublicPort == 58081 && m.Protocol == Mono.Nat.Protocol.Tcp);
-            Ui(() => M.mnu_InternetSupport.PerformClick());
+            Ui(() => Main.mnu_InternetSupport.PerformClick());
             Assert.Empty(router.Mappings);
         }
 
@@ -117,7 +117,7 @@ namespace Machan.Tests
                 typeof(Machan_UserRegistDialog).GetMethod("RegistButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { null, EventArgs.Empty });
                 return true;
             };
-            try { Ui(() => M.mnu_UserRegist.PerformClick()); } finally { app.Answer = null; }
+            try { Ui(() => Main.mnu_UserRegist.PerformClick()); } finally { app.Answer = null; }
             using (var k = Registry.CurrentUser.OpenSubKey(@"Software\Machan"))
                 Assert.Equal("tester@example.org", k.GetValue("Registed_email"));
             Assert.Contains(Settings.Default.UserRegUniqueIdentifer + "\ttester@example.org", File.ReadAllText(Path.Combine(ServersAndServicesFixture.Dir, "registrations.txt")));
@@ -126,8 +126,8 @@ namespace Machan.Tests
         [Fact]
         public void VersionCheckAtStartFindsTheNewerRelease()
         {
-            Assert.True(Until(() => app.OnUi(() => M.mnu_VersionCurrent.Text) == "最新：R9.9.9"));
-            Assert.Equal("【HPに更新版があります】", app.OnUi(() => M.mnu_VersionView.Text));
+            Assert.True(Until(() => app.OnUi(() => Main.mnu_VersionCurrent.Text) == "最新：R9.9.9"));
+            Assert.Equal("【HPに更新版があります】", app.OnUi(() => Main.mnu_VersionView.Text));
         }
 
         [Fact]
@@ -135,20 +135,20 @@ namespace Machan.Tests
         {
             var errs = new List<string>();
             LogData_Attach rec = (s, e) => { lock (errs) errs.Add(string.Join(" ", e.Message)); };
-            M.cls_Function.OnTranceAttach += rec;
+            Main.cls_Function.OnTranceAttach += rec;
             // Mono runs the started exe as "mono-sgen …/Machan_VoiceStack.exe": found by its command line.
             Func<List<Process>> stack = () => Process.GetProcesses().Where(p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("Machan_VoiceStack.exe"); } catch (Exception) { return false; } }).ToList();
             var before = stack().Select(p => p.Id).ToList();
             try
             {
-                Ui(() => { M.mnu_VoiceStack.PerformClick(); M.mnu_WSConnect.PerformClick(); });
-                Assert.True(app.OnUi(() => M.mnu_ExamInput.Checked));
+                Ui(() => { Main.mnu_VoiceStack.PerformClick(); Main.mnu_WSConnect.PerformClick(); });
+                Assert.True(app.OnUi(() => Main.mnu_ExamInput.Checked));
                 Assert.True(Until(() => stack().Any(p => !before.Contains(p.Id))));
                 Assert.True(Until(() => { lock (errs) return errs.Any(x => x.Contains("mnu_WSConnect_Click") && x.Contains("ERROR")); }));
             }
             finally
             {
-                M.cls_Function.OnTranceAttach -= rec;
+                Main.cls_Function.OnTranceAttach -= rec;
                 foreach (var p in stack().Where(p => !before.Contains(p.Id))) p.Kill();
             }
         }
@@ -156,7 +156,7 @@ namespace Machan.Tests
         [Fact]
         public void EveryFifthTickAHeartbeatReachesThePlugInPeers()
         {
-            Ui(() => { if (!M.mnu_ExamInput.Checked) M.mnu_ExamInput.PerformClick(); });
+            Ui(() => { if (!Main.mnu_ExamInput.Checked) Main.mnu_ExamInput.PerformClick(); });
             var got = new List<string>();
             var ws = new WebSocket4Net.WebSocket("ws://127.0.0.1:50000/");
             ws.MessageReceived += (s, e) => { lock (got) got.Add(e.Message); };
@@ -171,12 +171,12 @@ namespace Machan.Tests
         [Fact]
         public void RemoteCommandsNeedTheRemoteControlPasswordAndChatGoesToTheMessageWindow()
         {
-            Ui(() => { M.frm_Config.RemoteControlPassword.Text = "pw"; M.mnu_AutoRubi.Checked = false; M.mnu_TokenWrite_Recv.Checked = false; });
-            Ui(() => { M.MessageBox_AddMsg("@rubi bad on", "peer"); M.MessageBox_AddMsg("@wk bad on", "peer"); });
-            Assert.False(app.OnUi(() => M.mnu_AutoRubi.Checked || M.mnu_TokenWrite_Recv.Checked));
-            Ui(() => { M.MessageBox_AddMsg("@rubi pw on", "peer"); M.MessageBox_AddMsg("@wk pw on", "peer"); M.MessageBox_AddMsg("hello from the operator", "peer"); });
-            Assert.True(app.OnUi(() => M.mnu_AutoRubi.Checked && M.mnu_TokenWrite_Recv.Checked));
-            Assert.True(Until(() => app.OnUi(() => M.frm_MsgWnd.MessageList.Items.Contains("hello from the operator"))));
+            Ui(() => { Main.frm_Config.RemoteControlPassword.Text = "pw"; Main.mnu_AutoRubi.Checked = false; Main.mnu_TokenWrite_Recv.Checked = false; });
+            Ui(() => { Main.MessageBox_AddMsg("@rubi bad on", "peer"); Main.MessageBox_AddMsg("@wk bad on", "peer"); });
+            Assert.False(app.OnUi(() => Main.mnu_AutoRubi.Checked || Main.mnu_TokenWrite_Recv.Checked));
+            Ui(() => { Main.MessageBox_AddMsg("@rubi pw on", "peer"); Main.MessageBox_AddMsg("@wk pw on", "peer"); Main.MessageBox_AddMsg("hello from the operator", "peer"); });
+            Assert.True(app.OnUi(() => Main.mnu_AutoRubi.Checked && Main.mnu_TokenWrite_Recv.Checked));
+            Assert.True(Until(() => app.OnUi(() => Main.frm_MsgWnd.MessageList.Items.Contains("hello from the operator"))));
         }
     }
 }

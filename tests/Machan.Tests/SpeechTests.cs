@@ -18,7 +18,7 @@ namespace Machan.Tests
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
         readonly string spoken = Path.GetTempFileName(), reader = Path.GetTempFileName();
-        Machan_MainWindow M => app.Main;
+        Machan_MainWindow Main => app.Main;
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         public SpeechTests(MainProgramFixture f)
@@ -26,7 +26,7 @@ namespace Machan.Tests
             app = f;
             Environment.SetEnvironmentVariable("SPEECHLIB_SPOKEN", spoken);
             Environment.SetEnvironmentVariable("SCREENREADER_OUT", reader);
-            received = new ReceivedCommands(M);
+            received = new ReceivedCommands(Main);
         }
 
         public void Dispose()
@@ -34,54 +34,54 @@ namespace Machan.Tests
             received.Dispose();
             app.Answer = null;
             File.Delete(spoken); File.Delete(reader);
-            Ui(() => { M.mnu_VI_None.PerformClick(); M.mnu_VO_None.PerformClick(); M.frm_InputWnd.mnu_BraillAssist.Checked = false; }); // the escorts turn braille assist on
+            Ui(() => { Main.mnu_VI_None.PerformClick(); Main.mnu_VO_None.PerformClick(); Main.frm_InputWnd.mnu_BraillAssist.Checked = false; }); // the escorts turn braille assist on
         }
 
         void Ui(Action a) => app.OnUi(() => { a(); return 0; });
-        static object F(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
+        static object FieldValue(object o, string n) => o.GetType().GetField(n, Any).GetValue(o);
         static bool Until(Func<bool> ok) { for (int i = 0; i < 100 && !ok(); i++) Thread.Sleep(100); return ok(); }
         string Read(string file) { Ui(() => { }); return File.ReadAllText(file); }
         void Send(params string[] kv)
         {
             var c = new JsonConverter();
-            c.Item["AuthorID"] = c.Item["SenderID"] = M.MyUserID;
+            c.Item["AuthorID"] = c.Item["SenderID"] = Main.MyUserID;
             for (int i = 0; i < kv.Length; i += 2) c.Item[kv[i]] = kv[i + 1];
-            Ui(() => M.CommandRequest(c, 1));
+            Ui(() => Main.CommandRequest(c, 1));
         }
         // The voice control's grammar update, as its menu runs it, with the roll editor's first page holding text (one entry a
         // line, or its words).
         void Grammar(string text, bool lineUnit = true) => Ui(() =>
         {
-            ((TabControl)F(M.frm_RollEditWnd, "RollControl")).SelectedIndex = 0;
-            ((Control)F(M.frm_RollEditWnd, "RollText1")).Text = text;
-            M.frm_VoiceControl.mnu_VoiceControlDirect.Checked = false;
-            M.frm_RollEditWnd.UpdateDictationDictionary(lineUnit);
+            ((TabControl)FieldValue(Main.frm_RollEditWnd, "RollControl")).SelectedIndex = 0;
+            ((Control)FieldValue(Main.frm_RollEditWnd, "RollText1")).Text = text;
+            Main.frm_VoiceControl.mnu_VoiceControlDirect.Checked = false;
+            Main.frm_RollEditWnd.UpdateDictationDictionary(lineUnit);
         });
-        static void Click(object form, string button) => form.GetType().GetMethod(button + "_Click", Any).Invoke(form, new[] { F(form, button), EventArgs.Empty });
-        bool Listed(string text) => Until(() => app.OnUi(() => M.frm_VoiceControl.TextList.Items.Contains(text)));
+        static void Click(object form, string button) => form.GetType().GetMethod(button + "_Click", Any).Invoke(form, new[] { FieldValue(form, button), EventArgs.Empty });
+        bool Listed(string text) => Until(() => app.OnUi(() => Main.frm_VoiceControl.TextList.Items.Contains(text)));
 
         [Fact]
         public void SapiInputSendsDictationAndWordRuleResults()
         {
-            Ui(() => { M.mnu_CommLineSelect_Click(M.mnu_Standalone, EventArgs.Empty); M.mnu_VI_Windows.PerformClick(); });
+            Ui(() => { Main.mnu_CommLineSelect_Click(Main.mnu_Standalone, EventArgs.Empty); Main.mnu_VI_Windows.PerformClick(); });
             SpeechLib.SpInProcRecoContext.Hear("こんにちは");
             Assert.True(Listed("こんにちは"));
             SpeechLib.SpInProcRecoContext.Hear("またね");
             // Each phrase is a line of its own, not the replacement of the one before.
-            Assert.True(Until(() => app.OnUi(() => M.MachanData.Data_View.Values.Count(v => v.MsgData == "こんにちは" || v.MsgData == "またね") == 2)));
+            Assert.True(Until(() => app.OnUi(() => Main.MachanData.Data_View.Values.Count(v => v.MsgData == "こんにちは" || v.MsgData == "またね") == 2)));
             lock (received.All) Assert.All(received.All.Where(g => (string)g["Mode"] == "VOICETEXT"), g => Assert.False(string.IsNullOrEmpty(g["MsgID"] as string)));
             Grammar("字幕\r\n<-雑音", false); // a note line of the roll ("<-") is not a rule word
             SpeechLib.SpInProcRecoContext.Hear("雑音");
-            Assert.True(Until(() => app.OnUi(() => M.frm_VoiceControl.PreviewText.Text == "雑音")));
+            Assert.True(Until(() => app.OnUi(() => Main.frm_VoiceControl.PreviewText.Text == "雑音")));
             SpeechLib.SpInProcRecoContext.Hear("字幕");
             Assert.True(Listed("字幕"));
-            Assert.DoesNotContain("雑音", app.OnUi(() => M.frm_VoiceControl.TextList.Items.Cast<string>().ToList()));
+            Assert.DoesNotContain("雑音", app.OnUi(() => Main.frm_VoiceControl.TextList.Items.Cast<string>().ToList()));
         }
 
         [Fact]
         public void RecognizerControlInputTakesRuleWordsFromTheRoll()
         {
-            Ui(() => { M.mnu_VI_Windows.PerformClick(); M.mnu_VI_Amivoice.PerformClick(); }); // from the SAPI input to the control
+            Ui(() => { Main.mnu_VI_Windows.PerformClick(); Main.mnu_VI_Amivoice.PerformClick(); }); // from the SAPI input to the control
             Grammar("字幕");
             VInput6Ctrl.StandIn.Hear("じまく");
             Assert.True(Listed("字幕"));
@@ -91,7 +91,7 @@ namespace Machan.Tests
         [Fact]
         public void SapiOutputSpeaksFinishedLinesAndNotices()
         {
-            Ui(() => M.mnu_VO_Windows.PerformClick());
+            Ui(() => Main.mnu_VO_Windows.PerformClick());
             Send("Method", "INPUT", "Mode", "DATA", "Action", "FIN", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "読み上げ", "CR", "RETURN");
             Send("Method", "INPUT", "Mode", "FIX", "Action", "NEXT", "BraillSubData", "LASTDATA");
             Assert.True(Until(() => Read(spoken).Contains("読み上げ") && Read(spoken).Contains("一番最後の行です")), Read(spoken));
@@ -101,12 +101,12 @@ namespace Machan.Tests
         public void EscortModesSendSpeechAndBrailleToTheScreenReaders()
         {
             app.Answer = f => { f.DialogResult = DialogResult.Yes; return true; };
-            Ui(() => M.mnu_EscortNVDA.PerformClick());
-            Assert.True(Until(() => app.OnUi(() => M.mnu_VO_NVDA.Checked && M.mnu_PD_NVDA.Checked)));
+            Ui(() => Main.mnu_EscortNVDA.PerformClick());
+            Assert.True(Until(() => app.OnUi(() => Main.mnu_VO_NVDA.Checked && Main.mnu_PD_NVDA.Checked)));
             Send("Method", "INPUT", "Mode", "BRAILLE", "Action", "SET", "MsgTxt", "点字の行");
             Assert.True(Until(() => Read(reader).Contains("NVDA speak 点字の行") && Read(reader).Contains("NVDA braille 点字の行")), Read(reader));
-            Ui(() => M.mnu_EscortPCtalker.PerformClick());
-            Assert.True(Until(() => app.OnUi(() => M.mnu_VO_PCtalker.Checked && !M.mnu_PD_NVDA.Checked)));
+            Ui(() => Main.mnu_EscortPCtalker.PerformClick());
+            Assert.True(Until(() => app.OnUi(() => Main.mnu_VO_PCtalker.Checked && !Main.mnu_PD_NVDA.Checked)));
             Send("Method", "INPUT", "Mode", "FIX", "Action", "NEXT", "BraillSubData", "TOPDATA");
             Assert.True(Until(() => Read(reader).Contains("PC-Talker PCトーカー接続完了") && Read(reader).Contains("PC-Talker 一番古い行です")), Read(reader));
         }
@@ -114,7 +114,7 @@ namespace Machan.Tests
         [Fact]
         public void PCtalkerNoticesNeedAWorkingReader()
         {
-            var pc = new Machan_Output_Audio_PCtalker { MainWindow = M };
+            var pc = new Machan_Output_Audio_PCtalker { MainWindow = Main };
             var fix = new JsonConverter();
             fix.Item["Method"] = "INPUT"; fix.Item["Mode"] = "FIX"; fix.Item["BraillSubData"] = "LASTDATA";
             pc.Machan_Comm_Recv(fix); // not started: nothing to speak with, and nothing thrown
@@ -124,13 +124,13 @@ namespace Machan.Tests
         public void VoiceDeskFaderSwitchesItsUserAndFollowsTheStatus()
         {
             Send("Method", "INPUT", "Mode", "DATA", "Action", "FIN", "MsgID", Guid.NewGuid().ToString(), "MsgTxt", "話者", "CR", "RETURN");
-            var desk = M.frm_VoiceQue;
+            var desk = Main.frm_VoiceQue;
             app.Answer = f => { var s = ((Machan_VoiceSourceSel)f).VoiceSource; s.SelectedIndex = s.Items.Count - 1; f.DialogResult = DialogResult.OK; return true; };
             Ui(() => Click(desk, "F1_Sel"));
             Ui(() => Click(desk, "F1_Flip"));
-            lock (received.All) Assert.Contains(received.All, g => (string)g["Method"] == "VOICE" && (string)g["Action"] == "SWITCH" && (string)g["Target"] == M.MyUserID);
-            Ui(() => desk.UpdateVoiceStatus(M.MyUserID, "ON", "line"));
-            Assert.Equal("ON", app.OnUi(() => ((Button)F(desk, "F1_Flip")).Text));
+            lock (received.All) Assert.Contains(received.All, g => (string)g["Method"] == "VOICE" && (string)g["Action"] == "SWITCH" && (string)g["Target"] == Main.MyUserID);
+            Ui(() => desk.UpdateVoiceStatus(Main.MyUserID, "ON", "line"));
+            Assert.Equal("ON", app.OnUi(() => ((Button)FieldValue(desk, "F1_Flip")).Text));
         }
     }
 }

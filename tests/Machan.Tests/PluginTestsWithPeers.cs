@@ -33,7 +33,7 @@ namespace Machan.Tests
     // Plug-ins 008, 010 and 011 through their windows, against the main program's plug-in API on ws://127.0.0.1:50000/
     // (SuperWebSocket, as the main program serves it) and the outside peer each needs; run inside ../shared/netns-run.
     [Collection("PluginApi")]
-    public class PluginTests2
+    public class PluginTestsWithPeers
     {
         internal static void Until(Func<bool> ok)
         {
@@ -47,14 +47,14 @@ namespace Machan.Tests
         internal static void On(Action f) => Ui.Invoke(f);
         internal static T Open<T>() where T : Form, new() => On(() => { var f = new T(); f.Show(); return f; });
         static FieldInfo Field(object o, string name) => o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-        internal static T F<T>(object o, string name) => (T)Field(o, name).GetValue(o);
-        internal static void Click(Form f, string button) => On(() => F<Button>(f, button).PerformClick());
+        internal static T FieldValue<T>(object o, string name) => (T)Field(o, name).GetValue(o);
+        internal static void Click(Form f, string button) => On(() => FieldValue<Button>(f, button).PerformClick());
         internal static int FreePort() { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }
 
         internal static void Shut(PluginTests.Api api, Form f)
         {
             api.Dispose();
-            Until(() => F<WebSocket>(f, "wSocket")?.State != WebSocketState.Open);
+            Until(() => FieldValue<WebSocket>(f, "wSocket")?.State != WebSocketState.Open);
             On(() => f.Dispose());
         }
 
@@ -82,11 +82,11 @@ namespace Machan.Tests
             try
             {
                 Click(f, "ConnectBtn");
-                Until(() => F<string>(f, "MyUserID") == "main-1");
-                On(() => F<TextBox>(f, "APIPass").Text = "token-1");
+                Until(() => FieldValue<string>(f, "MyUserID") == "main-1");
+                On(() => FieldValue<TextBox>(f, "APIPass").Text = "token-1");
                 Click(f, "SetAPIPass");
-                Assert.Equal(new[] { "会議室", "雑談" }, On(() => F<ComboBox>(f, "ChatList").Items.Cast<string>().ToArray()));
-                On(() => { F<ComboBox>(f, "ChatList").SelectedIndex = 1; F<RadioButton>(f, "toMachan").Checked = true; F<CheckBox>(f, "TransferTransrate").Checked = true; });
+                Assert.Equal(new[] { "会議室", "雑談" }, On(() => FieldValue<ComboBox>(f, "ChatList").Items.Cast<string>().ToArray()));
+                On(() => { FieldValue<ComboBox>(f, "ChatList").SelectedIndex = 1; FieldValue<RadioButton>(f, "toMachan").Checked = true; FieldValue<CheckBox>(f, "TransferTransrate").Checked = true; });
                 Member("こんにちは");
                 Tick();
                 var m = api.Next();
@@ -94,12 +94,12 @@ namespace Machan.Tests
                 // Two translations go to the room in one post, and the next poll does not hand it back.
                 api.Input("TRANSLATE", "m1:0", "Hello");
                 api.Input("TRANSLATE", "m1:1", "World");
-                Until(() => On(() => F<IList>(f, "MsgData").Count == 2));
+                Until(() => On(() => FieldValue<IList>(f, "MsgData").Count == 2));
                 Until(() => { Tick(); return Member().Contains("HelloWorld"); });
                 Member("またね");
                 Tick();
                 Assert.Equal("またね", (string)api.Next()["MsgTxt"]);
-                On(() => F<RadioButton>(f, "toChatwork").Checked = true);
+                On(() => FieldValue<RadioButton>(f, "toChatwork").Checked = true);
                 api.Input("FIN", "m2", "字幕です");
                 Until(() => { Tick(); return Member().Contains("字幕です"); });
             }
@@ -116,34 +116,34 @@ namespace Machan.Tests
             try
             {
                 Click(f, "btnMon"); // connects, then monitors the (stand-in) microphone
-                Until(() => F<string>(f, "MyUserID") == "main-1");
+                Until(() => FieldValue<string>(f, "MyUserID") == "main-1");
                 foreach (var id in ids)
                 {
                     api.Input("SET", id, "…");
                     Thread.Sleep(600);
                     api.Input("FIN", id, "…");
                 }
-                Until(() => On(() => F<IDictionary>(f, "FileList").Count == 0 && F<IList>(f, "StoredID").Count == 4));
+                Until(() => On(() => FieldValue<IDictionary>(f, "FileList").Count == 0 && FieldValue<IList>(f, "StoredID").Count == 4));
                 long[] len = ids.Select(id => { using (var r = new WaveFileReader(Wav(id))) return r.Length; }).ToArray();
                 Assert.All(len, l => Assert.True(l >= 4410 * 3, "recorded " + l));
                 // Choosing the first (offset 1) replays it and the next two; the speaker plays 4410 bytes each 100 ms.
                 api.Input("START", ids[0]);
                 long buffered = 0;
-                Until(() => On(() => { buffered = F<BufferedWaveProvider>(f, "wavProvider").BufferedBytes; return F<ToolStripStatusLabel>(f, "StatusText").Text == "再生開始→" + ids[0]; }));
+                Until(() => On(() => { buffered = FieldValue<BufferedWaveProvider>(f, "wavProvider").BufferedBytes; return FieldValue<ToolStripStatusLabel>(f, "StatusText").Text == "再生開始→" + ids[0]; }));
                 long three = len.Take(3).Sum();
                 Assert.InRange(buffered, three - len.Min() + 1, three + 4410);
                 // With no recording, a new ID of this client replays nothing.
-                On(() => F<CheckBox>(f, "cbNoRec").Checked = true);
+                On(() => FieldValue<CheckBox>(f, "cbNoRec").Checked = true);
                 string none = "v4-" + Guid.NewGuid().ToString("N");
                 api.Input("SET", none, "…");
                 api.Input("FIN", none, "…");
-                Until(() => On(() => F<IList>(f, "StoredID").Count == 5));
-                Assert.Equal(ids[0], On(() => F<string>(f, "NowPlayID")));
+                Until(() => On(() => FieldValue<IList>(f, "StoredID").Count == 5));
+                Assert.Equal(ids[0], On(() => FieldValue<string>(f, "NowPlayID")));
             }
             finally
             {
                 // Not the monitor button: stopping restarts the application.
-                On(() => { F<IDisposable>(f, "waveIn").Dispose(); F<IDisposable>(f, "waveOut").Dispose(); Field(f, "abortSendDataThread").SetValue(f, true); F<ManualResetEvent>(f, "sendDataEvent").Set(); });
+                On(() => { FieldValue<IDisposable>(f, "waveIn").Dispose(); FieldValue<IDisposable>(f, "waveOut").Dispose(); Field(f, "abortSendDataThread").SetValue(f, true); FieldValue<ManualResetEvent>(f, "sendDataEvent").Set(); });
                 Shut(api, f);
                 foreach (var id in ids) File.Delete(Wav(id));
             }
@@ -171,7 +171,7 @@ namespace Machan.Tests
 
         static void Shut(Calra f)
         {
-            F<CalraNex::CalraNex.Yukari_Comm_UDtalk>(f, "cls_UDtalk").roomTalkDetector.Stop();
+            FieldValue<CalraNex::CalraNex.Yukari_Comm_UDtalk>(f, "cls_UDtalk").roomTalkDetector.Stop();
             On(() => f.Dispose());
         }
 
@@ -188,7 +188,7 @@ namespace Machan.Tests
                     Click(f, "ConnectBtn");
                     api.Input("FIN", "m1", "こんにちは");
                     Assert.Equal("0:こんにちは", Line(lines));
-                    On(() => F<RadioButton>(f, "rb_TransrateText").Checked = true);
+                    On(() => FieldValue<RadioButton>(f, "rb_TransrateText").Checked = true);
                     api.Input("FIN", "m2", "原文");
                     api.Input("TRANSLATE", "m2:0", "Hello");
                     Assert.Equal("0:Hello", Line(lines));
@@ -212,7 +212,7 @@ namespace Machan.Tests
                 var f = OpenCalra();
                 try
                 {
-                    On(() => F<RadioButton>(f, "rb_UDtalkDirect").Checked = true);
+                    On(() => FieldValue<RadioButton>(f, "rb_UDtalkDirect").Checked = true);
                     ToolStripMenuItem room = null;
                     Until(() => (room = On(() => f.mnu_RoomList.DropDownItems.OfType<ToolStripMenuItem>().FirstOrDefault(m => m.Text.StartsWith("calranex-room")))) != null);
                     On(() => room.PerformClick());

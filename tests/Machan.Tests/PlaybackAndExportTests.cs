@@ -165,6 +165,8 @@ namespace Machan.Tests
         {
             var c = Main.frm_Caption;
             Show("CAPTIONWND");
+            var docked = Ui(() => c.DockState); // floated at a size that shows its rows, whatever the other tests left docked beside it
+            Ui(() => c.Show(c.DockPanel, new System.Drawing.Rectangle(0, 0, 900, 500)));
             var oxk = Oxk("cues.oxk", ("一行", 0.2, 0.7, ""), ("二行", 0.7, 1.2, ""), ("三行", 5, 6, "場面"));
             try
             {
@@ -204,6 +206,7 @@ namespace Machan.Tests
             finally
             {
                 Click(c, "mnu_ProjectClear"); Ui(() => Main.mnu_Log_New_Click(null, null)); // with no cues left, logs may be saved again
+                Ui(() => c.DockState = docked);
             }
         }
 

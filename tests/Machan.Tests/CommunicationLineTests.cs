@@ -17,14 +17,14 @@ using Xunit;
 namespace Machan.Tests
 {
     // The communication lines, each as the main window starts it, against a peer on 127.0.0.2 (run inside netns-run).
-    public class CommLineTests : IClassFixture<MainProgramFixture>, IDisposable
+    public class CommunicationLineTests : IClassFixture<MainProgramFixture>, IDisposable
     {
         readonly MainProgramFixture app;
         readonly ReceivedCommands received;
         Machan_MainWindow Main => app.Main;
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
 
-        public CommLineTests(MainProgramFixture f)
+        public CommunicationLineTests(MainProgramFixture f)
         {
             app = f;
             received = new ReceivedCommands(Main);

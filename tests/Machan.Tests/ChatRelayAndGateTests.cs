@@ -16,7 +16,7 @@ using Chat = Machan_TransportChatwork::DalnoRo.ControlMain;
 using Gate = UDGate::UDGate.UDGateMain;
 using UDGate::UDTalk;
 using UDGate::UDTalkServer;
-using static Machan.Tests.PluginTestsWithPeers;
+using static Machan.Tests.PluginTests2;
 
 namespace Machan.Tests
 {

@@ -33,7 +33,7 @@ namespace Machan.Tests
     // Plug-ins 008, 010 and 011 through their windows, against the main program's plug-in API on ws://127.0.0.1:50000/
     // (SuperWebSocket, as the main program serves it) and the outside peer each needs; run inside ../shared/netns-run.
     [Collection("PluginApi")]
-    public class PluginTestsWithPeers
+    public class PluginTests2
     {
         internal static void Until(Func<bool> ok)
         {

@@ -56,6 +56,8 @@ namespace Minovel
 
         public Machan_Comm_IPtalk(Machan_MainWindow tMainWindow, Machan_Config_Wnd tConfig, Machan_InputWnd tInput, Machan_PartnerWnd Partner, Machan_Playback Playback, Machan_RollMonIPtalk tRollMonIPtalkWnd, Machan_RollEditWnd tRollWnd)
         {
+            // The lock notice timer keeps one Tick handler; each notice only restarts it.
+            _lockTimer.Tick += Lock_Tick;
             MainWindow = tMainWindow;
             ConfigWindow = tConfig;
             InputWindow = tInput;
@@ -661,8 +663,6 @@ namespace Minovel
 
                         _lockTimer.Stop();
                         _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                        _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                        _lockTimer.Tick += new EventHandler(Lock_Tick);
                         _lockTimer.Start();
                     }
 
@@ -709,8 +709,6 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
 
                                 //送出者が原稿の場合はここで画面表示とアラートだす
@@ -768,8 +766,6 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
                             }
                         }
@@ -814,8 +810,6 @@ namespace Minovel
 
                                     _lockTimer.Stop();
                                     _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                    _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                    _lockTimer.Tick += new EventHandler(Lock_Tick);
                                     _lockTimer.Start();
                                 }
                             }

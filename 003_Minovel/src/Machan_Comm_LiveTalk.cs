@@ -57,6 +57,8 @@ namespace Minovel
         #region 初期化処理
         public Machan_Comm_LiveTalk(Machan_MainWindow tMainWindow ,Machan_Config_Wnd tConfig, Machan_InputWnd tInput, Machan_PartnerWnd Partner)
         {
+            // The lock notice timer keeps one Tick handler; each notice only restarts it.
+            _lockTimer.Tick += Lock_Tick;
             MainWindow = tMainWindow;
             ConfigWindow = tConfig;
             InputWindow = tInput;
@@ -176,8 +178,6 @@ namespace Minovel
 
                     _lockTimer.Stop();
                     _lockTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 50);
-                    _lockTimer.Tick -= Lock_Tick;
-                    _lockTimer.Tick += Lock_Tick;
                     _lockTimer.Start();
                 }
 
@@ -211,8 +211,6 @@ namespace Minovel
 
                         _lockTimer.Stop();
                         _lockTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 50);
-                        _lockTimer.Tick -= Lock_Tick;
-                        _lockTimer.Tick += Lock_Tick;
                         _lockTimer.Start();
                     }
                 }
@@ -307,8 +305,6 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= Lock_Tick;
-                                _lockTimer.Tick += Lock_Tick;
                                 _lockTimer.Start();
                             }
                         }

@@ -40,6 +40,8 @@ namespace Minovel
         public Machan_Comm_Machan2(Machan_MainWindow tMainWindow, Machan_Config_Wnd tConfig,
             Machan_InputWnd tInput, Machan_PartnerWnd pPartner)
         {
+            // The lock notice timer keeps one Tick handler; each notice only restarts it.
+            _lockTimer.Tick += Lock_Tick;
 
             MainWindow = tMainWindow;
             ConfigWindow = tConfig;
@@ -207,15 +209,10 @@ namespace Minovel
                                 LockQueue.Enqueue(TmpCom);
                             }
 
-                            // Tick += runs on every lock request, so handlers pile up. Lock_Tick
-                            // stops the timer first, so later handlers find the queue empty and do
-                            // nothing.
                             _lockTimer.Stop();
                             // 50 ms delay before queued lock replies are handed to the main
                             // window.
                             _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                            _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                            _lockTimer.Tick += new EventHandler(Lock_Tick);
                             _lockTimer.Start();
                         }
 
@@ -251,8 +248,6 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
 
                             }
@@ -298,8 +293,6 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
 
                             }

@@ -33,6 +33,8 @@ namespace Minovel
 
         public Machan_Comm_Machan3(Machan_MainWindow tMainWindow, Machan_Config_Wnd tConfig, Machan_InputWnd tInput,Machan_PartnerWnd pPartner)
         {
+            // The lock notice timer keeps one Tick handler; each notice only restarts it.
+            _lockTimer.Tick += Lock_Tick;
             MainWindow = tMainWindow;
             ConfigWindow = tConfig;
             InputWindow = tInput;
@@ -209,8 +211,6 @@ namespace Minovel
                             // together in one tick.
                             _lockTimer.Stop();
                             _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                            _lockTimer.Tick -= Lock_Tick;
-                            _lockTimer.Tick += Lock_Tick;
                             _lockTimer.Start();
                         }
 
@@ -243,8 +243,6 @@ namespace Minovel
                                 }
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= Lock_Tick;
-                                _lockTimer.Tick += Lock_Tick;
                                 _lockTimer.Start();
                             }
                         }
@@ -285,8 +283,6 @@ namespace Minovel
                                 }
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= Lock_Tick;
-                                _lockTimer.Tick += Lock_Tick;
                                 _lockTimer.Start();
                             }
                         }

@@ -31,6 +31,8 @@ namespace Minovel
         //----------------------------------------
         public Machan_Comm_NoComm(Machan_MainWindow tMainWindow)
         {
+            // The lock notice timer keeps one Tick handler; each notice only restarts it.
+            _lockTimer.Tick += Lock_Tick;
             this.MainWindow = tMainWindow;
         }
 
@@ -135,8 +137,6 @@ namespace Minovel
                         // batch after the last one.
                         _lockTimer.Stop();
                         _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                        _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                        _lockTimer.Tick += new EventHandler(Lock_Tick);
                         _lockTimer.Start();
                     }
 
@@ -175,8 +175,6 @@ namespace Minovel
 
                                 _lockTimer.Stop();
                                 _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                                _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                _lockTimer.Tick += new EventHandler(Lock_Tick);
                                 _lockTimer.Start();
                             }
                         }
@@ -219,8 +217,6 @@ namespace Minovel
 
                             _lockTimer.Stop();
                             _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 50);
-                            _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                            _lockTimer.Tick += new EventHandler(Lock_Tick);
                             _lockTimer.Start();
                         }
                     }
@@ -265,8 +261,6 @@ namespace Minovel
                                     // used for the other notices, so queued lock notices from
                                     // earlier commands are sent together with it.
                                     _lockTimer.Interval = new TimeSpan(0, 0, 0, 0, 100);
-                                    _lockTimer.Tick -= new EventHandler(Lock_Tick);
-                                    _lockTimer.Tick += new EventHandler(Lock_Tick);
                                     _lockTimer.Start();
                                 }
                             }

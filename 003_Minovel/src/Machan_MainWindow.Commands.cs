@@ -2108,6 +2108,7 @@ namespace Minovel
 			
 			/* Resolve Input */
 			InputDataClass dataSearchResult_input = cls_DS.DataSearch_Input(MachanData, (string)Item["SenderID"]);
+			bool isNewInput = dataSearchResult_input == null;
 			if(dataSearchResult_input == null){
 				dataSearchResult_input = new InputDataClass();
 				dataSearchResult_input.VoiceType = "none";
@@ -2127,7 +2128,7 @@ namespace Minovel
 			
 			/* Post process */
 			if((string)Item["Mode"] == "JOIN"){
-				if(cls_DS.DataSearch_Input(MachanData, (string)Item["SenderID"]) == null){
+				if(isNewInput){
 					JsonConverter jsonCommand = new JsonConverter();
 					Dictionary<string, object> sendItem = (Dictionary<string, object>)jsonCommand.Item;
 					sendItem["Method"] = "REGIST";

@@ -115,6 +115,7 @@ namespace Machan.Tests
                     Assert.Equal("127.0.0.1,Anna,Req,1", From(req, Sjis, s => true));
                     To(ans, 6718, Sjis, "127.0.0.2,127.0.0.1,Bob,Ans,1");
                     Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob");
+                    Got("Method", "REGIST", "Mode", "UPDATE", "AuthorID", Main.MyUserID, "VoiceSource", "-1"); // the new member is told who we are
                     Typed("とちゅう", "SET");
                     Assert.Equal("127.0.0.1,とちゅう", From(live, Sjis, s => s.EndsWith("とちゅう")));
                     Typed("◤青|あお◢いね");

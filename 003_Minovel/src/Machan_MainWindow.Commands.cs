@@ -1943,7 +1943,7 @@ namespace Minovel
 				break;
 			case "LOAD":
 				if(!frm_Tegaki.IsHandleCreated) {
-					mnu_FilePreview_Click(null, null);
+					mnu_Handwrite_Click(null, null);
 				}
 				if(frm_Tegaki.InvokeRequired) {
 					frm_Tegaki.Invoke(new MethodInvoker(delegate {

@@ -208,7 +208,7 @@ namespace Minovel
         {
             if ((e.Button & MouseButtons.Middle) == MouseButtons.Middle)
             {
-                if (e.ColumnIndex == 3 && e.RowIndex >= 0)
+                if (e.ColumnIndex == 3 && e.RowIndex >= 0 && !string.IsNullOrEmpty(InputListDB[e.RowIndex].Message))
                 {
                     Clipboard.SetText(InputListDB[e.RowIndex].Message);
                 }

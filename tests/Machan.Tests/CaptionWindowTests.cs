@@ -320,6 +320,15 @@ namespace Machan.Tests
                 Assert.True(Ui(() => list.Columns[1].Visible));
             }
             finally { s.mnu_InputListWordrap_InputWnd = wrap; s.mnu_View_Status_PartnerWnd = status; Ui(() => p.Setting_Load()); }
+            // Three members join; clicks on their rows (a member with no message, a swap whose first row left meanwhile).
+            var ids = new[] { "pa", "pb", "pc" }.Select(x => x + Guid.NewGuid().ToString("N")).ToArray();
+            Action<string, string> regist = (mode, id) => Ui(() => Main.CommandRequest(Cmd("REGIST", "Mode", mode, "Target", "USER", "AuthorID", id, "SenderID", id, "AuthorName", id), 1));
+            Func<string[]> rows = () => Ui(() => p.InputListDB.Select(r => r.AuthorID).ToArray());
+            Action<int, int, MouseButtons> click = (col, row, b) => Ui(() => Call(p, "InputList_CellMouseClick", list, new DataGridViewCellMouseEventArgs(col, row, 0, 0, new MouseEventArgs(b, 1, 0, 0, 0))));
+            foreach (var id in ids) regist("JOIN", id);
+            for (int i = 0; i < 100 && rows().Intersect(ids).Count() < 3; i++) Thread.Sleep(50);
+            click(3, Array.IndexOf(rows(), ids[0]), MouseButtons.Middle);   // nothing to copy
+            foreach (var id in ids) regist("BYE", id);
         }
 
         [Fact]

@@ -265,8 +265,9 @@ namespace Minovel
                             SelectedIndex = -1;
 
                         }
-                        catch (System.IndexOutOfRangeException ex)
+                        catch (System.ArgumentOutOfRangeException ex)
                         {
+                            SelectedIndex = -1;
                             MainWindow.cls_Function.LogRecoder("PartnerWnd", "DEBUG", "Out of Index > RowCount=" + this.InputList.RowCount.ToString() + "/Row a=" + a.ToString() + "/Row b=" + b.ToString(), ex.Message, ex);
                         }
                     }

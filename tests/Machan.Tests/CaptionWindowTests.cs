@@ -328,7 +328,15 @@ namespace Machan.Tests
             foreach (var id in ids) regist("JOIN", id);
             for (int i = 0; i < 100 && rows().Intersect(ids).Count() < 3; i++) Thread.Sleep(50);
             click(3, Array.IndexOf(rows(), ids[0]), MouseButtons.Middle);   // nothing to copy
-            foreach (var id in ids) regist("BYE", id);
+            click(1, rows().Length - 1, MouseButtons.Left);
+            regist("BYE", ids[2]);
+            for (int i = 0; i < 100 && rows().Contains(ids[2]); i++) Thread.Sleep(50);
+            click(1, 0, MouseButtons.Left);                                 // its row is gone: no swap
+            var before = rows();
+            click(1, before.Length - 2, MouseButtons.Left);
+            click(1, before.Length - 1, MouseButtons.Left);
+            Assert.Equal(new[] { ids[1], ids[0] }, rows().Skip(before.Length - 2));
+            foreach (var id in ids.Take(2)) regist("BYE", id);
         }
 
         [Fact]

@@ -516,7 +516,7 @@ namespace Minovel
                                         {
                                             if (TextDstList[Now] != TextOrgList[Now] && TextOrgList[Now] != "")
                                             {
-                                                MatchCollection m = Regex.Matches(SendText, Regex.Escape(TextOrgList[0]));
+                                                MatchCollection m = Regex.Matches(SendText, Regex.Escape(TextOrgList[Now]));
 
                                                 string SendString = "";
                                                 if (isAutoRubi == true)

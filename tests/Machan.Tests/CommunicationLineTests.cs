@@ -160,6 +160,15 @@ namespace Machan.Tests
                 Thread.Sleep(700);
                 Ui(() => ((Button)w.AcceptButton).PerformClick());
                 Assert.Equal("second line,second line fixed,false,1,8", From(fix, Sjis, s => true));
+                // The peer's two-line message with its second line corrected: numbered by that line's hits in the lines after it.
+                To(fin, 6711, Sjis, "いち$改行$に$改行$");
+                string two = (string)Got("Method", "INPUT", "Action", "FIN", "AuthorName", "Bob", "MsgTxt", "いち\r\nに\r\n")["MsgID"];
+                To(fin, 6711, Sjis, "に$改行$");
+                Got("Method", "INPUT", "Action", "FIN", "AuthorName", "Bob", "MsgTxt", "に\r\n");
+                for (int i = 0; i < 100 && View(two) == null; i++) Thread.Sleep(100);
+                Send(Cmd("Method", "INPUT", "Mode", "FIX", "Action", "START", "MsgID", two, "Target", "INPUTWND"));
+                Typed("いち\r\nさん", "FIN", two);
+                Assert.Equal("に,さん,false,2,8", From(fix, Sjis, s => true));
             }
         }
 

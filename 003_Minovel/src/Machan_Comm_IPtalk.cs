@@ -848,7 +848,7 @@ namespace Minovel
                     //パートナーIFの指示はパートナーへ
                     if ((string)Command.Item["Mode"] == "PARTNER")
                     {
-                        string SendString = UserIDList.First(x => x.Value == (string)Command.Item["AuthorID"]).Key;
+                        string SendString = UserIDList.FirstOrDefault(x => x.Value == (string)Command.Item["AuthorID"]).Key;
                         //パートナー切り替え
                         if ((string)Command.Item["Action"] == "SET")
                         {

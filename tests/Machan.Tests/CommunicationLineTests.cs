@@ -106,7 +106,7 @@ namespace Machan.Tests
         [Fact]
         public void IPtalkJoinsPassesTextAndRubyBothWaysAndLeaves()
         {
-            using (var req = Peer(6722)) using (var ans = Peer(6718)) using (var live = Peer(6721)) using (var fin = Peer(6711)) using (var bye = Peer(6724))
+            using (var req = Peer(6722)) using (var ans = Peer(6718)) using (var live = Peer(6721)) using (var fin = Peer(6711)) using (var bye = Peer(6724)) using (var partner = Peer(6719))
             {
                 Ui(() => { Main.frm_Config.IPtalkCh.SelectedIndex = 0; Main.frm_Config.IPtalkGroup.SelectedIndex = 0; Main.frm_Config.AuthorName.Text = "Anna"; Main.mnu_AutoRubi.Checked = true; });
                 try
@@ -126,6 +126,13 @@ namespace Machan.Tests
                     Got("Method", "INPUT", "Action", "FIN", "MsgTxt", "白い空\r\n");
                     To(fin, 6727, Sjis, "やあ");
                     Got("Method", "INPUT", "Action", "MSG", "MsgTxt", "やあ");
+                    // A partner the line doesn't know ends the partnership with the one it had.
+                    string bob = (string)Got("Method", "REGIST", "Mode", "JOIN", "AuthorName", "Bob")["AuthorID"];
+                    Send(Cmd("Method", "INPUT", "Mode", "PARTNER", "Action", "SET", "AuthorID", bob));
+                    Assert.Equal("127.0.0.1,127.0.0.2,Anna,Req-Partner,Req", From(partner, Sjis, s => true));
+                    Send(Cmd("Method", "INPUT", "Mode", "PARTNER", "Action", "SET", "AuthorID", "someone"));
+                    Assert.Equal("127.0.0.1,127.0.0.2,Anna,Can-Partner,Req", From(partner, Sjis, s => true));
+                    Send(Cmd("Method", "INPUT", "Mode", "PARTNER", "Action", "RESET", "AuthorID", "someone"));
                     To(bye, 6724, Sjis, "127.0.0.2,Bob,1,離脱");
                     Got("Method", "REGIST", "Mode", "BYE", "IP", "127.0.0.2");
                     Select(Main.mnu_Standalone);

@@ -109,10 +109,10 @@ namespace Minovel
                 InputWindow.mnu_FixSending.Checked = true;                          //送出の更新を許可
             }));
 
-            UserIDList[ConfigWindow.SendOwnerIP] = MainWindow.MyUserID;     //userIdの先頭は自分で
-
             if (ConfigWindow.SendOwnerIP != null)
             {
+                UserIDList[ConfigWindow.SendOwnerIP] = MainWindow.MyUserID;     //userIdの先頭は自分で
+
                 //IPtalk受信用Pythonコンバーター
                 CommUDP11.Addr = ConfigWindow.SendOwnerIP;                       //Multicast受信アドレス
                 CommUDP11.BroadcastAddr = ConfigWindow.SendOwnerBC;              //Broadcast送信アドレス（Auto IP）

@@ -111,6 +111,11 @@ namespace Machan.Tests
                 Ui(() => { Main.frm_Config.IPtalkCh.SelectedIndex = 0; Main.frm_Config.IPtalkGroup.SelectedIndex = 0; Main.frm_Config.AuthorName.Text = "Anna"; Main.mnu_AutoRubi.Checked = true; });
                 try
                 {
+                    // With no own address (none in the address box) the line still starts.
+                    Ui(() => Main.frm_Config.SendOwnerIP = null);
+                    Select(Main.mnu_IPtalk);
+                    Assert.True(app.OnUi(() => Main.mnu_IPtalk.Checked));
+                    Ui(() => Main.frm_Config.SendOwnerIP = "127.0.0.1");
                     Send(Cmd("Method", "NETWORK", "Mode", "MODE", "Target", "IPtalk"));
                     Assert.Equal("127.0.0.1,Anna,Req,1", From(req, Sjis, s => true));
                     To(ans, 6718, Sjis, "127.0.0.2,127.0.0.1,Bob,Ans,1");

@@ -683,6 +683,12 @@ namespace Minovel
                 case 2:
                     tAzuki = RollText3;
                     break;
+                case 3:
+                    RollText4.Undo();
+                    return;
+                case 4:
+                    RollText5.Undo();
+                    return;
             }
             tAzuki.Undo();
         }

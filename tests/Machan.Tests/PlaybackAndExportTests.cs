@@ -231,6 +231,14 @@ namespace Machan.Tests
             Assert.Equal("", Ui(() => t.Text));
             Click(r, "mnu_Undo");
             Assert.Equal("あいう\r\nえお", Ui(() => t.Text));
+            // In a rich-text pane (the fourth) Undo undoes that pane.
+            var t4 = r.RollText4;
+            Ui(() => { r.RollControl.SelectedIndex = 3; t4.Text = "かきく"; });
+            Click(r, "mnu_Roll_SelAll"); Click(r, "mnu_Roll_Cut");
+            Assert.Equal("", Ui(() => t4.Text));
+            Click(r, "mnu_Undo");
+            Assert.Equal("かきく", Ui(() => t4.Text));
+            Ui(() => r.RollControl.SelectedIndex = 0);
             var txt = Path.Combine(Dir, "roll.txt"); File.Delete(txt);
             Answer(Dialog(r, "saveFileDialog1"), txt); Click(r, "mnu_SaveText");
             Click(r, "mnu_NewText");

@@ -1640,14 +1640,18 @@ namespace Minovel
                 if (RichText != null)
                 {
                     int tmpPosition = -1;
-                    if (isFwd)
+                    try
                     {
-                        tmpPosition = RichText.Find(SearchText, RichText.SelectionStart + 1, RichText.Text.Length, RichTextBoxFinds.None);
+                        if (isFwd)
+                        {
+                            tmpPosition = RichText.Find(SearchText, RichText.SelectionStart + 1, RichText.Text.Length, RichTextBoxFinds.None);
+                        }
+                        else
+                        {
+                            tmpPosition = RichText.Find(SearchText, 0, RichText.SelectionStart - 1, RichTextBoxFinds.Reverse);
+                        }
                     }
-                    else
-                    {
-                        tmpPosition = RichText.Find(SearchText, 0, RichText.SelectionStart - 1, RichTextBoxFinds.Reverse);
-                    }
+                    catch { }
 
                     if (tmpPosition < 0)
                     {

@@ -167,5 +167,49 @@ namespace Machan.Tests
             Thread.Sleep(300);
             Assert.Equal(1, closed);
         }
+
+        [Fact]
+        public void QueuedWritesReachTheSharingServiceOneAfterAnother()
+        {
+            // A slow sharing service (each answer after 300 ms) sees the queued edits of a talk one at a time, in their order.
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:40895/");
+            listener.Start();
+            var arrived = new ConcurrentQueue<string>();
+            int open = 0, most = 0;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var c = listener.GetContext();
+                        ThreadPool.QueueUserWorkItem(_ =>
+                        {
+                            most = Math.Max(most, Interlocked.Increment(ref open));
+                            arrived.Enqueue((string)Newtonsoft.Json.Linq.JObject.Parse(new System.IO.StreamReader(c.Request.InputStream).ReadToEnd())["m"]);
+                            Thread.Sleep(300);
+                            Interlocked.Decrement(ref open);
+                            var body = System.Text.Encoding.UTF8.GetBytes("{\"status\":1,\"number\":1,\"current\":1}");
+                            c.Response.OutputStream.Write(body, 0, body.Length);
+                            c.Response.Close();
+                        });
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            var url = UDTServiceClient.ROOT_URL;
+            try
+            {
+                UDTServiceClient.ROOT_URL = "http://127.0.0.1:40895";
+                var answered = new CountdownEvent(3);
+                foreach (var text in new[] { "a", "ab", "abc" })
+                    UDTServiceClient.getSharedInstance().pushEditMessage("u1", "t1", "k1", text, null, "{}", "m1", (result, parameters, statusCode) => answered.Signal());
+                Assert.True(answered.Wait(10000), "answers");
+                Assert.Equal(new[] { "a", "ab", "abc" }, arrived);
+                Assert.Equal(1, most);
+            }
+            finally { UDTServiceClient.ROOT_URL = url; listener.Close(); }
+        }
     }
 }

@@ -166,7 +166,10 @@ namespace UDTalk
                                 var parameters = (Dictionary<string, object>)request["parameters"];
                                 var d = (UDTAsyncWebRequestDelegate)request["d"];
 
-                                _request(isAsync, URLString, parameters, d);
+                                // A write is answered before the next goes out. An async one is answered on the UI
+                                // thread, which may be waiting in Stop, so it is not waited for.
+                                var sent = _request(isAsync, URLString, parameters, d);
+                                if (!isAsync) sent.Wait();
                             }
                             catch (Exception)
                             {
@@ -187,11 +190,13 @@ namespace UDTalk
 
         public static void RunRequest(Boolean isAsync, string URLString, Dictionary<string, object> parameters, UDTAsyncWebRequestDelegate d)
         {
-            var task = Task.Run(() => _request(isAsync, URLString, parameters, d));
+            // Returns once the request is under way, not when it is answered: the delegate may call back into
+            // the thread that waits here (the UI thread), so waiting for the answer could deadlock.
+            var task = Task.Run(() => { _request(isAsync, URLString, parameters, d); });
             task.Wait();
         }
 
-        private async static void _request(Boolean isAsync, string URLString, Dictionary<string, object> parameters, UDTAsyncWebRequestDelegate d)
+        private async static Task _request(Boolean isAsync, string URLString, Dictionary<string, object> parameters, UDTAsyncWebRequestDelegate d)
         {
             Stopwatch httpCycleTime = new Stopwatch();
             var jsonString = JsonConvert.SerializeObject(parameters);

@@ -118,6 +118,15 @@ namespace Machan.Tests
                 Until(() => removed != null);
                 Assert.Same(container, removed);
                 Assert.Empty(b.UtteranceContainerList);
+
+                // The room stamps its own utterance on the time line of the ones it relays (seconds since it opened).
+                var stamps = new ConcurrentDictionary<string, double>();
+                b.UtteranceMessage += (o, c) => { if (c.TryGetValue("timeStamp", out var t)) stamps[(string)c["utteranceIdentifier"]] = Convert.ToDouble(t); };
+                a.SendUtterance("segmented", now, "", a.uniqueIdentifier, a.uniqueIdentifier, "u2");
+                Until(() => stamps.ContainsKey("u2"));
+                server.SendData(new Dictionary<string, object> { { "phase", "segmented" }, { "uniqueIdentifier", "host" }, { "utteranceIdentifier", "h2" }, { "timeStamp", 0.0 } });
+                Until(() => stamps.ContainsKey("h2"));
+                Assert.InRange(stamps["h2"], stamps["u2"], stamps["u2"] + 60);
             }
             finally { a.Close(); b.Close(); server.StopRoomTalkServer(); }
         }

@@ -126,7 +126,8 @@ namespace UDTalk
                 {
                     if (!this.StoreDate.ContainsKey((string)command["utteranceIdentifier"]))
                     {
-                        command["timeStamp"] = (DateTime.UtcNow.Ticks - new DateTime(1970, 1, 1, 0, 0, 0).Ticks) / (double)TimeSpan.TicksPerSecond;
+                        var t = DateTime.Now.TimeOfDay.TotalSeconds - this.OffsetDate;
+                        command["timeStamp"] = t <= 0 ? t + TimeSpan.FromDays(1).TotalSeconds : t; //時間線をまたいだ場合に対処
                         this.StoreDate[(string)command["utteranceIdentifier"]] = (double)command["timeStamp"];
                     }
                     else

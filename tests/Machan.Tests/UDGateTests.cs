@@ -105,6 +105,10 @@ namespace Machan.Tests
                 // Discovery goes on after leaving.
                 Advertise("t3", "Room3:");
                 Until(() => Listed(g, "Room3") != null);
+                // The chosen room left the list, and the selection with it: a join still goes to the room chosen.
+                On(g, () => { Ctl<Button>(g, "JoinRoom").PerformClick(); return 0; });
+                Assert.NotEqual("接続に失敗。通信が正常に行えませんでした。", Status(g));
+                Assert.Equal("Gate1", Next("connecting")["name"]);
             }
             finally { On(g, () => { g.Close(); return 0; }); room.StopRoomTalkServer(); }
         }

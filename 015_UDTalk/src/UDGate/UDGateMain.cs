@@ -397,7 +397,7 @@ namespace UDGate
             roomTalkOperator.Username = DefUserName.Text;
             roomTalkOperator.UserColor = ColorPanel.BackColor;
             // Read on the UI thread before the task starts.
-            string roomname = ((UDTalk.HostInfo)UDtalkServerList.SelectedItem).Name;
+            string roomname = SelectedBrowseData.Name;
 
             Task connectTask = Task.Factory.StartNew(() =>
             {

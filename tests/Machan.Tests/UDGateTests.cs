@@ -125,6 +125,10 @@ namespace Machan.Tests
                 g = Open();
                 var accept = recognizer.AcceptTcpClientAsync();
                 Assert.True(accept.Wait(10000));
+                // A sentence recognized before joining a room goes nowhere: it is not sent later with the next one.
+                byte[] early = Encoding.GetEncoding(932).GetBytes("<RECOGOUT>\n  <SHYPO RANK=\"1\">\n    <WHYPO WORD=\"前の\"/>\n  </SHYPO>\n</RECOGOUT>\n.\n");
+                accept.Result.GetStream().Write(early, 0, early.Length);
+                Until(() => On(g, () => Ctl<ListBox>(g, "RecvList").Items.Contains("</RECOGOUT>")));
                 Advertise("t4", "RoomS:");
                 Join(g, "RoomS", "");
                 Next("connecting");

@@ -197,7 +197,7 @@ namespace UDGate
         /// Splits on '\n' and scans each line for recognizer output. Words from WHYPO lines build
         /// up in UnSendedText, which persists across calls, so a result split over several payloads
         /// still joins up. A closing RECOGOUT after a WHYPO line sends the text if any was
-        /// collected.
+        /// collected, and clears it; with no room joined the text is dropped.
         /// </summary>
         public List<string> ParseControlCommand(string str)
         {
@@ -236,9 +236,9 @@ namespace UDGate
                             // One fresh id serves all three phases, which are sent in this order.
                             // Clearing it afterwards gives the next sentence a new id.
                             currentUtteranceIdentifier = System.Guid.NewGuid().ToString();
-                            roomTalkOperator.SendUtterance("segmented", "..", this.currentuniqueIdentifier, currentUtteranceIdentifier, Color.Transparent);
-                            roomTalkOperator.SendUtterance("updated", UnSendedText, this.currentuniqueIdentifier, currentUtteranceIdentifier, Color.Transparent);
-                            roomTalkOperator.SendUtterance("finalized", UnSendedText, this.currentuniqueIdentifier, currentUtteranceIdentifier, Color.Transparent);
+                            roomTalkOperator?.SendUtterance("segmented", "..", this.currentuniqueIdentifier, currentUtteranceIdentifier, Color.Transparent);
+                            roomTalkOperator?.SendUtterance("updated", UnSendedText, this.currentuniqueIdentifier, currentUtteranceIdentifier, Color.Transparent);
+                            roomTalkOperator?.SendUtterance("finalized", UnSendedText, this.currentuniqueIdentifier, currentUtteranceIdentifier, Color.Transparent);
                             currentUtteranceIdentifier_Last = currentUtteranceIdentifier;
                             currentUtteranceIdentifier = "";
                             UnSendedText = "";

@@ -517,7 +517,7 @@ namespace TelvaNia
                         {
                             if (xr.LocalName.Equals("TOOLPARAM"))
                             {
-                                var param = xr.ReadString().Split(':');
+                                var param = xr.ReadString().Split(new[] { ':' }, 2);
                                 if (param.Count() >= 2)
                                 {
                                     int i = ParamKey.IndexOf(param[0]);

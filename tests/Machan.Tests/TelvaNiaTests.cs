@@ -41,6 +41,22 @@ namespace Machan.Tests
         }
 
         [Fact]
+        public void SettingsFileSaveAndLoad()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                var saved = new Minovel_Components.ConfigDataManager();
+                saved.SetValue("LogFolder", @"C:\Users\a\log");
+                saved.SaveSetingFile(file);
+                var loaded = new Minovel_Components.ConfigDataManager();
+                loaded.LoadSetingFile(file);
+                Assert.Equal(@"C:\Users\a\log", loaded.GetValue("LogFolder"));
+            }
+            finally { System.IO.File.Delete(file); }
+        }
+
+        [Fact]
         public void UdpBroadcastSendAndReceive()
         {
             var rx = new UDPService { Port = 47311 };

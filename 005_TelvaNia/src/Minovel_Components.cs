@@ -86,7 +86,7 @@ namespace TelvaNia
             string result = new string(' ', str.Length * 4 + 4);
             try
             {
-                NativeMethods.LCMapStringW(ci.LCID, (uint)flags, str, str.Length, result, result.Length);
+                result = result.Substring(0, NativeMethods.LCMapStringW(ci.LCID, (uint)flags, str, str.Length, result, result.Length));
             }
             catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
             {
@@ -96,7 +96,7 @@ namespace TelvaNia
                 if ((flags & dwMapFlags.LCMAP_HIRAGANA) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Hiragana, 0x411);
                 if ((flags & dwMapFlags.LCMAP_KATAKANA) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Katakana, 0x411);
                 if ((flags & dwMapFlags.LCMAP_HALFWIDTH) != 0) s = Microsoft.VisualBasic.Strings.StrConv(s, Microsoft.VisualBasic.VbStrConv.Narrow, 0x411);
-                result = s.PadRight(result.Length);
+                result = s;
             }
             return result;
         }

@@ -159,6 +159,9 @@ namespace Machan.Tests
             {
                 Ui(() => { fix.Rows.Add("今日", "キョウ", "こんにち"); Click(Main.frm_MecabResultFix, "mnu_Commit"); });
                 Assert.Equal("こんにちはとうきょうへいきます", Ui(() => Main.MakeMecabMorph("今日は東京へ行きます").KanaData));
+                // Analysing a sentence in the tool box lists each word with its reading, as hiragana.
+                Ui(() => { ((ToolStripTextBox)FieldValue(Main.frm_MecabResultFix, "mnu_AnalyzeText")).Text = "東京へ"; Click(Main.frm_MecabResultFix, "mnu_Analyze"); });
+                Assert.Equal("とうきょう", Ui(() => fix.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "東京").Cells[1].Value));
             }
             finally { Ui(() => { fix.Rows.Clear(); Click(Main.frm_MecabResultFix, "mnu_Commit"); }); }
         }

@@ -221,6 +221,9 @@ namespace Machan.Tests
                     Until(() => server.RoomTalkClientList.Count == 2);
                     speaker.SendUtterance("finalized", speaker.getCurrentDateTime(), "おはよう", speaker.uniqueIdentifier, speaker.uniqueIdentifier, "u1");
                     Assert.Equal("0:おはよう", Line(lines));
+                    // Angle-bracket tags in a caption are not read out.
+                    speaker.SendUtterance("finalized", speaker.getCurrentDateTime(), "こんにちは<拍手>", speaker.uniqueIdentifier, speaker.uniqueIdentifier, "u2");
+                    Assert.Equal("0:こんにちは", Line(lines));
                 }
                 finally { speaker.Close(); advertiser.Stop(); server.StopRoomTalkServer(); Shut(f); }
             }

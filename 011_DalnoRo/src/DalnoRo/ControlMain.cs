@@ -600,7 +600,8 @@ namespace DalnoRo
                                             {
                                                 // Removes angle-bracket tags non-greedily, so
                                                 // "a<b>c<d>e" becomes "ace". When anything was
-                                                // removed, the tagged original is kept in MsgTxt_Ex.
+                                                // removed, the tagged original is kept in MsgTxt_Ex
+                                                // and MsgTxt takes the stripped text.
                                                 // This only runs when nothing earlier, such as
                                                 // CANCEL or the "◤" check, has set MsgTxt_Ex.
                                                 string MsgTxt = Regex.Replace((string)Command.Item["MsgTxt"], @"<.*?>", "");
@@ -608,6 +609,7 @@ namespace DalnoRo
                                                 if ((string)Command.Item["MsgTxt"] != MsgTxt)
                                                 {
                                                     Command.Item["MsgTxt_Ex"] = Command.Item["MsgTxt"];
+                                                    Command.Item["MsgTxt"] = MsgTxt;
                                                 }
                                             }
                                         }
@@ -621,9 +623,8 @@ namespace DalnoRo
 
                                         if (rb_OrignText.Checked == true)
                                         {
-                                            // This forwards MsgTxt as stored in the command. The
-                                            // stripped text from the tag removal above is not
-                                            // written back.
+                                            // This forwards MsgTxt as stored in the command, after
+                                            // the tag removal above.
                                             string BackData = (string)Command.Item["MsgTxt"];
                                             
                                             ResultText.Text = BackData;

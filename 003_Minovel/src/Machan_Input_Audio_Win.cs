@@ -154,13 +154,15 @@ namespace Minovel
             this.RecognizerDictation = new SpeechLib.SpInProcRecoContext();
             try
             {
+                // Mono has no COM: there the token category's creation can abort the runtime (ole32 missing) instead of throwing.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) throw new PlatformNotSupportedException("COM");
                 var mic = CreateMicrofon();
                 this.RecognizerRule.Recognizer.AudioInput = mic;
                 this.RecognizerDictation.Recognizer.AudioInput = mic;
             }
             catch (Exception EX)
             {
-                // Without the COM token category (e.g. under Mono) the recognizer keeps its own input.
+                // Without the COM token category the recognizer keeps its own input.
                 MainWindow.cls_Function.LogRecoder("Machan_Audio_Start", "WARN", "マイク設定に失敗:" + EX.Message, EX.StackTrace, EX);
             }
             this.RecognizerRule.Hypothesis += new SpeechLib._ISpeechRecoContextEvents_HypothesisEventHandler(RuleHypothesis);

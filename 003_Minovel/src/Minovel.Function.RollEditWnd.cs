@@ -1639,21 +1639,7 @@ namespace Minovel
 
                 if (RichText != null)
                 {
-                    int tmpPosition = -1;
-                    try
-                    {
-                        if (isFwd)
-                        {
-                            tmpPosition = RichText.Find(SearchText, RichText.SelectionStart + 1, RichText.Text.Length, RichTextBoxFinds.None);
-                        }
-                        else
-                        {
-                            tmpPosition = RichText.Find(SearchText, 0, RichText.SelectionStart - 1, RichTextBoxFinds.Reverse);
-                        }
-                    }
-                    catch { }
-
-                    if (tmpPosition < 0)
+                    if (!TextSearch(SearchText, isFwd, FindOption.None))
                     {
                         return false;
                     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using TelvaNia;
@@ -69,6 +70,13 @@ namespace Machan.Tests
                 tx.Transmit(null, 47311, "こんにちは", true);
                 Assert.True(SpinWait.SpinUntil(() => got != null, 5000));
                 Assert.Equal("こんにちは", got);
+                // A port already held (by a socket that, unlike Mono's, does not share it) is reported to the starter, not dropped.
+                using (var held = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+                {
+                    held.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+                    held.Bind(new IPEndPoint(IPAddress.Any, 47310));
+                    Assert.Throws<SocketException>(() => new UDPService { Port = 47310 }.Start());
+                }
             }
             finally { rx.Stop(); tx.Stop(); }
         }

@@ -109,6 +109,10 @@ namespace Machan.Tests
                 On(g, () => { Ctl<Button>(g, "JoinRoom").PerformClick(); return 0; });
                 Assert.NotEqual("接続に失敗。通信が正常に行えませんでした。", Status(g));
                 Assert.Equal("Gate1", Next("connecting")["name"]);
+                // Joining again without leaving closes the earlier connection.
+                On(g, () => { Ctl<Button>(g, "JoinRoom").PerformClick(); return 0; });
+                Next("connecting");
+                Until(() => room.RoomTalkClientList.Count == 1);
             }
             finally { On(g, () => { g.Close(); return 0; }); room.StopRoomTalkServer(); }
         }

@@ -73,7 +73,7 @@ namespace TelvaNia.Net
             }
             catch (Exception ex)
             {
-                return;
+                throw;
             }
 
             try

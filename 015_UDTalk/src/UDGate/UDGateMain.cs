@@ -380,8 +380,11 @@ namespace UDGate
         {
 
             StatusText.Text = "接続しています・・・ :" + Address;
-            // A new operator is made per join. Handlers and the shared collections are attached
-            // before Connect, and ByeRoom clears those same collections.
+            // A new operator is made per join; one still in a room is closed first, as ByeRoom
+            // does. Handlers and the shared collections are attached before Connect, and ByeRoom
+            // clears those same collections.
+            roomTalkOperator?.Close();
+            roomTalkOperator?.Dispose();
             roomTalkOperator = new UDTalk.RoomTalkOperator(this);
             roomTalkOperator.UtteranceContainerList = this.utteranceContainerList;
             roomTalkOperator.UtteranceContainerDictionary = this.utteranceContainerDictionary;

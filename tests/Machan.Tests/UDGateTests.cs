@@ -114,7 +114,7 @@ namespace Machan.Tests
                 Next("connecting");
                 Until(() => room.RoomTalkClientList.Count == 1);
             }
-            finally { On(g, () => { g.Close(); return 0; }); room.StopRoomTalkServer(); }
+            finally { On(g, () => { g.Close(); return 0; }); Until(() => room.RoomTalkClientList.Count == 0); room.StopRoomTalkServer(); }
         }
 
         [Fact]
@@ -152,7 +152,7 @@ namespace Machan.Tests
                 Assert.Equal(new object[] { "今日は", "今日は" }, new[] { upd["text"], fin["text"] });
                 peer.Close();
             }
-            finally { if (g != null) On(g, () => { g.Close(); return 0; }); room.StopRoomTalkServer(); recognizer.Stop(); }
+            finally { if (g != null) On(g, () => { g.Close(); return 0; }); Until(() => room.RoomTalkClientList.Count == 0); room.StopRoomTalkServer(); recognizer.Stop(); }
         }
     }
 }
